@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AssetBundleDoneManager : MonoBehaviour {
+	
+	public void Leave()
+	{
+		Destroy(gameObject);
+	}
+}

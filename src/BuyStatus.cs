@@ -1,0 +1,6 @@
+using CasualLib;
+
+public class BuyStatus : GameStatus<BuyStatus>
+{
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace CasualLib
+{
+    public class NoneStatus : Status
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace CasualLib
+{
+    public class SingletonRoot : MonoBehaviour
+    {
+        void Awake()
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+    }
+}

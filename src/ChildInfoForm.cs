@@ -1,0 +1,15 @@
+using CasualLib ;
+using CasualLib.Extension ;
+
+public class ChildInfoForm : GameForm
+{
+	void OnPlayStatusEnable ()
+	{
+		group.Hide () ;
+	}
+	
+	void OnPlayStatusDisable ()
+	{
+		group.Show () ;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class G1_loadingtest : MonoBehaviour {
+
+
+	  void AfterTeleport ()
+	  {
+		
+		
+	  }
+	  	
+
+}

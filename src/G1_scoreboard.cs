@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class G1_scoreboard : MonoBehaviour {
+	
+	private Vector3 screenwh;
+	// Use this for initialization
+	void Start () {
+	
+	}
+}

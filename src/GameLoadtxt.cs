@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameLoadtxt : MonoBehaviour {
+	
+	void Start () {
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class KnowledgeButtonAnsweringStatus : KnowledgeButtonStatus<KnowledgeButtonAnsweringStatus>
+{
+    /***********************************
+     * ORIGINAL STATUS
+     * ********************************/
+}

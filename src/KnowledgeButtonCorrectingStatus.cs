@@ -1,0 +1,6 @@
+public class KnowledgeButtonCorrectingStatus : KnowledgeButtonStatus<KnowledgeButtonCorrectingStatus>
+{
+    /***********************************
+     * ORIGINAL STATUS
+     * ********************************/
+}

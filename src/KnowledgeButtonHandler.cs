@@ -1,0 +1,7 @@
+using UnityEngine;
+using CasualLib;
+
+public class KnowledgeButtonHandler : GameBehaviour
+{
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class KnowledgeButtonLockingStatus : KnowledgeButtonStatus<KnowledgeButtonLockingStatus>
+{
+    /***********************************
+     * ORIGINAL STATUS
+     * ********************************/
+}

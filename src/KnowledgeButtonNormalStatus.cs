@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class KnowledgeButtonNormalStatus : KnowledgeButtonStatus<KnowledgeButtonNormalStatus>
+{
+    /***********************************
+     * ORIGINAL STATUS
+     * ********************************/
+}

@@ -1,0 +1,9 @@
+using UnityEngine ;
+
+public class KnowledgeCategoryButtonMoveDownStatus : KnowledgeCategoryButtonStatus<KnowledgeCategoryButtonMoveDownStatus>
+{
+	void Update ()
+	{
+		transform.localPosition += Vector3.up * ( - 25 ) ;
+	}
+}

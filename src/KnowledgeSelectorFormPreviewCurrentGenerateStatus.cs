@@ -1,0 +1,3 @@
+public class KnowledgeSelectorFormPreviewCurrentGenerateStatus : FormStatus<KnowledgeSelectorFormPreviewCurrentGenerateStatus>
+{
+}

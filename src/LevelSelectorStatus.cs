@@ -1,0 +1,6 @@
+using UnityEngine;
+using CasualLib;
+
+public class LevelSelectorStatus : GameStatus<LevelSelectorStatus>
+{
+}

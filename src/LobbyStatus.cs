@@ -1,0 +1,5 @@
+using CasualLib;
+
+public class LobbyStatus : GameStatus<LobbyStatus>
+{
+}

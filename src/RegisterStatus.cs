@@ -1,0 +1,6 @@
+using CasualLib;
+
+public class RegisterStatus : GameStatus<RegisterStatus>
+{
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UIChildLockbtnSet : MonoBehaviour {
+	public UISprite sprite;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIClassroomsort : UnityEngine.MonoBehaviour
+{
+	public int Cnum;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIMessageBoxSetup : MonoBehaviour
+{	
+	public float Scale = 1.0f;
+}

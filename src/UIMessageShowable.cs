@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class UIMessageShowable : MonoBehaviour
+{
+	public abstract void Show();
+}

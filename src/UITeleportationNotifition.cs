@@ -1,0 +1,12 @@
+/*
+ * Component whose Update is empty, so attaching it has no effect.
+ */
+using UnityEngine;
+
+public class UITeleportationNotifition:MonoBehaviour 
+{	
+
+	void Update () {
+	}
+		
+}

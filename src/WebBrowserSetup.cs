@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WebBrowserSetup : MonoBehaviour {
+    public bool IsAutoShowWhenLoadComplete;
+    public bool IsWebViewShouldClose = true;
+}
