@@ -22,6 +22,12 @@ public class ProductName{
 		return (Source.Contains("优悦学堂"));
 	}
 
+	// The 优悦学堂 edition is the one called Youwill.
+	public static bool IsYouwill()
+	{
+		return IsBridevel();
+	}
+
 	public static bool IsMeltaTo()
 	{
 		return (Source.Contains("咪咕乐学"));

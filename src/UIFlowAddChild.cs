@@ -1,4 +1,5 @@
 using UnityEngine;
+using CasualLib;
 
 public class UIFlowAddChild : UIFlowChildLock
 {

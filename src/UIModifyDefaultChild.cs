@@ -1,4 +1,5 @@
 using UnityEngine;
+using CasualLib;
 using System.Collections.Generic;
 
 [RequireComponent(typeof(UIWebBrowser))]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using CasualLib;
 using System.Collections;
 
 [RequireComponent(typeof(WebViewVersionReceiver))]
@@ -115,7 +116,7 @@ public class UIParentCenter : MonoBehaviour
 
         // 伺服器時戳與登入日期
         PlayerPrefs.DeleteKey("ServerTime");
-        PlayerPrefs.DeleteKey("ServerDay");
-        PlayerPrefs.DeleteKey("LastLoginDay");
+        PlayerPrefs.DeleteKey("ServerDay" + PlayerPrefs.GetString("uid"));
+        PlayerPrefs.DeleteKey("LastLoginDay" + PlayerPrefs.GetString("uid"));
     }
 }

@@ -1,0 +1,45 @@
+// The scenes' start classes, as the game's scenes hold them, and where the game's files lie.
+using System;
+using System.IO;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Scenes
+{
+	public const string First = "Opening";
+
+	public static void Register()
+	{
+		Player.SetSceneStart(First, typeof(UIOpening));
+	}
+
+	// The object a touch on the given text hits: the nearest one up from the text that has a collider.
+	public static GameObject FindByText(string text)
+	{
+		foreach (Component c in Object.FindObjectsOfType<Component>())
+		{
+			var property = c.GetType().GetProperty("text");
+			if (property == null || property.PropertyType != typeof(string) || (string)property.GetValue(c) != text) continue;
+			for (Transform t = c.transform; t != null; t = t.parent)
+			{
+				if (t.GetComponent<Collider>() != null) return t.gameObject;
+			}
+		}
+		return null;
+	}
+
+	// Points the engine at src's Resources and StreamingAssets and at a folder for saved data.
+	public static void SetPaths(string persistentDataPath)
+	{
+		string root = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "Games.sln")))
+		{
+			root = Path.GetDirectoryName(root);
+		}
+		Player.DataPath = Path.Combine(root, "src");
+		Player.ResourcesPath = Path.Combine(root, "src", "Resources");
+		Player.StreamingAssetsPath = Path.Combine(root, "src", "StreamingAssets");
+		Directory.CreateDirectory(persistentDataPath);
+		Player.PersistentDataPath = persistentDataPath;
+	}
+}

@@ -1,0 +1,7 @@
+/*
+ * The callback type of the boxes CUIManager opens.
+ */
+public class CUIMessageBox
+{
+	public delegate void OKEventHandler();
+}

@@ -1,0 +1,12 @@
+/*
+ * Application-wide actions.
+ */
+using UnityEngine;
+
+public class Const
+{
+	public static void QuitAPP()
+	{
+		Application.Quit();
+	}
+}

@@ -1,0 +1,7 @@
+// How a building leaves while the knowledge selector opens; None stays put.
+public enum LevelEarthBuildingAction
+{
+	None,
+	Move,
+	Fade,
+}

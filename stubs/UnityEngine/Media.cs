@@ -1,0 +1,146 @@
+// Part of the stand-in for the Unity engine: renderers, audio, animation, particles, canvas and immediate GUI;
+// they keep state and show nothing.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		public bool enabled { get; set; } = true;
+		public Material material { get; set; } = new Material();
+		public Material sharedMaterial { get => material; set => material = value; }
+		public Material[] materials { get => new[] { material }; set => material = value.Length > 0 ? value[0] : null; }
+		public int sortingOrder { get; set; }
+		public string sortingLayerName { get; set; } = "Default";
+	}
+	public class MeshRenderer : Renderer { }
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite { get; set; }
+		public Color color { get; set; } = Color.white;
+	}
+	public class TextMesh : Component
+	{
+		public string text { get; set; }
+		public Color color { get; set; } = Color.white;
+		public int fontSize { get; set; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		float startedAt = -1;
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1;
+		public float pitch { get; set; } = 1;
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public bool isPlaying => startedAt >= 0 && (loop || Time.realtimeSinceStartup - startedAt < (clip ? clip.length : 0));
+		public float time => isPlaying ? Time.realtimeSinceStartup - startedAt : 0;
+		public void Play() => startedAt = clip ? Time.realtimeSinceStartup : -1;
+		public void Play(ulong delay) => Play();
+		public void Stop() => startedAt = -1;
+		public void Pause() => startedAt = -1;
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+	}
+	public class AudioListener : Behaviour
+	{
+		public static float volume { get; set; } = 1;
+		public static bool pause { get; set; }
+	}
+
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+	public class AnimationState
+	{
+		public string name { get; internal set; }
+		public float speed { get; set; } = 1;
+		public float time { get; set; }
+		public float length { get; set; }
+		public WrapMode wrapMode { get; set; }
+	}
+	public class AnimationClip : Object
+	{
+		public float length { get; set; }
+	}
+	public class Animation : Behaviour
+	{
+		public AnimationClip clip { get; set; }
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		string playing;
+		public bool playAutomatically { get; set; } = true;
+		public WrapMode wrapMode { get; set; }
+		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
+		public bool isPlaying => playing != null;
+		public bool IsPlaying(string name) => playing == name;
+		public bool Play() => Play("default");
+		public bool Play(PlayMode mode) => Play();
+		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = this[animation].name; return true; }
+		public void CrossFade(string animation) => Play(animation);
+		public void Stop() => playing = null;
+		public void Stop(string name) { if (playing == name) playing = null; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		float startedAt = -1;
+		public float duration { get; set; } = 5;
+		public bool loop { get; set; } = true;
+		public bool playOnAwake { get; set; } = true;
+		void Awake() { if (playOnAwake) Play(); }
+		public bool isPlaying => IsAlive();
+		public bool IsAlive(bool withChildren = true) => startedAt >= 0 && (loop || Time.time - startedAt < duration);
+		public void Play(bool withChildren = true) => startedAt = Time.time;
+		public void Stop(bool withChildren = true) => startedAt = -1;
+		public void Clear(bool withChildren = true) { }
+	}
+
+	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public class Canvas : Behaviour
+	{
+		public RenderMode renderMode { get; set; }
+		public Camera worldCamera { get; set; }
+		public float planeDistance { get; set; } = 100;
+		public int sortingOrder { get; set; }
+	}
+	public class CanvasGroup : Component
+	{
+		public float alpha { get; set; } = 1;
+		public bool interactable { get; set; } = true;
+		public bool blocksRaycasts { get; set; } = true;
+	}
+
+	// OnGUI is never called; the immediate GUI answers as if nothing was pressed.
+	public sealed class GUILayoutOption { }
+	public static class GUILayout
+	{
+		public static bool Button(string text, params GUILayoutOption[] options) => false;
+		public static void Label(string text, params GUILayoutOption[] options) { }
+		public static void Box(string text, params GUILayoutOption[] options) { }
+		public static string TextField(string text, params GUILayoutOption[] options) => text;
+		public static void BeginHorizontal(params GUILayoutOption[] options) { }
+		public static void EndHorizontal() { }
+		public static void BeginVertical(params GUILayoutOption[] options) { }
+		public static void BeginVertical(string style, params GUILayoutOption[] options) { }
+		public static void Box(Texture image, params GUILayoutOption[] options) { }
+		public static void EndVertical() { }
+		public static GUILayoutOption Width(float w) => new GUILayoutOption();
+		public static GUILayoutOption Height(float h) => new GUILayoutOption();
+		public static GUILayoutOption ExpandWidth(bool expand) => new GUILayoutOption();
+		public static Rect Window(int id, Rect screenRect, GUI.WindowFunction func, string text, params GUILayoutOption[] options) => screenRect;
+	}
+	public static class GUI
+	{
+		public delegate void WindowFunction(int id);
+		public static Color color { get; set; } = Color.white;
+		public static bool Button(Rect position, string text) => false;
+		public static void Label(Rect position, string text) { }
+		public static void DragWindow() { }
+	}
+	public static class Gizmos
+	{
+		public static Color color { get; set; } = Color.white;
+		public static void DrawSphere(Vector3 center, float radius) { }
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Games.Tests
+{
+	// What each test starts from: a fresh engine with the host's scenes, an empty preferences folder and
+	// its own server stand-in.
+	public class Game : IDisposable
+	{
+		public GameServer.Server Server;
+
+		public Game()
+		{
+			Player.Reset();
+			Scenes.SetPaths(Path.Combine(Path.GetTempPath(), "games-tests", Guid.NewGuid().ToString("N")));
+			Scenes.Register();
+			Server = GameServer.Server.Start(0, null);
+			Player.ServerProxy = "http://127.0.0.1:" + Server.Port;
+		}
+
+		public void Dispose()
+		{
+			Server.Stop();
+			Player.Reset();
+		}
+
+		public bool RunUntilScene(string scene)
+		{
+			return Player.RunUntil(() => Application.loadedLevelName == scene, 20);
+		}
+
+		public GameObject WaitForText(string text)
+		{
+			GameObject go = null;
+			Player.RunUntil(() => (go = Scenes.FindByText(text)) != null, 20);
+			Assert.True(go != null, "no \"" + text + "\" on the screen:\n" + Player.Screen());
+			return go;
+		}
+	}
+}
