@@ -51,6 +51,22 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void DownloadOpensTheUpdatePageWhoseCloseStartsTheApp()
+		{
+			SetLatestVersion(5, true);
+			Player.LoadScene(Scenes.First);
+
+			Player.Click(WaitForText("下载"));
+			var page = Object.FindObjectOfType<UniWebView>();
+			Assert.StartsWith("http://app2.eduapp.example/appwebview/appUpdatePage?version=0&", page.url);
+			Player.RunFrames(2);
+			Assert.True(page.shown);
+			UniWebView.PressClose();
+
+			Assert.True(RunUntilScene("AppInitial"), Player.Screen());
+		}
+
+		[Fact]
 		public void TheDevPickerPointsEveryServerAtTheChosenOne()
 		{
 			Object.Instantiate(Resources.Load("Portal/UISelectServer"));
