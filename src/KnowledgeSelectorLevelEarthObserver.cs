@@ -2,6 +2,7 @@ using System ;
 
 using UnityEngine ;
 
+using CasualLib ;
 using CasualLib.Extension ;
 
 public class KnowledgeSelectorLevelEarthObserver : LevelEarthObserver

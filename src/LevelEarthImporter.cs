@@ -48,7 +48,7 @@ public class LevelEarthImporter : MonoBehaviour
 	
 	public void Import()
 	{
-		for (int i = 0; i < transform.childCount; i++) {
+		for (int i = transform.childCount - 1; i >= 0; i--) {
 			DestroyImmediate(transform.GetChild(i).gameObject);
 		}
 

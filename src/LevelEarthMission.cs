@@ -7,6 +7,9 @@ public class LevelEarthMission : Singleton<LevelEarthMission>
 {
 	private List<int> seenLevels = new List<int>();
 
+	// the child whose seen-list is loaded; another child's is loaded on first use
+	private string loadedKey;
+
 	private string saveKey
 	{
 		get
@@ -22,6 +25,7 @@ public class LevelEarthMission : Singleton<LevelEarthMission>
 
 	public static bool IsSeen(int lv)
 	{
+		LevelEarthMission.instance.Load();
 		if (PlayerProgress.IsLevelLock(lv)) {
 			return true;
 		}
@@ -36,6 +40,7 @@ public class LevelEarthMission : Singleton<LevelEarthMission>
 
 	public static void SetSeen(int lv)
 	{
+		LevelEarthMission.instance.Load();
 		int regularLevel = Mathf.CeilToInt((lv - 1) / 3);
 		LevelEarthMission.instance.seenLevels.Add(regularLevel);
 		
@@ -44,6 +49,12 @@ public class LevelEarthMission : Singleton<LevelEarthMission>
 
 	private void Load()
 	{
+		if (loadedKey == saveKey) {
+			return;
+		}
+		loadedKey = saveKey;
+		seenLevels.Clear();
+
 		string s = PlayerPrefs.GetString(saveKey);
 		if (string.IsNullOrEmpty(s)) {
 			return;

@@ -1,5 +1,5 @@
 /*
- * Flow subclass with an empty Update, used by UITeleportation as a JoinFlow member.
+ * Flow subclass used by UITeleportation as a JoinFlow member: complete once no scene is loading.
  */
 using UnityEngine;
 
@@ -7,6 +7,7 @@ public class TeleportationFlow:Flow
 {
 		
 	void Update () {
+		mIsComplete = !Application.isLoadingLevel;
 	}
 
 }

@@ -64,6 +64,7 @@ public class UIUnlockFlow : GameBehaviour {
 				var messageBox = UIAlert.AddUIMessageBox("WWW/UIInTrialMessageBox") as UIInTrialMessageBox;
 				
 				messageBox.OnRegisterSuccess += () => {
+					GameStatusMachine.Change<RegisterStatus>();
 					var knowledgeLoader = WwwTextLoader.KnowledgeLoader();
 					knowledgeLoader.SetLoadingSpinner(new WwwLoadingSpinner());
 					
@@ -89,6 +90,7 @@ public class UIUnlockFlow : GameBehaviour {
 				var messageBox = UIAlert.AddUIMessageBox("WWW/UIInTrialMessageBox") as UIInTrialMessageBox;
 				
 				messageBox.OnRegisterSuccess += () => {
+					GameStatusMachine.Change<RegisterStatus>();
 					var knowledgeLoader = WwwTextLoader.KnowledgeLoader();
 					knowledgeLoader.SetLoadingSpinner(new WwwLoadingSpinner());
 					
