@@ -133,7 +133,9 @@ namespace UnityEngine
 				float ex = Mathf.Abs(sx) >= 1 ? Mathf.Sign(sx) * 90 : Mathf.Asin(sx) * Mathf.Rad2Deg;
 				float ey = Mathf.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)) * Mathf.Rad2Deg;
 				float ez = Mathf.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)) * Mathf.Rad2Deg;
-				return new Vector3(Mathf.Repeat(ex, 360), Mathf.Repeat(ey, 360), Mathf.Repeat(ez, 360));
+				// as Unity: within 0.0057° under 360 an angle reads as (slightly below) 0
+				float P(float a) { a = Mathf.Repeat(a, 360); return a > 360 - 0.0001f * Mathf.Rad2Deg ? a - 360 : a; }
+				return new Vector3(P(ex), P(ey), P(ez));
 			}
 			set => this = Euler(value);
 		}
