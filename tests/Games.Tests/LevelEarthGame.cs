@@ -73,6 +73,33 @@ namespace Games.Tests
 			Until<T>(selector);
 		}
 
+		// What the return from a quiz does: the child's progress loaded again.
+		protected static void ReloadProgress()
+		{
+			bool done = false;
+			var loader = WwwTextLoader.KnowledgeLoader();
+			loader.OnLoadedFinish += r => { PlayerProgress.SetKnowledge(r); done = true; };
+			loader.Ready();
+			Assert.True(Player.RunUntil(() => done, 10));
+		}
+
+		// The text of the plain message box on the screen, which is then closed.
+		protected static string CloseTextBox()
+		{
+			var label = Wait(() => UnityEngine.Object.FindObjectOfType<UIMessageBoxTextContent>()?.GetComponentInChildren<UILabel>());
+			Player.Click(label.GetComponentInParent<UIMessageBox>().transform.Find("close").gameObject);
+			return label.text;
+		}
+
+		// The first text shown in a box, once there.
+		protected static string Said(Component box) =>
+			Wait(() => box.GetComponentsInChildren<Text>().FirstOrDefault(t => !string.IsNullOrEmpty(t.text)))?.text;
+
+		protected static void Click(Component c, string child = null) =>
+			Player.Click(child == null ? c.gameObject : c.transform.Find(child).gameObject);
+
+		protected KnowledgeCategoryButton Category(string id) => Surface(0).GetComponentsInChildren<KnowledgeCategoryButton>().First(b => b.Id == id);
+
 		protected static bool Is<T>(GameObject go = null) where T : Behaviour
 		{
 			var s = (go ?? Player.Find("GameStatusMachine"))?.GetComponent<T>();

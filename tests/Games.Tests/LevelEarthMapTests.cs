@@ -37,5 +37,124 @@ namespace Games.Tests
 			Assert.Equal(new[] { 3, 2, 4 }, new[] { 0, 60, 300 }.Select(o => Surface(o).Level));
 			Assert.Equal(3, observer.GetComponentsInChildren<LevelEarthSurface>().Length);
 		}
+
+		[Fact]
+		public void AFirstVisitWelcomesThenShowsTheMissionOverTheLevelBuiltAndPreviewsIt()
+		{
+			EnterLobby("1002", seen: false);
+			EnterMap<LevelSelectorFormPortalStatus>(1);
+			var wellcome = Box<UILevelEarthWellcomeMessageBox>();
+			Assert.Contains("你现在处于第1级别", Said(wellcome));
+			Click(wellcome, "close");
+
+			var mission = Box<UILevelEarthMissionMessageBox>();
+			Assert.Contains("等级 1", Said(mission));
+			Assert.Contains("Pyramid", Ids<LevelEarthBuilding>(Surface(0)));
+			Click(mission);
+			Until<LevelSelectorFormPreviewStatus>(selector);
+			Until<LevelSelectorFormNormalStatus>(selector);
+
+			Assert.DoesNotContain("Pyramid", Ids<LevelEarthBuilding>(Surface(0)));
+			Assert.Equal("0", PlayerPrefs.GetString("LevelEarthMissionSeen_1002"));
+			Assert.Equal("True", PlayerPrefs.GetString("LevelSelectorFormSeen_1002"));
+		}
+
+		[Fact]
+		public void NewProgressShowsTheUnlockedCategoriesThenTheLevelUp()
+		{
+			EnterLobby("1002");
+			PlayerPrefs.SetInt("LevelEarthLevelUp_1002", 1);
+			var progress = Server.Data["levelEarth"]["progress"]["1002"];
+			progress["Level"] = 2;
+			progress["Levels"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+				"{\"Level\":2,\"Lock\":false,\"Progress\":0,\"Categories\":[\"C201\"],\"Knowledges\":[]}"));
+			ReloadProgress();
+			EnterMap<LevelSelectorFormPortalStatus>(2);
+
+			var unlocked = Box<UILevelEarthUnlockSuccessMessageBox>();
+			Player.RunFrames(1);
+			Assert.Equal(new[] { "C201" }, Ids<KnowledgeCategoryButton>(unlocked));
+			Click(unlocked);
+			Assert.Equal("恭喜升级！你现在是等级 2", CloseTextBox());
+			Until<LevelSelectorFormNormalStatus>(selector);
+
+			Assert.False(PlayerProgressDifferent.IsHasUnlockKnowledgeCategory(2));
+			Assert.Equal(2, PlayerPrefs.GetInt("LevelEarthLevelUp_1002"));
+		}
+
+		[Fact]
+		public void BuyingALockedLevelWithStarPointsOpensItAndRebuildsTheMap()
+		{
+			EnterLobby("1001");
+			EnterMap<LevelSelectorFormNormalStatus>(3);
+			Click(Category("C301"));
+			var box = Box<UILevelEarthUnlockMessageBox>();
+			Player.RunFrames(1);
+			Assert.Equal(new[] { "等级 3", "30", "300" }, box.GetComponentsInChildren<Text>().Select(t => t.text));
+			Click(box, "StarPoint");
+
+			Assert.Equal("购买成功", CloseTextBox());
+			Click(Box<UILevelEarthUnlockSuccessMessageBox>());
+			Until<LevelSelectorFormNormalStatus>(selector);
+
+			Assert.False(PlayerProgress.IsLevelLock(3));
+			Assert.False(Category("C301").GetComponentInChildren<KnowledgeCategoryButtonLockImage>().GetComponent<Image>().enabled);
+			Assert.Equal(200, Server.Data["children"][0]["balances"]["StarPoint"].GetValue<long>());
+		}
+
+		[Fact]
+		public void WithoutTheBalanceALevelStaysLockedAndAnOpenLevelIsNotSold()
+		{
+			EnterLobby("1002");
+			EnterMap<LevelSelectorFormNormalStatus>(2);
+			Click(Category("C201"));
+			Click(Box<UILevelEarthUnlockMessageBox>(), "Ucoin");
+			Assert.Equal("余额不足", CloseTextBox());
+			Assert.True(PlayerProgress.IsLevelLock(2));
+
+			GameStatusMachine.Back();
+			EnterMap<LevelSelectorFormNormalStatus>(1);
+			Click(Category("C102"));
+			Assert.Equal("此等级用户已解锁", CloseTextBox());
+			Assert.Equal(0, Server.Data["children"][1]["balances"]["Ucoin"].GetValue<long>());
+		}
+
+		[Fact]
+		public void ATrialChildUnlockingItsOwnLevelRegistersFirstAndComesBackToTheMap()
+		{
+			EnterLobby("1002");
+			PlayerPrefs.SetString("IsInTrial", "1");
+			EnterMap<LevelSelectorFormNormalStatus>(1);
+			Click(Category("C102"));
+			var trial = Box<UIInTrialLevelEarthUnlockMessageBox>();
+			Assert.Equal("等級 1", Said(trial));
+			Click(trial, "register");
+			Click(Box<UIInTrialMessageBox>(), "ok");
+			Player.RunFrames(2);
+			UniWebView.Inject("uniwebview://OnReceiveLoginSuccessNotify?IsInTrial=0");
+
+			Until<RegisterStatus>();
+			Until<LevelSelectorFormNormalStatus>(selector);
+			Assert.Equal("0", PlayerPropertiy.IsInTrial);
+			Assert.Null(Player.Find("UIInTrialUnlockFlow"));
+		}
+
+		[Fact]
+		public void ATrialChildBuyingRegistersAndReturnsToTheMapNotTheLobby()
+		{
+			EnterLobby("1002");
+			PlayerPrefs.SetString("IsInTrial", "1");
+			EnterMap<LevelSelectorFormNormalStatus>(2);
+			Click(Category("C201"));
+			Click(Box<UILevelEarthUnlockMessageBox>(), "Ucoin");
+			Click(Box<UIInTrialMessageBox>(), "ok");
+			Player.RunFrames(2);
+			UniWebView.Inject("uniwebview://OnReceiveLoginSuccessNotify?IsInTrial=0");
+
+			Until<RegisterStatus>();
+			Until<LevelSelectorFormNormalStatus>(selector);
+			Assert.False(Is<LobbyStatus>());
+			Assert.True(PlayerProgress.IsLevelLock(2));
+		}
 	}
 }

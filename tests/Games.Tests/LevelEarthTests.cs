@@ -75,12 +75,7 @@ namespace Games.Tests
 			level2["Knowledges"][0]["value"] = 0.8;
 			level2["Knowledges"][0]["status"] = "correcting";
 			level2["Knowledges"][0]["tag"] = "Pass";
-			string reply = null;
-			var loader = WwwTextLoader.KnowledgeLoader();
-			loader.OnLoadedFinish += r => reply = r;
-			loader.Ready();
-			Wait(() => reply);
-			PlayerProgress.SetKnowledge(reply);
+			ReloadProgress();
 
 			Assert.Equal(0.5f, PlayerProgress.OldLevelProgress(2));
 			Assert.Equal(0.75f, PlayerProgress.LevelProgress(2));
@@ -97,11 +92,11 @@ namespace Games.Tests
 			Assert.False(PlayerProgressDifferent.IsNeedShowCompletedKnowledge());
 
 			PlayerPrefs.SetString("cid", "1002");
-			PlayerProgress.SetKnowledge(reply.Replace("\"Level\":2,", "\"Level\":3,"));
-			Assert.Equal(PlayerProgress.LevelProgress(2), PlayerProgress.OldLevelProgress(2));
-			Assert.False(PlayerProgressDifferent.IsKnowledgeProgressChange("C201K1"));
-			Assert.False(PlayerProgress.IsLevelLock(3));
-			Assert.True(PlayerProgress.IsKnowledgeCategoryLock(3, "C301"));
+			ReloadProgress();
+			Assert.Equal(PlayerProgress.LevelProgress(1), PlayerProgress.OldLevelProgress(1));
+			Assert.False(PlayerProgressDifferent.IsKnowledgeProgressChange("C101K1"));
+			Assert.True(PlayerProgress.IsLevelLock(2));
+			Assert.True(PlayerProgress.IsKnowledgeCategoryLock(1, "C102"));
 		}
 
 		[Fact]
