@@ -7,10 +7,9 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum DeviceType { Unknown, Handheld, Console, Desktop }
-	public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40 }
 
 	public static class Application
 	{
@@ -18,18 +17,13 @@ namespace UnityEngine
 		public static bool isEditor => false;
 		public static bool isWebPlayer => false;
 		public static bool isPlaying => true;
-		public static bool isMobilePlatform => true;
 		public static NetworkReachability internetReachability => Player.Reachability;
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel { get; internal set; } = -1;
-		public static bool isLoadingLevel => Engine.pendingLoad != null;
 		public static string streamingAssetsPath => Player.StreamingAssetsPath;
 		public static string persistentDataPath => Player.PersistentDataPath;
 		public static string dataPath => Player.DataPath;
-		public static string temporaryCachePath => Path.Combine(Player.PersistentDataPath, "cache");
 		public static int targetFrameRate { get; set; } = 60;
-		public static bool runInBackground { get; set; }
-		public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
 		public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
 		public static void ExternalEval(string script) => Debug.Log("Application.ExternalEval " + script);
 		public static void Quit()
@@ -60,29 +54,23 @@ namespace UnityEngine
 		static double last;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float timeScale { get; set; } = 1;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
-		public static int frameCount => Engine.frame;
 		internal static void Advance()
 		{
 			var now = clock.Elapsed.TotalSeconds;
-			unscaledDeltaTime = (float)(now - last);
+			deltaTime = (float)(now - last);
 			last = now;
-			deltaTime = unscaledDeltaTime * timeScale;
-			time += deltaTime;
+			time = (float)now;
 		}
 		internal static void Reset()
 		{
 			clock = Stopwatch.StartNew();
-			last = 0; time = deltaTime = unscaledDeltaTime = 0; timeScale = 1;
+			last = 0; time = deltaTime = 0;
 		}
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild => true;
 		static void Write(string kind, object message) => Console.Error.WriteLine($"[{kind}] {message}");
 		public static void Log(object message) => Write("Log", message);
 		public static void Log(object message, Object context) => Write("Log", message);
@@ -92,8 +80,6 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) => Write("Error", message);
 		public static void LogException(Exception exception) => Write("Exception", exception);
 		public static void LogException(Exception exception, Object context) => Write("Exception", exception);
-		public static void LogFormat(string format, params object[] args) => Write("Log", string.Format(format, args));
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
 	}
 
 	public class UnityException : Exception
@@ -153,19 +139,15 @@ namespace UnityEngine
 		public static string deviceModel => "Stand-in Android Tablet";
 		public static string deviceName => "Stand-in Android";
 		public static DeviceType deviceType => DeviceType.Handheld;
-		public static string operatingSystem => "Android OS 4.4.2 / API-19";
-		public static int systemMemorySize => 2048;
 	}
 
 	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-	public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
 	public static class Handheld
 	{
-		public static bool PlayFullScreenMovie(string path, Color bgColor = default, FullScreenMovieControlMode controlMode = FullScreenMovieControlMode.Full, FullScreenMovieScalingMode scalingMode = FullScreenMovieScalingMode.AspectFit)
+		public static bool PlayFullScreenMovie(string path, Color bgColor = default, FullScreenMovieControlMode controlMode = FullScreenMovieControlMode.Full)
 		{
 			Debug.Log("Handheld.PlayFullScreenMovie " + path);
 			return true;
 		}
-		public static void Vibrate() { }
 	}
 }

@@ -39,7 +39,6 @@ namespace UnityEngine
 			}
 			return methods[(t, name)] = ms;
 		}
-		internal static bool Has(Component c, string name) => Candidates(c.GetType(), name).Length > 0;
 		static MethodInfo Pick(Component c, string name, object arg)
 		{
 			MethodInfo best = null; int score = 0;
@@ -51,8 +50,8 @@ namespace UnityEngine
 			}
 			return best;
 		}
-		// Calls the message; returns what the method returned (IEnumerator results are started as coroutines).
-		internal static object Invoke(Component c, string name, object arg = null)
+		// the argument goes to a one-parameter method that takes it, else a parameterless one is called
+		static object Invoke(Component c, string name, object arg)
 		{
 			var m = Pick(c, name, arg);
 			if (m == null) return null;
@@ -61,10 +60,11 @@ namespace UnityEngine
 			try { return m.Invoke(c, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
 		}
+		// sends a message; an IEnumerator it returns runs as a coroutine; false if nothing received it
 		internal static bool Call(Component c, string name, object arg = null)
 		{
 			if (Pick(c, name, arg) == null) return false;
-			if (Invoke(c, name, arg) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, null);
+			if (Invoke(c, name, arg) is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
 			return true;
 		}
 		internal static void Send(GameObject[] targets, string name, object arg, SendMessageOptions options)
@@ -178,7 +178,7 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e)
 		{
 			if (e == null) return null;
 			if (!mb.go.activeInHierarchy)
@@ -186,7 +186,7 @@ namespace UnityEngine
 				Debug.LogError($"Coroutine couldn't be started because the game object '{mb.name}' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = mb, method = method };
+			var co = new Coroutine { owner = mb };
 			co.stack.Push(e);
 			routines.Add(co);
 			Step(co);
@@ -293,7 +293,8 @@ namespace UnityEngine
 		}
 		internal static void Reset()
 		{
-			foreach (var g in objects.ToArray()) if (g.transform.parentT == null) DestroyNow(g);
+			for (int i = 0; i < 5 && objects.Count > 0; i++)  // OnDestroy may make new objects
+				foreach (var g in objects.ToArray()) if (g.transform.parentT == null) DestroyNow(g);
 			objects.Clear(); invokes.Clear(); routines.Clear(); doomed.Clear();
 			pendingLoad = null; frame = 0;
 			Application.loadedLevelName = null; Application.loadedLevel = -1;

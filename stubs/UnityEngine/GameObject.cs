@@ -6,7 +6,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None, HideInHierarchy, HideInInspector, DontSave = 52, HideAndDontSave = 61 }
 
 	public sealed class GameObject : Object
 	{
@@ -31,10 +30,7 @@ namespace UnityEngine
 		public Transform transform => (Transform)comps[0];
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public bool activeSelf => selfActive;
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
 		public bool activeInHierarchy
 		{
 			get
@@ -45,13 +41,9 @@ namespace UnityEngine
 			}
 		}
 		public void SetActive(bool value) => Engine.SetActive(this, value);
-		public bool CompareTag(string t) => tag == t;
 		public Collider collider => GetComponent<Collider>();
 		public Animation animation => GetComponent<Animation>();
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
-		public Camera camera => GetComponent<Camera>();
-		public Renderer renderer => GetComponent<Renderer>();
-		public AudioSource audio => GetComponent<AudioSource>();
 
 		public Component AddComponent(Type componentType) => Engine.AddComponent(this, componentType);
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -59,7 +51,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type t) => comps.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed);
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public Component GetComponent(string type) => comps.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
 		public Component[] GetComponents(Type t) => comps.Where(c => t.IsInstanceOfType(c) && !c.destroyed).ToArray();
 		public T[] GetComponents<T>() => GetComponents(typeof(T)).Cast<T>().ToArray();
 
@@ -70,32 +61,28 @@ namespace UnityEngine
 			foreach (var k in transform.kids.ToArray())
 				foreach (var g in k.go.Tree(includeInactive)) yield return g;
 		}
-		IEnumerable<GameObject> Ancestry(bool includeInactive)
+		IEnumerable<GameObject> Ancestry()
 		{
 			for (var t = transform; t != null; t = t.parentT)
-				if (includeInactive || t.go.activeInHierarchy) yield return t.go;
+				if (t.go.activeInHierarchy) yield return t.go;
 		}
 		public Component GetComponentInChildren(Type t, bool includeInactive = false) => GetComponentsInChildren(t, includeInactive).FirstOrDefault();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => Tree(includeInactive).SelectMany(g => g.GetComponents(t)).ToArray();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
-		public Component GetComponentInParent(Type t) => Ancestry(false).SelectMany(g => g.GetComponents(t)).FirstOrDefault();
+		public Component GetComponentInParent(Type t) => Ancestry().SelectMany(g => g.GetComponents(t)).FirstOrDefault();
 		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => Ancestry(includeInactive).SelectMany(g => g.GetComponents(typeof(T))).Cast<T>().ToArray();
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
 			Engine.Send(new[] { this }, methodName, value, options);
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-			Engine.Send(Ancestry(false).ToArray(), methodName, value, options);
+			Engine.Send(Ancestry().ToArray(), methodName, value, options);
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
 			Engine.Send(Tree(false).ToArray(), methodName, parameter, options);
 		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
 
 		public static GameObject Find(string name) => Engine.Find(name);
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 }

@@ -10,19 +10,7 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 one => new Vector2(1, 1);
-		public static Vector2 up => new Vector2(0, 1);
-		public static Vector2 down => new Vector2(0, -1);
-		public static Vector2 left => new Vector2(-1, 0);
-		public static Vector2 right => new Vector2(1, 0);
-		public float this[int i] { get => i == 0 ? x : y; set { if (i == 0) x = value; else y = value; } }
-		public float magnitude => Mathf.Sqrt(x * x + y * y);
 		public float sqrMagnitude => x * x + y * y;
-		public Vector2 normalized { get { var m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Set(float x, float y) { this.x = x; this.y = y; }
-		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
@@ -51,13 +39,9 @@ namespace UnityEngine
 		public static Vector3 right => new Vector3(1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 back => new Vector3(0, 0, -1);
-		public float this[int i] { get => i == 0 ? x : i == 1 ? y : z; set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; } }
 		public float magnitude => Mathf.Sqrt(sqrMagnitude);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized { get { var m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Normalize() => this = normalized;
-		public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static float Angle(Vector3 a, Vector3 b)
@@ -66,11 +50,6 @@ namespace UnityEngine
 			return d < 1e-15f ? 0 : Mathf.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg;
 		}
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float maxDelta)
-		{
-			var d = b - a; var m = d.magnitude;
-			return m <= maxDelta || m == 0 ? b : a + d / m * maxDelta;
-		}
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -83,16 +62,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
 		public override int GetHashCode() => HashCode.Combine(x, y, z);
 		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
-	}
-
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static Vector4 zero => new Vector4(0, 0, 0, 0);
-		public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0);
-		public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
-		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1}, {w:F1})";
 	}
 
 	public struct Quaternion
@@ -117,14 +86,6 @@ namespace UnityEngine
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 		public static Quaternion AngleAxis(float angle, Vector3 axis) =>
 			Of(N.Quaternion.CreateFromAxisAngle(N.Vector3.Normalize(new N.Vector3(axis.x, axis.y, axis.z)), angle * Mathf.Deg2Rad));
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => Of(N.Quaternion.Slerp(a.Q, b.Q, Mathf.Clamp01(t)));
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => Of(N.Quaternion.Lerp(a.Q, b.Q, Mathf.Clamp01(t)));
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			if (forward.sqrMagnitude < 1e-10f) return identity;
-			var f = forward.normalized;
-			return Euler(-Mathf.Asin(f.y) * Mathf.Rad2Deg, Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg, 0);
-		}
 		public Vector3 eulerAngles
 		{
 			get
@@ -148,27 +109,13 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white => new Color(1, 1, 1);
 		public static Color black => new Color(0, 0, 0);
-		public static Color red => new Color(1, 0, 0);
-		public static Color green => new Color(0, 1, 0);
-		public static Color blue => new Color(0, 0, 1);
 		public static Color yellow => new Color(1, 0.92f, 0.016f);
-		public static Color cyan => new Color(0, 1, 1);
-		public static Color magenta => new Color(1, 0, 1);
-		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-		public static Color grey => gray;
-		public static Color clear => new Color(0, 0, 0, 0);
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
 		public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
 		public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
 		public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
 		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator !=(Color x, Color y) => !(x == y);
-		public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
 		public override bool Equals(object o) => o is Color c && this == c;
 		public override int GetHashCode() => HashCode.Combine(r, g, b, a);
 		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
@@ -188,15 +135,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public float xMin => x;
-		public float yMin => y;
-		public float xMax => x + width;
-		public float yMax => y + height;
-		public Vector2 center => new Vector2(x + width / 2, y + height / 2);
-		public Vector2 size => new Vector2(width, height);
-		public Vector2 position => new Vector2(x, y);
-		public bool Contains(Vector2 p) => p.x >= x && p.x < xMax && p.y >= y && p.y < yMax;
-		public bool Contains(Vector3 p) => Contains((Vector2)p);
 		public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
 		public override bool Equals(object o) => o is Rect r && this == r;
@@ -219,12 +157,11 @@ namespace UnityEngine
 			hi = new Vector3(Mathf.Max(hi.x, p.x), Mathf.Max(hi.y, p.y), Mathf.Max(hi.z, p.z));
 			center = (lo + hi) * 0.5f; extents = (hi - lo) * 0.5f;
 		}
-		public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
 	}
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI, Infinity = float.PositiveInfinity, NegativeInfinity = float.NegativeInfinity;
+		public const float PI = (float)Math.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI;
 		public static readonly float Epsilon = float.Epsilon;
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int f) => Math.Abs(f);
@@ -232,32 +169,19 @@ namespace UnityEngine
 		public static int Min(int a, int b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 		public static int Max(int a, int b) => a > b ? a : b;
-		public static float Min(params float[] v) => v.Length == 0 ? 0 : System.Linq.Enumerable.Min(v);
-		public static float Max(params float[] v) => v.Length == 0 ? 0 : System.Linq.Enumerable.Max(v);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-		public static float InverseLerp(float a, float b, float v) => a == b ? 0 : Clamp01((v - a) / (b - a));
-		public static float MoveTowards(float c, float t, float d) => Abs(t - c) <= d ? t : c + Sign(t - c) * d;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
-		public static float Tan(float f) => (float)Math.Tan(f);
 		public static float Asin(float f) => (float)Math.Asin(f);
-		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-		public static float Exp(float p) => (float)Math.Exp(p);
-		public static float Log(float f) => (float)Math.Log(f);
-		public static float Log10(float f) => (float)Math.Log10(f);
 		public static float Sign(float f) => f >= 0 ? 1 : -1;
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
-		public static float Round(float f) => (float)Math.Round(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static int RoundToInt(float f) => (int)Math.Round(f);
@@ -266,10 +190,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random();
-		public static int seed { set => rng = new System.Random(value); }
+		static readonly System.Random rng = new System.Random();
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-		public static float value => (float)rng.NextDouble();
 	}
 }

@@ -12,14 +12,12 @@ namespace UnityEngine
 		internal bool destroyed;
 		string objName;
 		public virtual string name { get => objName; set => objName = value; }
-		public HideFlags hideFlags { get; set; }
 		static bool Alive(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
 		public static implicit operator bool(Object o) => Alive(o);
 		public static bool operator ==(Object a, Object b) => Alive(a) ? ReferenceEquals(a, b) : !Alive(b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && !Alive(this);
 		public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
-		public int GetInstanceID() => RuntimeHelpers.GetHashCode(this);
 		public override string ToString() => $"{name} ({GetType().FullName})";
 
 		public static Object Instantiate(Object original) => Engine.Instantiate(original, null);
@@ -53,16 +51,11 @@ namespace UnityEngine
 		public Transform transform => go?.transform;
 		public override string name { get => go?.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
 		public Collider collider => GetComponent<Collider>();
 		public Animation animation => GetComponent<Animation>();
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
-		public Camera camera => GetComponent<Camera>();
-		public Renderer renderer => GetComponent<Renderer>();
-		public AudioSource audio => GetComponent<AudioSource>();
 
 		public Component GetComponent(Type t) => go.GetComponent(t);
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public Component[] GetComponents(Type t) => go.GetComponents(t);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
@@ -72,7 +65,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 		public Component GetComponentInParent(Type t) => go.GetComponentInParent(t);
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
 		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, null, options);
 		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(methodName, value, options);
@@ -94,26 +86,15 @@ namespace UnityEngine
 				if (awoken && !destroyed && go.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled => on && go && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; } = true;
 		public static void print(object message) => Debug.Log(message);
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-		public Coroutine StartCoroutine(string methodName, object value = null) =>
-			Engine.StartCoroutine(this, Engine.Invoke(this, methodName, value) as IEnumerator, methodName);
-		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.owner == this && c.stack.Contains(routine));
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(c => c == routine);
-		public void StopCoroutine(string methodName) => Engine.StopCoroutines(c => c.owner == this && c.method == methodName);
-		public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1));
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.mb == this);
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.mb == this && i.name == methodName);
-		public bool IsInvoking() => Engine.invokes.Exists(i => i.mb == this);
-		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.mb == this && i.name == methodName);
 	}
 }

@@ -86,7 +86,9 @@ namespace UnityEngine
 			}
 			if (!placeholder || want == typeof(Object) || typeof(GameObject).IsAssignableFrom(want) || typeof(Component).IsAssignableFrom(want)
 				|| typeof(TextAsset).IsAssignableFrom(want) || !typeof(Object).IsAssignableFrom(want) || want.IsAbstract) return null;
-			var art = want == typeof(Texture) ? new Texture2D() : (Object)Activator.CreateInstance(want, true);
+			var art = want == typeof(Texture) ? new Texture2D()
+				: want == typeof(Sprite) ? Sprite.Create(new Texture2D(), new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f))
+				: (Object)Activator.CreateInstance(want, true);
 			art.name = name;
 			return art;
 		}
@@ -211,7 +213,7 @@ namespace UnityEngine
 		}
 		static GameObject Copy(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name, false, src.transform.GetType()) { selfActive = src.selfActive, tag = src.tag, layer = src.layer };
+			var g = new GameObject(src.name, false, src.transform.GetType()) { selfActive = src.selfActive, tag = src.tag };
 			Transform st = src.transform, t = g.transform;
 			t.lp = st.lp; t.lr = st.lr; t.ls = st.ls;
 			map[src] = g; map[st] = t;

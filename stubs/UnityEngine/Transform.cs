@@ -55,7 +55,6 @@ namespace UnityEngine
 			var v = Quaternion.Inverse(lr) * ((parentT ? parentT.InverseTransformPoint(p) : p) - lp);
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public void Translate(Vector3 t, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? rotation * t : t;
 		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
@@ -65,8 +64,6 @@ namespace UnityEngine
 		}
 		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) => Rotate((Quaternion.AngleAxis(angle, axis)).eulerAngles, relativeTo);
-		public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-		public void LookAt(Transform target) => LookAt(target.position);
 
 		public Transform root { get { var t = this; while (t.parentT) t = t.parentT; return t; } }
 		public int childCount => kids.Count;
@@ -78,10 +75,6 @@ namespace UnityEngine
 			parentT.kids.Remove(this);
 			parentT.kids.Insert(Mathf.Clamp(index, 0, parentT.kids.Count), this);
 		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public bool IsChildOf(Transform p) { for (var t = this; t; t = t.parentT) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (var k in kids.ToArray()) k.SetParent(null); }
 		public Transform Find(string path)
 		{
 			var t = this;
@@ -115,11 +108,8 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
-		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-		public Vector2 anchoredPosition { get => lp; set => lp = new Vector3(value.x, value.y, lp.z); }
 		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal bool done;
@@ -21,7 +20,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -35,8 +33,6 @@ namespace UnityEngine
 		internal int readyFrame = int.MaxValue;
 		public bool isDone => done || Engine.frame >= readyFrame;
 		public float progress => isDone ? 1 : 0;
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 	public class ResourceRequest : AsyncOperation
 	{
