@@ -54,7 +54,9 @@ public class LobbyMenuItemIconOneByOneLoader : MonoBehaviour
 				param.LoadParam.Url = string.Format("{0}icon_{1}.unity3d", CDNServer.AssetBundleHost, target.IconName);
 				param.Requires.Add(target.IconName, typeof(Texture2D));
 				loader.AddResource(param);
+				loader.OnResourceLoaded -= OnResourceLoaded;
 				loader.OnResourceLoaded += OnResourceLoaded;
+				loader.OnFinishLoaded -= OnFinishLoaded;
 				loader.OnFinishLoaded += OnFinishLoaded;
 				loader.Load();
 			}

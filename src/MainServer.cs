@@ -92,7 +92,7 @@ public class MainServer : Singleton<MainServer>
 
 	static public string ParentDisplayListAllUrl
 	{
-		get { return string.Format("{0}lobby/GetParentDisplayListAll?t="+System.DateTime.Now.Second.ToString(), Url); }
+		get { return string.Format("{0}lobby/GetParentDisplayListAll", Url); }
 	}
 
 

@@ -146,6 +146,10 @@ public class UILobby : GameBehaviour
             classroomMenu.RefreshPreTestItem((List<object>)PreTestList);
         songsMenu.RefreshItem((List<object>)SongList, (List<object>)DeletedSongAndStoryList);
         storiesMenu.RefreshItem((List<object>)StoryList, (List<object>)DeletedSongAndStoryList);
+        foreach (UIStoreMenu storeMenu in GetComponentsInChildren<UIStoreMenu>())
+            storeMenu.RefreshItem((List<object>)PurchaseList);
+        foreach (UIAppMenu appMenu in GetComponentsInChildren<UIAppMenu>())
+            appMenu.RefreshItem((List<object>)AppList);
         List<string> localFirstEnterLobbyChildList = new List<string>(PlayerPrefs.GetString("FirstEnterLobbyChildList", "0").Split(",".ToCharArray()));
         if (localFirstEnterLobbyChildList.Contains(PlayerPropertiy.ChildId))
         {

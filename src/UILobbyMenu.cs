@@ -174,7 +174,7 @@ public class UILobbyMenu : GameBehaviour
     {
         foreach (UIFileName FileItem in list.GetComponentsInChildren<UIFileName>())
         {
-            if (FileItem.ItemId() == itemID)
+            if (FileItem.ItemId().Substring(FileItem.ItemId().IndexOf("_") + 1) == itemID)
             {
                 return true;
             }

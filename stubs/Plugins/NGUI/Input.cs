@@ -118,3 +118,16 @@ public class UICheckbox : MonoBehaviour
 		current = null;
 	}
 }
+
+public class UIButton : MonoBehaviour
+{
+	public GameObject tweenTarget;
+}
+
+public class UIScrollBar : MonoBehaviour
+{
+	float mValue, mSize = 1f;
+
+	public float scrollValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	public float barSize { get { return mSize; } set { mSize = Mathf.Clamp01(value); } }
+}

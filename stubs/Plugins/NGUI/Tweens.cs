@@ -119,3 +119,14 @@ public class TweenAlpha : UITweener
 		if (widget != null) widget.alpha = a;
 	}
 }
+
+public class TweenColor : UITweener
+{
+	public Color from = Color.white, to = Color.white;
+
+	protected override void OnUpdate(float f, bool isFinished)
+	{
+		var widget = GetComponent<UIWidget>();
+		if (widget != null) widget.color = new Color(from.r + (to.r - from.r) * f, from.g + (to.g - from.g) * f, from.b + (to.b - from.b) * f, from.a + (to.a - from.a) * f);
+	}
+}

@@ -61,3 +61,21 @@ public class UIFont : MonoBehaviour
 {
 	public int verticalSpacing;
 }
+
+// Plays the sprite's frames named namePrefix* at framesPerSecond; the stand-in's atlas holds no frames, so it plays one frame.
+public class UISpriteAnimation : MonoBehaviour
+{
+	public int framesPerSecond = 30;
+	public string namePrefix = "";
+	public bool loop = true;
+	float mDelta;
+	bool mActive = true;
+
+	public bool isPlaying { get { return mActive; } }
+
+	void Update()
+	{
+		mDelta += Time.deltaTime;
+		if (framesPerSecond > 0 && mDelta >= 1f / framesPerSecond && !loop) mActive = false;
+	}
+}
