@@ -119,9 +119,21 @@ public class UICheckbox : MonoBehaviour
 	}
 }
 
+// Tweens its target's colour on press and release, as NGUI's UIButton does.
 public class UIButton : MonoBehaviour
 {
 	public GameObject tweenTarget;
+	public Color defaultColor = Color.white, pressed = new Color(0.7f, 0.7f, 0.7f, 1f);
+	public float duration = 0.2f;
+
+	void OnPress(bool isPressed)
+	{
+		if (!enabled || tweenTarget == null) return;
+		var widget = tweenTarget.GetComponent<UIWidget>();
+		var tween = UITweener.Begin<TweenColor>(tweenTarget, duration);
+		tween.from = widget != null ? widget.color : defaultColor;
+		tween.to = isPressed ? pressed : defaultColor;
+	}
 }
 
 public class UIScrollBar : MonoBehaviour
