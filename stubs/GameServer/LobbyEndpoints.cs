@@ -15,7 +15,9 @@ namespace GameServer
 	{
 		JsonObject Media => Data["media"].AsObject();
 		JsonObject Child(string id) => Data["children"].AsArray().FirstOrDefault(c => (string)c["id"] == id)?.AsObject();
-		JsonObject Lists(string childId) => Data["lobby"][childId]?.AsObject();
+		// A child's lobby lists; a child with none yet starts with empty ones.
+		JsonObject Lists(string childId) => (Data["lobby"][childId] ??= JsonNode.Parse("{\"SongList\":[],\"StoryList\":[],\"QuizGameList\":[]," +
+			"\"BuyedPurchaseList\":[],\"DeletedSongAndStoryList\":[],\"ChildPreTestList\":[]}")).AsObject();
 		static JsonNode Params(Request r) => JsonNode.Parse(r["params"] ?? "{}");
 		static string[] Ids(JsonNode list) => list.AsArray().Select(x => (string)x).ToArray();
 		static JsonArray Copy(JsonNode node) => (JsonArray)JsonNode.Parse(node.ToJsonString());
@@ -32,7 +34,6 @@ namespace GameServer
 		Reply GetParentDisplayListAll(Request r)
 		{
 			var lists = Lists(r["ChildID"] ?? "");
-			if (lists == null) return Reply.Error(404, "no child " + r["ChildID"]);
 			if (Data["lobbySessions"] == null) Data["lobbySessions"] = new JsonObject();
 			Data["lobbySessions"][r["MemberID"] ?? ""] = r["ChildID"];
 			var bought = Ids(lists["BuyedPurchaseList"]);
@@ -56,9 +57,10 @@ namespace GameServer
 		{
 			var p = Params(r);
 			string childId = SessionChild((string)p["MemberID"]);
-			JsonObject child = Child(childId ?? ""), lists = Lists(childId ?? "");
+			JsonObject child = Child(childId ?? "");
 			var product = Media["products"].AsArray().FirstOrDefault(x => (string)x["ProductID"] == (string)p["ProductID"]);
-			if (child == null || lists == null || product == null) return Reply.Error(404, "no such child or product");
+			if (child == null || product == null) return Reply.Error(404, "no such child or product");
+			var lists = Lists(childId);
 			string kind = (string)product["ItemType"], listName = kind == "song" ? "SongList" : kind == "story" ? "StoryList" : "QuizGameList";
 			if (!Ids(lists["BuyedPurchaseList"]).Contains((string)product["ProductID"]))
 			{
@@ -86,8 +88,9 @@ namespace GameServer
 		Reply RemoveDeletedList(Request r)
 		{
 			var p = Params(r);
-			var lists = Lists(SessionChild((string)p["MemberID"]) ?? "");
-			if (lists == null) return Reply.Error(404, "no lobby for " + p["MemberID"]);
+			string childId = SessionChild((string)p["MemberID"]);
+			if (childId == null) return Reply.Error(404, "no lobby for " + p["MemberID"]);
+			var lists = Lists(childId);
 			var deleted = lists["DeletedSongAndStoryList"].AsArray();
 			foreach (var id in deleted.Where(x => (string)x == (string)p["ItemID"]).ToArray()) deleted.Remove(id);
 			return Reply.Json(new JsonObject { ["valid"] = true });

@@ -1,0 +1,215 @@
+using System;
+using System.Reflection;
+using CasualLib;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Games.Tests
+{
+	// The lobby of child 2001 (data.json): songs S01 and S02 (deleted), story T01, pretest PT01; store P01..P03.
+	public class LobbyTests : Game, IDisposable
+	{
+		UILobby lobby;
+
+		public LobbyTests()
+		{
+			WebLoaderMemoryCache<string>.Clear();
+			LobbyMenuItemStorage.Clear();
+			ParentSetting.Setup.Clear();
+			PlayerPrefs.SetString("uid", "1001");
+			PlayerPrefs.SetString("cid", "2001");
+		}
+
+		public new void Dispose()
+		{
+			SetField(typeof(ReleaseStore), null, "_source", null);
+			base.Dispose();
+		}
+
+		static void SetField(Type type, object target, string name, object value) =>
+			type.GetField(name, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+
+		static T Add<T>(GameObject parent, string name) where T : Component
+		{
+			var go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			return go.AddComponent<T>();
+		}
+
+		static T Menu<T>(GameObject root, UILobby lobby) where T : UILobbyMenu
+		{
+			var menu = Add<T>(root, typeof(T).Name);
+			menu.Lobby = lobby;
+			menu.list = Add<UIGrid>(menu.gameObject, "list");
+			menu.Loading = Add<Transform>(menu.gameObject, "Loading").gameObject;
+			Add<Transform>(menu.gameObject, "Background");
+			return menu;
+		}
+
+		// The Lobby scene's objects as the scene holds them (its fields set before Awake), for the given release store.
+		UILobby BuildLobby(string releaseStore = null)
+		{
+			SetField(typeof(ReleaseStore), null, "_source", releaseStore);
+			var root = new GameObject("Lobby");
+			root.SetActive(false);
+			lobby = root.AddComponent<UILobby>();
+			lobby.PlayerPrefsClear = false;
+			lobby.StoreTab = Add<UICheckbox>(root, "storeTab");
+			lobby.SoundCheckBox = Add<UICheckbox>(root, "soundCheckBox");
+			root.AddComponent<QuizManager>();
+			var star = Add<UIStarPoint>(root, "starPoint");
+			star.starPoint = Add<UILabel>(star.gameObject, "stars");
+			SetField(typeof(UIStarPoint), star, "isShandong", ReleaseStore.IsShandong());
+			var bar = Add<UILobbyScrollBarControler>(root, "scrollBar");
+			bar.ScrollBar = bar.gameObject.AddComponent<UIScrollBar>();
+			bar.BtnTweenAlpha = Add<TweenAlpha>(bar.gameObject, "top");
+			bar.TopButton = bar.BtnTweenAlpha.gameObject;
+			Add<UIClassroomEmptyTip>(Menu<UIClassroomMenu>(root, lobby).gameObject, "tip").gameObject.AddComponent<UITexture>();
+			Menu<UISongsMenu>(root, lobby);
+			Menu<UIStoriesMenu>(root, lobby);
+			Menu<UIStoreMenu>(root, lobby).NoProductSprite = Add<UISprite>(root, "noProduct");
+			root.SetActive(true);
+			Assert.True(Player.RunUntil(() => Tile("UISongsMenu", "3_S01") != null, 20), Player.Screen());
+			return lobby;
+		}
+
+		static GameObject Tile(string menu, string name) => Player.Find("Lobby/" + menu + "/list/" + name);
+
+		static GameObject WaitTile(string menu, string name)
+		{
+			Player.RunUntil(() => Tile(menu, name) != null, 20);
+			return Tile(menu, name);
+		}
+
+		static bool IconLoaded(GameObject tile) => tile.transform.FindChild("ImageTexture").GetComponent<UITexture>().mainTexture?.width == 96;
+
+		static GameObject Clone(string prefab) => (GameObject)Object.Instantiate(Resources.Load("AssetBundle/UIContentItem/" + prefab));
+
+		[Fact]
+		public void TheLobbyFillsItsMenusFromTheListAndOffersTheFirstPretest()
+		{
+			PlayerPrefs.SetString("FirstEnterLobbyChildList", "0,2001");
+			BuildLobby();
+
+			Assert.NotNull(Tile("UISongsMenu", "0_PlayAll"));
+			Assert.True(Tile("UISongsMenu", "y-2_S02").transform.FindChild("Deleted").gameObject.activeSelf);
+			Assert.NotNull(WaitTile("UIStoriesMenu", "2_T01"));
+			Assert.NotNull(Tile("UIClassroomMenu", "0_PT01"));
+			Assert.Equal("[\"S02\",\"S01\"]", PlayerPrefs.GetString("YW.SongList"));
+			Assert.Equal("[\"PT01\"]", PlayerPrefs.GetString("YW.ClassroomList"));
+			Assert.Equal("0", PlayerPrefs.GetString("FirstEnterLobbyChildList"));
+			Assert.Null(Player.Find("Lobby/UIStoreMenu"));
+
+			Player.Click(WaitForText("开始测试"));
+			Assert.Equal("PT01", QuizSaveData.ExamID);
+		}
+
+		[Fact]
+		public void TabsShowTheirMenuCountNewItemsAndTheTopButtonScrollsUp()
+		{
+			BuildLobby();
+			var banner = Add<UIBanner>(lobby.gameObject, "banner");
+			banner.gameObject.AddComponent<UIPanel>();
+			var picture = Add<UITexture>(banner.gameObject, "picture");
+			UICheckbox songsTab = Add<UICheckbox>(lobby.gameObject, "songsTab"), classroomTab = Add<UICheckbox>(lobby.gameObject, "classroomTab");
+			songsTab.gameObject.AddComponent<UISongsTab>();
+			classroomTab.gameObject.AddComponent<UIClassroomTab>();
+			foreach (var tab in new[] { songsTab, classroomTab })
+			{
+				tab.functionName = "OnCheckChange";
+				tab.radioButtonRoot = lobby.transform;
+			}
+			var number = Add<UITabNewNumber>(classroomTab.gameObject, "number");
+			number.NewNumber = Add<UILabel>(number.gameObject, "count").gameObject;
+			number.Content = Player.Find("Lobby/UIClassroomMenu/list");
+			Player.RunFrames(2);
+			Assert.Equal("1", number.NewNumber.GetComponent<UILabel>().text);
+
+			Player.Click(songsTab.gameObject);
+			Assert.Equal(1, UIAniControl.NowFocus);
+			Assert.Equal(1f, Player.Find("Lobby/UISongsMenu").transform.localScale.y);
+			Assert.Equal(0.0001f, Player.Find("Lobby/UIClassroomMenu").transform.localScale.y);
+			Assert.True(Player.RunUntil(() => picture.mainTexture?.width == 1024, 10), "no banner picture");
+
+			var bar = lobby.GetComponentInChildren<UILobbyScrollBarControler>();
+			Assert.True(Player.RunUntil(() => !bar.TopButton.activeSelf, 5));
+			bar.ScrollBar.scrollValue = 0.6f;
+			Assert.True(Player.RunUntil(() => bar.TopButton.activeSelf, 5));
+			Player.RunFrames(70);
+			bar.OnTopBtnClick();
+			Assert.True(Player.RunUntil(() => bar.ScrollBar.scrollValue == 0f && !bar.TopButton.activeSelf, 5));
+		}
+
+		[Fact]
+		public void TheTabListFollowsThePlayLearnVersionAnAnimalPlaysAndMusicTurnsOff()
+		{
+			BuildLobby();
+			var tabs = new GameObject("tabs");
+			tabs.SetActive(false);
+			SetField(typeof(UILobbyTabList), tabs.AddComponent<UILobbyTabList>(), "uIVersion", 2);
+			tabs.SetActive(true);
+			Assert.False(tabs.activeSelf);
+
+			var animals = new GameObject("animals");
+			animals.SetActive(false);
+			var control = animals.AddComponent<UIAniControl>();
+			control.UISprite = new GameObject[5];
+			for (int i = 0; i < 5; i++) control.UISprite[i] = Add<UISprite>(animals, "Ani_Bear" + i).gameObject;
+			animals.SetActive(true);
+			Assert.True(Player.RunUntil(() => Array.Exists(control.UISprite, a => a.GetComponent<UISpriteAnimation>() != null), 8));
+			Assert.True(Player.RunUntil(() => Array.TrueForAll(control.UISprite, a => !a.activeSelf), 5));
+
+			bool wasOn = BackgroundMusicController.IsOn;
+			lobby.SoundCheckBox.functionName = "OnSoundClick";
+			lobby.SoundCheckBox.eventReceiver = lobby.gameObject;
+			Player.Click(lobby.SoundCheckBox.gameObject);
+			Assert.Equal(!wasOn, BackgroundMusicController.IsOn);
+		}
+
+		[Fact]
+		public void IconsComeFromTheirBundlesOnceAMissingOneOffersReloadAndAClassroomItemGoesToItsScene()
+		{
+			BuildLobby();
+			GameObject s01 = Tile("UISongsMenu", "3_S01"), t01 = WaitTile("UIStoriesMenu", "2_T01");
+			Assert.True(Player.RunUntil(() => IconLoaded(s01) && IconLoaded(t01), 20));
+
+			var again = Clone("SongItemPrefab");
+			again.AddComponent<UILobbyMenuItemIcon>().IconName = "song_S01";
+			var missing = Clone("SongItemPrefab");
+			var missingIcon = missing.AddComponent<UILobbyMenuItemIcon>();
+			missingIcon.IconName = "song_S09";
+			Assert.True(Player.RunUntil(() => IconLoaded(again) && missingIcon.IsReloadIcon(), 20));
+			Assert.Equal(Object.FindObjectsOfType<UILobbyMenuItemIcon>().Length - 2, Object.FindObjectsOfType<LobbyMenuItemIconOneByOneLoader>().Length);
+
+			Server.Data["media"]["icons"].AsArray().Add("song_S09");
+			Player.Click(missing);
+			Assert.True(Player.RunUntil(() => IconLoaded(missing), 20));
+
+			var room = Clone("PreTestItemPrefab");
+			room.transform.parent = Player.Find("Lobby/UIClassroomMenu/list").transform;
+			room.name = "1_Game_Valley";
+			room.AddComponent<UINewTag>().Type = LobbyMenuItemStorage.Classroom;
+			room.AddComponent<UILobbyClassroomMenuItemClickHandler>();
+			Player.Click(room);
+			Assert.True(RunUntilScene("Game_Valley"));
+		}
+
+		[Fact]
+		public void ItemsStayNewPerChildUntilClicked()
+		{
+			BuildLobby();
+			var pretest = Tile("UIClassroomMenu", "0_PT01");
+			Player.RunFrames(2);
+			Assert.True(pretest.GetComponent<UINewTag>().IsShow);
+
+			Player.Click(pretest);
+
+			Assert.False(pretest.GetComponent<UINewTag>().IsShow);
+			Assert.Equal("[\"PT01\"]", PlayerPrefs.GetString("YW.OldClassroomList2001"));
+			LobbyMenuItemStorage.Clear();
+			PlayerPrefs.SetString("cid", "2002");
+			Assert.True(LobbyMenuItemStorage.IsNewItem(LobbyMenuItemStorage.Classroom, "PT01"));
+		}
+	}
+}
