@@ -180,7 +180,7 @@ namespace Games.Tests
 			var missingIcon = missing.AddComponent<UILobbyMenuItemIcon>();
 			missingIcon.IconName = "song_S09";
 			Assert.True(Player.RunUntil(() => IconLoaded(again) && missingIcon.IsReloadIcon(), 20));
-			Assert.Equal(Object.FindObjectsOfType<UILobbyMenuItemIcon>().Length - 2, Object.FindObjectsOfType<LobbyMenuItemIconOneByOneLoader>().Length);
+			Assert.Equal(Object.FindObjectsOfType<UILobbyMenuItemIcon>().Length - 1, Object.FindObjectsOfType<LobbyMenuItemIconOneByOneLoader>().Length);
 
 			Server.Data["media"]["icons"].AsArray().Add("song_S09");
 			Player.Click(missing);
@@ -191,6 +191,8 @@ namespace Games.Tests
 			room.name = "1_Game_Valley";
 			room.AddComponent<UINewTag>().Type = LobbyMenuItemStorage.Classroom;
 			room.AddComponent<UILobbyClassroomMenuItemClickHandler>();
+			room.AddComponent<UILobbyMenuItemIcon>().IconName = "story_T01";
+			Assert.True(Player.RunUntil(() => IconLoaded(room), 20));
 			Player.Click(room);
 			Assert.True(RunUntilScene("Game_Valley"));
 		}
