@@ -66,14 +66,14 @@ namespace GameServer
 			{
 				bool coins = (string)product["UCoinPrice"] != "0";
 				string balance = coins ? "Ucoin" : "StarPoint";
-				long price = long.Parse((string)product[coins ? "UCoinPrice" : "StartPrice"]), has = child[balance].GetValue<long>();
+				long price = long.Parse((string)product[coins ? "UCoinPrice" : "StartPrice"]), has = child[balance].Deserialize<long>();
 				if (has < price) return new Reply { Body = Encoding.UTF8.GetBytes("Not Enough StartPoint") };
 				child[balance] = has - price;
 				lists["BuyedPurchaseList"].AsArray().Add((string)product["ProductID"]);
 				foreach (var id in ((string)product["ItemIDList"]).Split(',').Where(id => !Ids(lists[listName]).Contains(id)))
 					lists[listName].AsArray().Add(id);
 			}
-			return Reply.Json(kind == "game" ? Copy(lists[listName]) : Items(kind + (kind == "song" ? "s" : "ies"), lists));
+			return Reply.Json(kind == "game" ? Copy(lists[listName]) : Items(kind == "song" ? "songs" : "stories", lists));
 		}
 
 		[Endpoint("main", "lobby/UpdateActRecord")]

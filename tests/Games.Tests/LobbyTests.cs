@@ -17,6 +17,8 @@ namespace Games.Tests
 			WebLoaderMemoryCache<string>.Clear();
 			LobbyMenuItemStorage.Clear();
 			ParentSetting.Setup.Clear();
+			SetField(typeof(AssetBundleVersion), null, "mInfo", null);
+			SetField(typeof(AssetBundleVersion), null, "mIsLoading", false);
 			PlayerPrefs.SetString("uid", "1001");
 			PlayerPrefs.SetString("cid", "2001");
 		}
@@ -212,6 +214,158 @@ namespace Games.Tests
 			LobbyMenuItemStorage.Clear();
 			PlayerPrefs.SetString("cid", "2002");
 			Assert.True(LobbyMenuItemStorage.IsNewItem(LobbyMenuItemStorage.Classroom, "PT01"));
+		}
+	
+		// Shandong's build sells in the app's own store.
+		GameObject StoreTile(string name)
+		{
+			BuildLobby("SDCMMS");
+			lobby.starPoint.OnRefresh("20", "0");
+			return WaitTile("UIStoreMenu", name);
+		}
+
+		void Press(string text)
+		{
+			Player.Click(WaitForText(text));
+			Player.RunFrames(2);
+		}
+
+		[Fact]
+		public void BuyingWithoutEnoughStarsShowsHowToEarnThenWithEnoughUpdatesTheLists()
+		{
+			Player.Click(StoreTile("1-000_P01"));
+			Press("购买");
+			Press("如何获取更多");
+			Assert.Equal(MainServer.HowToLearnUrl, Object.FindObjectOfType<UniWebView>().url);
+			Assert.Equal(20, Server.Data["children"][0]["StarPoint"].GetValue<long>());
+
+			Server.Data["children"][0]["StarPoint"] = 50;
+			Player.Click(Tile("UIStoreMenu", "2-001_P02"));
+			WaitForText("购买");
+			Assert.Contains("T02,T03", Player.Screen());
+			Press("购买");
+			Press("购买");
+			Assert.True(Player.RunUntil(() => Player.Screen().Contains("购买成功"), 20), Player.Screen());
+			Player.Click(Object.FindObjectOfType<UIMessageBox>().transform.FindChild("close").gameObject);
+
+			Assert.True(Player.RunUntil(() => MediaLoaderStorage.GetLoader("T03") != null, 10), "the new stories are not downloading");
+			Assert.NotNull(Tile("UIStoriesMenu", "3_T02"));
+			Assert.Null(Tile("UIStoreMenu", "2-001_P02"));
+			Assert.Equal("[\"P02\"]", PlayerPrefs.GetString("YW.PurchaseList"));
+			Assert.Contains("T03", WebLoaderMemoryCache<string>.Get(MainServer.ParentDisplayListAllUrl));
+			Assert.Equal(35, Server.Data["children"][0]["StarPoint"].GetValue<long>());
+			Assert.Equal("[\"T01\",\"T02\",\"T03\"]", Server.Data["lobby"]["2001"]["StoryList"].ToJsonString());
+		}
+
+		[Fact]
+		public void ACoinProductWithoutEnoughCoinsAsksTheLockThenOffersRecharge()
+		{
+			var tile = StoreTile("2-002_P03");
+			Player.Click(tile);
+			tile.SendMessage("OnReceiveBuyingProductValidChildLockNotify");
+			Press("购买");
+
+			WaitForText("充值");
+			Assert.Contains("余额不足", Player.Screen());
+			Assert.Equal("[]", Server.Data["lobby"]["2001"]["BuyedPurchaseList"].ToJsonString());
+		}
+
+		[Fact]
+		public void TheAddButtonsAndTheStoreTabOpenTheWebChildStore()
+		{
+			BuildLobby();
+			Player.Click(Tile("UISongsMenu", "1_Add"));
+			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<UniWebView>()?.url != null, 5));
+			Assert.Equal(MainServer.ChildStoreUrl + "?mode=AppKids&ChildID=2001&StartMenu=Song", Object.FindObjectOfType<UniWebView>().url);
+			Object.Destroy(Player.Find("UIChildStore"));
+			Player.RunFrames(1);
+
+			var tab = lobby.StoreTab.gameObject.AddComponent<UIButtonMessage>();
+			tab.functionName = "OnTabClick";
+			tab.gameObject.AddComponent<UIStoreTab>();
+			Player.Click(tab.gameObject);
+			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<UniWebView>()?.url != null, 5));
+			Assert.Equal(MainServer.ChildStoreUrl + "?mode=AppKids&ChildID=2001", Object.FindObjectOfType<UniWebView>().url);
+		}
+
+		[Fact]
+		public void ASongTileDownloadsThroughThePhoneAndItsPlayIsLogged()
+		{
+			BuildLobby();
+			var tile = Tile("UISongsMenu", "3_S01");
+			Player.Click(tile);
+			Player.RunFrames(2);
+
+			Assert.NotNull(MediaLoaderStorage.GetLoader("S01"));
+			Assert.Equal("Loading...", tile.transform.FindChild("LoadingObject/Loadingtext").GetComponent<UILabel>().text);
+
+			Player.Click(Tile("UISongsMenu", "0_PlayAll"));
+			var phone = Player.Find("MovieManagerObject");
+			phone.SendMessage("OnPlaySongLog", "s_1001_S01.mp4:30");
+			phone.SendMessage("OnPlayFinished", "/sdcard/s_1001_S01.mp4");
+			Assert.True(Player.RunUntil(() => Server.Data["actRecords"] != null, 10));
+			Assert.Equal("{\"Duration\":\"30\",\"ActType\":\"song\",\"ActID\":\"S01\",\"MemberID\":\"2001\"}", Server.Data["actRecords"][0].ToJsonString());
+			Assert.Equal("[\"S01\"]", PlayerPrefs.GetString("YW.OldSongList2001"));
+		}
+
+		[Fact]
+		public void ADeletedSongIsRestoredBehindTheLockAndDownloads()
+		{
+			BuildLobby();
+			var tile = Tile("UISongsMenu", "y-2_S02");
+			Player.Click(tile);
+			WaitForText("确定");
+			Assert.Contains(CommonData.UIContent(700001), Player.Screen());
+			Press("确定");
+			tile.SendMessage("Redownload");
+
+			Assert.Equal("2_S02", tile.name);
+			Assert.False(tile.transform.FindChild("Deleted").gameObject.activeSelf);
+			Assert.NotNull(MediaLoaderStorage.GetLoader("S02"));
+			Assert.Contains("\"DeletedSongAndStoryList\":[]", WebLoaderMemoryCache<string>.Get(MainServer.ParentDisplayListAllUrl));
+			Assert.True(Player.RunUntil(() => Server.Data["lobby"]["2001"]["DeletedSongAndStoryList"].AsArray().Count == 0, 10));
+		}
+
+		[Fact]
+		public void ThePictureWindowSetsTheDefaultBackgroundOrStartsTheAlbum()
+		{
+			var theme = new UISuitSetup();
+			theme.SetLobbyBackground("lobby_background2");
+			theme.AddSuit();
+			var root = new GameObject("UIRoot");
+			var manager = Add<PhotoManager>(root, "PhotoManager");
+			var background = Add<UIStretch>(root, "background").gameObject;
+			background.AddComponent<UITexture>();
+			background.AddComponent<UIBackground>().DefaultName = "LobbyBackground";
+			Player.RunFrames(2);
+			var texture = background.GetComponent<UITexture>().mainTexture;
+			Assert.NotNull(texture);
+
+			manager.OnSelectPicture();
+			Player.RunFrames(1);
+			Assert.Contains(CommonData.UIContent(300004), Player.Screen());
+			Press(CommonData.UIContent(300004));
+			Assert.NotSame(texture, background.GetComponent<UITexture>().mainTexture);
+			Assert.True(Player.RunUntil(() => Player.Find("UIRoot/UISelectPicture(Clone)") == null, 5));
+
+			manager.OnSelectPicture();
+			Player.RunFrames(1);
+			Press(CommonData.UIContent(300001));
+			Assert.False(Screen.autorotateToPortrait);
+			Assert.True(Player.RunUntil(() => Player.Find("UIRoot/UISelectPicture(Clone)") == null, 5));
+		}
+
+		[Fact]
+		public void ThePhoneBridgesGetThePushUrlTheNetworkStateAndTheOrientation()
+		{
+			AndroidBaiduPushSetup.SetUrl(MainServer.PushBinding);
+			Assert.Equal(MainServer.PushBinding, new AndroidJavaClass("com.QualeZa.UnityPlugin.BaiduPush.Setup").GetStatic<string>("url"));
+			Player.Reachability = NetworkReachability.NotReachable;
+			Assert.False(NetworkDetector.IsInConnected());
+			Player.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			ScreenOrientationController.LandscapeAndOnlyLandscape();
+			Assert.False(Screen.autorotateToPortrait);
+			Assert.True(Screen.autorotateToLandscapeLeft);
 		}
 	}
 }
