@@ -144,7 +144,7 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void TheTabListFollowsThePlayLearnVersionAnAnimalPlaysAndMusicTurnsOff()
+		public void TheTabListFollowsThePlayLearnVersionAnAnimalPlaysAndMusicTurnsOffAndOn()
 		{
 			BuildLobby();
 			var tabs = new GameObject("tabs");
@@ -162,11 +162,19 @@ namespace Games.Tests
 			Assert.True(Player.RunUntil(() => Array.Exists(control.UISprite, a => a.GetComponent<UISpriteAnimation>() != null), 8));
 			Assert.True(Player.RunUntil(() => Array.TrueForAll(control.UISprite, a => !a.activeSelf), 5));
 
-			bool wasOn = BackgroundMusicController.IsOn;
 			lobby.SoundCheckBox.functionName = "OnSoundClick";
 			lobby.SoundCheckBox.eventReceiver = lobby.gameObject;
 			Player.Click(lobby.SoundCheckBox.gameObject);
-			Assert.Equal(!wasOn, BackgroundMusicController.IsOn);
+			Assert.True(BackgroundMusicController.IsOff);
+			var sound = new GameObject("sound");
+			sound.SetActive(false);
+			var images = new UnityEngine.UI.Image[3];
+			for (int i = 0; i < 3; i++) (images[i] = Add<UnityEngine.UI.Image>(sound, new[] { "Target", "On", "Off" }[i])).sprite = Sprite.Create(null, default, default);
+			sound.AddComponent<SoundButton>();
+			sound.SetActive(true);
+			Player.Click(sound);
+			Assert.True(BackgroundMusicController.IsOn);
+			Assert.Same(images[1].sprite, images[0].overrideSprite);
 		}
 
 		[Fact]
