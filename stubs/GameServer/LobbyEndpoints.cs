@@ -111,12 +111,11 @@ namespace GameServer
 		Reply BundleVersions(Request r) => new Reply { ContentType = "text/xml", Body = Encoding.UTF8.GetBytes("<Version></Version>") };
 
 		// icon_<name>.unity3d: a bundle holding the picture <name>, for the names the catalogue lists.
-		[Endpoint("cdn", "AssetBundle/Android/*")]
+		[Endpoint("cdn", "AssetBundle/Android/icon_*")]
 		Reply IconBundle(Request r)
 		{
-			string file = Path.GetFileName(r.Path);
-			string name = file.StartsWith("icon_") && file.EndsWith(".unity3d") ? file.Substring(5, file.Length - 13) : null;
-			if (name == null || !Ids(Media["icons"]).Contains(name)) return Reply.Error(404, "no bundle " + file);
+			string file = Path.GetFileName(r.Path), name = Path.GetFileNameWithoutExtension(file).Substring(5);
+			if (!file.EndsWith(".unity3d") || !Ids(Media["icons"]).Contains(name)) return Reply.Error(404, "no bundle " + file);
 			var zip = new MemoryStream();
 			using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
 			using (var entry = archive.CreateEntry(name + ".png").Open())

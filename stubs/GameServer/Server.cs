@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -80,10 +81,12 @@ namespace GameServer
 
 		public Reply Handle(Request r)
 		{
-			// a path with no endpoint of its own goes to its folder's "*" endpoint, if any
-			if (!endpoints.TryGetValue(r.Server + " " + r.Path, out var endpoint)
-				&& !endpoints.TryGetValue(r.Server + " " + r.Path.Substring(0, r.Path.LastIndexOf('/') + 1) + "*", out endpoint))
-				return Reply.Error(404, "no endpoint " + r.Server + " " + r.Path);
+			// a path with no endpoint of its own goes to an endpoint "prefix*" it starts with, if any
+			string key = r.Server + " " + r.Path;
+			if (!endpoints.TryGetValue(key, out var endpoint))
+				endpoint = endpoints.FirstOrDefault(e => e.Key.EndsWith("*") && key.StartsWith(e.Key.TrimEnd('*'))).Value;
+			if (endpoint == null)
+				return Reply.Error(404, "no endpoint " + key);
 			try
 			{
 				lock (Data) return endpoint(r);
