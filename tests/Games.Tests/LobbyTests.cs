@@ -258,6 +258,7 @@ namespace Games.Tests
 
 			Assert.True(Player.RunUntil(() => MediaLoaderStorage.GetLoader("T03") != null, 10), "the new stories are not downloading");
 			Assert.NotNull(Tile("UIStoriesMenu", "3_T02"));
+			Assert.Equal(3, Player.Find("Lobby/UIStoriesMenu/list").GetComponentsInChildren<UIFileName>().Length);
 			Assert.Null(Tile("UIStoreMenu", "2-001_P02"));
 			Assert.Equal("[\"P02\"]", PlayerPrefs.GetString("YW.PurchaseList"));
 			Assert.Contains("T03", WebLoaderMemoryCache<string>.Get(MainServer.ParentDisplayListAllUrl));
