@@ -1,5 +1,5 @@
-// Part of the stand-in for the Unity engine: AndroidJavaObject/AndroidJavaClass stand for the phone's Java side:
-// a call returns the default of its type, a field keeps what was set.
+// Part of the stand-in for the Unity engine: AndroidJavaObject/AndroidJavaClass, the phone's Java side.
+// A call returns the default of its type; a field keeps what was set.
 using System;
 using System.Collections.Generic;
 

@@ -14,8 +14,8 @@ namespace UnityEngine
 		public override string ToString() => text;
 	}
 
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
+	public enum FilterMode { Point, Bilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
 
 	public class Texture : Object
@@ -24,17 +24,14 @@ namespace UnityEngine
 		public virtual int height { get; set; } = 2;
 		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 		public TextureWrapMode wrapMode { get; set; }
-		public int anisoLevel { get; set; } = 1;
 	}
 
 	public class Texture2D : Texture
 	{
-		byte[] encoded;
-		public TextureFormat format { get; }
 		public Texture2D() : this(2, 2) { }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; this.format = format; }
-		// Reads the size from a PNG or JPEG header and keeps the bytes; returns false for anything else.
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
+		// reads the size from a PNG or JPEG header; false for anything else
 		public bool LoadImage(byte[] data)
 		{
 			if (data == null || data.Length < 24) return false;
@@ -53,13 +50,10 @@ namespace UnityEngine
 				}
 			}
 			else return false;
-			encoded = data;
 			return true;
 		}
 		static int Int(byte[] d, int at, int n) { int v = 0; for (int k = 0; k < n; k++) v = v << 8 | d[at + k]; return v; }
-		public byte[] EncodeToPNG() => encoded ?? new byte[0];
 		public void Apply(bool updateMipmaps = true) { }
-		public bool Resize(int w, int h) { width = w; height = h; return true; }
 	}
 
 	public class Sprite : Object
@@ -84,13 +78,11 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
-		public int renderQueue { get; set; } = 2000;
 		readonly System.Collections.Generic.Dictionary<string, Texture> textures = new System.Collections.Generic.Dictionary<string, Texture>();
 		public void SetTexture(string name, Texture t) { if (name == "_MainTex") mainTexture = t; else textures[name] = t; }
 		public Texture GetTexture(string name) => name == "_MainTex" ? mainTexture : textures.TryGetValue(name, out var t) ? t : null;
 		readonly System.Collections.Generic.Dictionary<string, float> floats = new System.Collections.Generic.Dictionary<string, float>();
 		public void SetTexture(int nameID, Texture t) => SetTexture(nameID == 0 ? "_MainTex" : nameID.ToString(), t);
-		public void SetColor(string name, Color c) { if (name == "_Color") color = c; }
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out var f) ? f : 0;
 	}
@@ -98,9 +90,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length { get; internal set; }
-		public int samples { get; internal set; }
-		public int frequency { get; internal set; } = 44100;
-		public int channels { get; internal set; } = 2;
 	}
 
 	public class Font : Object

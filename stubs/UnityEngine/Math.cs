@@ -43,7 +43,6 @@ namespace UnityEngine
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized { get { var m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static float Angle(Vector3 a, Vector3 b)
 		{
 			var d = Mathf.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
@@ -177,6 +176,7 @@ namespace UnityEngine
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Asin(float f) => (float)Math.Asin(f);
+		public static float Acos(float f) => (float)Math.Acos(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);

@@ -1,29 +1,15 @@
-// Part of the stand-in for the Unity engine: renderers, audio, animation, particles, canvas and immediate GUI;
-// they keep state and show nothing.
-using System.Collections.Generic;
-
+// Part of the stand-in for the Unity engine: renderers, audio, animation, particles, canvas and immediate GUI; they keep state and show nothing.
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
 		public bool enabled { get; set; } = true;
 		public Material material { get; set; } = new Material();
-		public Material sharedMaterial { get => material; set => material = value; }
-		public Material[] materials { get => new[] { material }; set => material = value.Length > 0 ? value[0] : null; }
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-	}
-	public class MeshRenderer : Renderer { }
-	public class SpriteRenderer : Renderer
-	{
-		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
 	}
 	public class TextMesh : Component
 	{
 		public string text { get; set; }
-		public Color color { get; set; } = Color.white;
-		public int fontSize { get; set; }
 	}
 
 	public class AudioSource : Behaviour
@@ -31,54 +17,29 @@ namespace UnityEngine
 		float startedAt = -1;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
-		public float pitch { get; set; } = 1;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
+		// playing lasts the clip's length (0 for a placeholder) unless it loops
 		public bool isPlaying => startedAt >= 0 && (loop || Time.realtimeSinceStartup - startedAt < (clip ? clip.length : 0));
-		public float time => isPlaying ? Time.realtimeSinceStartup - startedAt : 0;
 		public void Play() => startedAt = clip ? Time.realtimeSinceStartup : -1;
-		public void Play(ulong delay) => Play();
 		public void Stop() => startedAt = -1;
-		public void Pause() => startedAt = -1;
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
-	}
-	public class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1;
-		public static bool pause { get; set; }
 	}
 
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
-	public class AnimationState
-	{
-		public string name { get; internal set; }
-		public float speed { get; set; } = 1;
-		public float time { get; set; }
-		public float length { get; set; }
-		public WrapMode wrapMode { get; set; }
-	}
 	public class AnimationClip : Object
 	{
 		public float length { get; set; }
 	}
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip { get; set; }
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string playing;
-		public bool playAutomatically { get; set; } = true;
-		public WrapMode wrapMode { get; set; }
-		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState { name = name };
+		public AnimationClip clip { get; set; }
 		public bool isPlaying => playing != null;
 		public bool IsPlaying(string name) => playing == name;
-		public bool Play() => Play("default");
-		public bool Play(PlayMode mode) => Play();
-		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = this[animation].name; return true; }
-		public void CrossFade(string animation) => Play(animation);
+		public bool Play() => Play(clip ? clip.name : "");
+		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; return true; }
 		public void Stop() => playing = null;
-		public void Stop(string name) { if (playing == name) playing = null; }
 	}
 
 	public class ParticleSystem : Component
@@ -116,13 +77,12 @@ namespace UnityEngine
 	{
 		public static bool Button(string text, params GUILayoutOption[] options) => false;
 		public static void Label(string text, params GUILayoutOption[] options) { }
-		public static void Box(string text, params GUILayoutOption[] options) { }
+		public static void Box(Texture image, params GUILayoutOption[] options) { }
 		public static string TextField(string text, params GUILayoutOption[] options) => text;
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
 		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void BeginVertical(string style, params GUILayoutOption[] options) { }
-		public static void Box(Texture image, params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
 		public static GUILayoutOption Width(float w) => new GUILayoutOption();
 		public static GUILayoutOption Height(float h) => new GUILayoutOption();
@@ -132,15 +92,10 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public delegate void WindowFunction(int id);
-		public static Color color { get; set; } = Color.white;
-		public static bool Button(Rect position, string text) => false;
-		public static void Label(Rect position, string text) { }
-		public static void DragWindow() { }
 	}
 	public static class Gizmos
 	{
 		public static Color color { get; set; } = Color.white;
 		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
 	}
 }

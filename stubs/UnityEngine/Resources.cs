@@ -32,13 +32,6 @@ namespace UnityEngine
 			Views.cache.Clear();
 			return new AsyncOperation { done = true };
 		}
-		public static void UnloadAsset(Object assetToUnload) { }
-	}
-
-	public class AssetBundleRequest : AsyncOperation
-	{
-		internal Object loaded;
-		public Object asset => loaded;
 	}
 
 	// The stand-in's bundle format: a zip whose entries are named assets, read like Resources.
@@ -51,15 +44,9 @@ namespace UnityEngine
 			zip.Entries.Where(e => e.Name != "" && (string.Equals(Path.ChangeExtension(e.FullName, null), name, StringComparison.OrdinalIgnoreCase)
 				|| string.Equals(Path.GetFileNameWithoutExtension(e.FullName), name, StringComparison.OrdinalIgnoreCase)))
 			.Select(e => (id + "#" + e.FullName, (Func<byte[]>)(() => { using var s = e.Open(); var m = new MemoryStream(); s.CopyTo(m); return m.ToArray(); })));
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) => new AssetBundle(binary);
-		public Object mainAsset => zip.Entries.Count > 0 ? Load(Path.ChangeExtension(zip.Entries[0].FullName, null)) : null;
 		public bool Contains(string name) => Entries(name).Any();
 		public Object Load(string name) => Load(name, typeof(Object));
 		public Object Load(string name, Type type) => Views.Load(Entries(name), type, name, false);
-		public T Load<T>(string name) where T : Object => (T)Load(name, typeof(T));
-		public Object LoadAsset(string name, Type type) => Load(name, type);
-		public T LoadAsset<T>(string name) where T : Object => (T)Load(name, typeof(T));
-		public AssetBundleRequest LoadAsync(string name, Type type) => new AssetBundleRequest { loaded = Load(name, type), readyFrame = Engine.frame + 1 };
 		public void Unload(bool unloadAllLoadedObjects)
 		{
 			foreach (var k in Views.cache.Keys.Where(k => k.StartsWith(id)).ToArray()) Views.cache.Remove(k);
@@ -168,7 +155,6 @@ namespace UnityEngine
 					float F(int i, float d = 0) => i < f.Length ? f[i] : d;
 					if (t == typeof(Vector2)) return new Vector2(F(0), F(1));
 					if (t == typeof(Vector3)) return new Vector3(F(0), F(1), F(2));
-					if (t == typeof(Vector4)) return new Vector4(F(0), F(1), F(2), F(3));
 					if (t == typeof(Quaternion)) return f.Length == 4 ? new Quaternion(F(0), F(1), F(2), F(3)) : Quaternion.Euler(F(0), F(1), F(2));
 					if (t == typeof(Color)) return new Color(F(0), F(1), F(2), F(3, 1));
 					if (t == typeof(Color32)) return (Color32)new Color(F(0) / 255, F(1) / 255, F(2) / 255, F(3, 255) / 255);

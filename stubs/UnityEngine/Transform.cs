@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform parentT;
@@ -55,15 +53,8 @@ namespace UnityEngine
 			var v = Quaternion.Inverse(lr) * ((parentT ? parentT.InverseTransformPoint(p) : p) - lp);
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 		}
-		public void Translate(Vector3 t, Space relativeTo = Space.Self) => position += relativeTo == Space.Self ? rotation * t : t;
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
-		{
-			var q = Quaternion.Euler(euler);
-			if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
-		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) => Rotate((Quaternion.AngleAxis(angle, axis)).eulerAngles, relativeTo);
+		public void Translate(Vector3 t) => position += rotation * t;
+		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 
 		public Transform root { get { var t = this; while (t.parentT) t = t.parentT; return t; } }
 		public int childCount => kids.Count;

@@ -85,15 +85,11 @@ namespace UnityEngine
 		public bool isDone => done;
 		public override bool keepWaiting => !done;
 		public float progress => done ? 1 : 0;
-		public float uploadProgress => done ? 1 : 0;
 		public string error => done ? err : null;
 		public byte[] bytes => done ? result : new byte[0];
-		public int bytesDownloaded => bytes.Length;
 		public string text => Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF');
 		public Dictionary<string, string> responseHeaders => done ? headers : new Dictionary<string, string>();
 		public Texture2D texture { get { var t = new Texture2D(); t.LoadImage(bytes); return t; } }
-		public Texture2D textureNonReadable => texture;
-		public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(bytes);
 		public AssetBundle assetBundle
 		{
 			get
