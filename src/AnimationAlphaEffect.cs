@@ -1,16 +1,18 @@
 using UnityEngine;
+using UnityEngine.UI;
 
-// Fades one sprite of a building's animation with the building (called each frame while it fades).
-[RequireComponent(typeof(SpriteRenderer))]
+// Fades one image of a building's animation with the building (called each frame while it fades), as
+// LevelEarthBuildingImageResource fades its own image.
+[RequireComponent(typeof(Image))]
 public class AnimationAlphaEffect : MonoBehaviour
 {
-	private SpriteRenderer spriteRenderer { get { return GetComponent<SpriteRenderer>(); } }
+	private Image image { get { return GetComponent<Image>(); } }
 
 	private void SetAlpha(float alpha)
 	{
-		var color = spriteRenderer.color;
+		var color = image.color;
 		color.a = Mathf.Clamp01(alpha);
-		spriteRenderer.color = color;
+		image.color = color;
 	}
 
 	public void OnInitial()
@@ -20,11 +22,11 @@ public class AnimationAlphaEffect : MonoBehaviour
 
 	public void OnFadeOut()
 	{
-		SetAlpha(spriteRenderer.color.a - Time.deltaTime);
+		SetAlpha(image.color.a - Time.deltaTime);
 	}
 
 	public void OnFadeIn()
 	{
-		SetAlpha(spriteRenderer.color.a + Time.deltaTime);
+		SetAlpha(image.color.a + Time.deltaTime);
 	}
 }

@@ -10,15 +10,13 @@ namespace GameServer
 	{
 		JsonObject LevelEarth => Data["levelEarth"].AsObject();
 
-		JsonObject Child(string cid) => Data["children"]?.AsArray().FirstOrDefault(c => (string)c["id"] == cid)?.AsObject();
+		static Reply EarthInvalid(string msg) => Reply.Json(new JsonObject { ["valid"] = false, ["msg"] = msg });
 
-		static Reply Invalid(string msg) => Reply.Json(new JsonObject { ["valid"] = false, ["msg"] = msg });
-
-		static Reply Result(bool ok, string error = null) =>
+		static Reply EarthResult(bool ok, string error = null) =>
 			Reply.Json(new JsonObject { ["valid"] = true, ["data"] = new JsonObject { ["Result"] = ok ? "1" : "0", ["ErrMessage"] = error ?? "" } });
 
 		// A level is locked when it is marked so, or left out above the child's level.
-		static bool IsLocked(JsonObject progress, int level)
+		static bool IsEarthLocked(JsonObject progress, int level)
 		{
 			var entry = progress["Levels"].AsArray().FirstOrDefault(l => l["Level"].GetValue<int>() == level);
 			return entry != null ? (bool)entry["Lock"] : level > progress["Level"].GetValue<int>();
@@ -29,7 +27,7 @@ namespace GameServer
 		Reply GetChildProgress(Request r)
 		{
 			var progress = LevelEarth["progress"][r["cid"] ?? ""];
-			if (progress == null) return Invalid("没有这个孩子");
+			if (progress == null) return EarthInvalid("没有这个孩子");
 			var data = progress.DeepClone().AsObject();
 			data["Games"] = LevelEarth["games"].DeepClone();
 			return Reply.Json(new JsonObject { ["valid"] = true, ["data"] = data });
@@ -39,8 +37,8 @@ namespace GameServer
 		Reply GetLevelPrice(Request r)
 		{
 			var progress = LevelEarth["progress"][r["cid"] ?? ""]?.AsObject();
-			if (progress == null || !int.TryParse(r["unlockLevel"], out int level)) return Invalid("参数错误");
-			bool locked = IsLocked(progress, level);
+			if (progress == null || !int.TryParse(r["unlockLevel"], out int level)) return EarthInvalid("参数错误");
+			bool locked = IsEarthLocked(progress, level);
 			return Reply.Json(new JsonObject { ["valid"] = true, ["data"] = new JsonObject
 			{
 				["Result"] = locked ? "1" : "0",
@@ -54,16 +52,15 @@ namespace GameServer
 		Reply BuyLevel(Request r)
 		{
 			var progress = LevelEarth["progress"][r["cid"] ?? ""]?.AsObject();
-			var child = Child(r["cid"]);
+			var child = Child(r["cid"] ?? "");
 			string type = r["buyType"] ?? "";
 			var price = LevelEarth["price"][type];
-			if (progress == null || child == null || !int.TryParse(r["unlockLevel"], out int level)) return Invalid("参数错误");
-			if (price == null) return Result(false, "不支持的购买方式");
-			if (!IsLocked(progress, level)) return Result(false, "此等级已解锁");
-			var balances = child["balances"].AsObject();
-			long cost = price.GetValue<long>(), balance = balances[type]?.GetValue<long>() ?? 0;
-			if (balance < cost) return Result(false, "余额不足");
-			balances[type] = balance - cost;
+			if (progress == null || child == null || !int.TryParse(r["unlockLevel"], out int level)) return EarthInvalid("参数错误");
+			if (price == null) return EarthResult(false, "不支持的购买方式");
+			if (!IsEarthLocked(progress, level)) return EarthResult(false, "此等级已解锁");
+			long cost = price.GetValue<long>(), balance = child[type]?.GetValue<long>() ?? 0;
+			if (balance < cost) return EarthResult(false, "余额不足");
+			child[type] = balance - cost;
 
 			var ids = LevelEarth["levels"][level.ToString()].AsArray().Select(k => (string)k).ToList();
 			string category = ids[0].Substring(0, ids[0].IndexOf('K'));
@@ -79,7 +76,7 @@ namespace GameServer
 					["id"] = id, ["value"] = 0, ["status"] = id.StartsWith(category) ? "answering" : "locking", ["tag"] = "",
 				}).ToArray()),
 			});
-			return Result(true);
+			return EarthResult(true);
 		}
 	}
 }

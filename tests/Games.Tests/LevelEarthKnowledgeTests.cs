@@ -21,8 +21,8 @@ namespace Games.Tests
 		[Fact]
 		public void OpeningACategoryRaisesTheInsideWithItsKnowledgeButtonsAndBackLowersIt()
 		{
-			EnterLobby("1001");
-			PlayerPrefs.DeleteKey("KnowledgeSelectorFormSeen_1001");
+			EnterLobby("2001");
+			PlayerPrefs.DeleteKey("KnowledgeSelectorFormSeen_2001");
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			var cactus = Surface(0).GetComponentsInChildren<LevelEarthBuilding>().First(b => b.Id == "Cactus").Setup;
 			var pyramid = Surface(0).GetComponentsInChildren<LevelEarthBuilding>().First(b => b.Id == "Pyramid").GetComponent<Image>();
@@ -58,8 +58,8 @@ namespace Games.Tests
 		[Fact]
 		public void RisenProgressPreviewsTheLevelThenShowsTheCompletedKnowledgeStarsAndScores()
 		{
-			EnterLobby("1001");
-			var level2 = Server.Data["levelEarth"]["progress"]["1001"]["Levels"][1];
+			EnterLobby("2001");
+			var level2 = Server.Data["levelEarth"]["progress"]["2001"]["Levels"][1];
 			level2["Progress"] = 0.75;
 			level2["Categories"].AsArray().Add("C202");
 			level2["Knowledges"][0]["value"] = 0.8;
@@ -93,7 +93,7 @@ namespace Games.Tests
 		[Fact]
 		public void PlayingAKnowledgeTeleportsToAQuizAndComesBackToItsCategory()
 		{
-			EnterLobby("1001");
+			EnterLobby("2001");
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			OpenCategory("C201");
 			Until<KnowledgeSelectorFormNormalStatus>(selector);

@@ -14,7 +14,7 @@ namespace Games.Tests
 		[Fact]
 		public void TheEarthShowsTheFocusLevelBetweenItsNeighboursAndTurnsToTheNextOnADrag()
 		{
-			EnterLobby("1001");
+			EnterLobby("2001");
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 
 			Assert.Equal(new[] { 2, 1, 3 }, new[] { 0, 60, 300 }.Select(o => Surface(o).Level));
@@ -41,7 +41,7 @@ namespace Games.Tests
 		[Fact]
 		public void AFirstVisitWelcomesThenShowsTheMissionOverTheLevelBuiltAndPreviewsIt()
 		{
-			EnterLobby("1002", seen: false);
+			EnterLobby("2002", seen: false);
 			EnterMap<LevelSelectorFormPortalStatus>(1);
 			var wellcome = Box<UILevelEarthWellcomeMessageBox>();
 			Assert.Contains("你现在处于第1级别", Said(wellcome));
@@ -55,16 +55,16 @@ namespace Games.Tests
 			Until<LevelSelectorFormNormalStatus>(selector);
 
 			Assert.DoesNotContain("Pyramid", Ids<LevelEarthBuilding>(Surface(0)));
-			Assert.Equal("0", PlayerPrefs.GetString("LevelEarthMissionSeen_1002"));
-			Assert.Equal("True", PlayerPrefs.GetString("LevelSelectorFormSeen_1002"));
+			Assert.Equal("0", PlayerPrefs.GetString("LevelEarthMissionSeen_2002"));
+			Assert.Equal("True", PlayerPrefs.GetString("LevelSelectorFormSeen_2002"));
 		}
 
 		[Fact]
 		public void NewProgressShowsTheUnlockedCategoriesThenTheLevelUp()
 		{
-			EnterLobby("1002");
-			PlayerPrefs.SetInt("LevelEarthLevelUp_1002", 1);
-			var progress = Server.Data["levelEarth"]["progress"]["1002"];
+			EnterLobby("2002");
+			PlayerPrefs.SetInt("LevelEarthLevelUp_2002", 1);
+			var progress = Server.Data["levelEarth"]["progress"]["2002"];
 			progress["Level"] = 2;
 			progress["Levels"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
 				"{\"Level\":2,\"Lock\":false,\"Progress\":0,\"Categories\":[\"C201\"],\"Knowledges\":[]}"));
@@ -79,18 +79,18 @@ namespace Games.Tests
 			Until<LevelSelectorFormNormalStatus>(selector);
 
 			Assert.False(PlayerProgressDifferent.IsHasUnlockKnowledgeCategory(2));
-			Assert.Equal(2, PlayerPrefs.GetInt("LevelEarthLevelUp_1002"));
+			Assert.Equal(2, PlayerPrefs.GetInt("LevelEarthLevelUp_2002"));
 		}
 
 		[Fact]
 		public void BuyingALockedLevelWithStarPointsOpensItAndRebuildsTheMap()
 		{
-			EnterLobby("1001");
+			EnterLobby("2001");
 			EnterMap<LevelSelectorFormNormalStatus>(3);
 			Click(Category("C301"));
 			var box = Box<UILevelEarthUnlockMessageBox>();
 			Player.RunFrames(1);
-			Assert.Equal(new[] { "等级 3", "30", "300" }, box.GetComponentsInChildren<Text>().Select(t => t.text));
+			Assert.Equal(new[] { "等级 3", "30", "15" }, box.GetComponentsInChildren<Text>().Select(t => t.text));
 			Click(box, "StarPoint");
 
 			Assert.Equal("购买成功", CloseTextBox());
@@ -99,13 +99,13 @@ namespace Games.Tests
 
 			Assert.False(PlayerProgress.IsLevelLock(3));
 			Assert.False(Category("C301").GetComponentInChildren<KnowledgeCategoryButtonLockImage>().GetComponent<Image>().enabled);
-			Assert.Equal(200, Server.Data["children"][0]["balances"]["StarPoint"].GetValue<long>());
+			Assert.Equal(5, Server.Data["children"][0]["StarPoint"].GetValue<long>());
 		}
 
 		[Fact]
 		public void WithoutTheBalanceALevelStaysLockedAndAnOpenLevelIsNotSold()
 		{
-			EnterLobby("1002");
+			EnterLobby("2002");
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			Click(Category("C201"));
 			Click(Box<UILevelEarthUnlockMessageBox>(), "Ucoin");
@@ -116,13 +116,13 @@ namespace Games.Tests
 			EnterMap<LevelSelectorFormNormalStatus>(1);
 			Click(Category("C102"));
 			Assert.Equal("此等级用户已解锁", CloseTextBox());
-			Assert.Equal(0, Server.Data["children"][1]["balances"]["Ucoin"].GetValue<long>());
+			Assert.Equal(0, Server.Data["children"][1]["Ucoin"].GetValue<long>());
 		}
 
 		[Fact]
 		public void ATrialChildUnlockingItsOwnLevelRegistersFirstAndComesBackToTheMap()
 		{
-			EnterLobby("1002");
+			EnterLobby("2002");
 			PlayerPrefs.SetString("IsInTrial", "1");
 			EnterMap<LevelSelectorFormNormalStatus>(1);
 			Click(Category("C102"));
@@ -142,7 +142,7 @@ namespace Games.Tests
 		[Fact]
 		public void ATrialChildBuyingRegistersAndReturnsToTheMapNotTheLobby()
 		{
-			EnterLobby("1002");
+			EnterLobby("2002");
 			PlayerPrefs.SetString("IsInTrial", "1");
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			Click(Category("C201"));

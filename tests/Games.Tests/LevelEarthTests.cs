@@ -51,7 +51,7 @@ namespace Games.Tests
 		[Fact]
 		public void LevelEarthLoadsTheChildsProgressIntoTheLobbyMenu()
 		{
-			EnterLobby("1001");
+			EnterLobby("2001");
 			Assert.Equal("等级 2", lobby.GetComponentInChildren<Text>().text);
 			Assert.Equal(1, lobby.GetComponent<CanvasGroup>().alpha);
 
@@ -68,8 +68,8 @@ namespace Games.Tests
 		[Fact]
 		public void ProgressKeepsTheChildsLastStateAsOldAndTellsWhatChanged()
 		{
-			EnterLobby("1001");
-			var level2 = Server.Data["levelEarth"]["progress"]["1001"]["Levels"][1];
+			EnterLobby("2001");
+			var level2 = Server.Data["levelEarth"]["progress"]["2001"]["Levels"][1];
 			level2["Progress"] = 0.75;
 			level2["Categories"].AsArray().Add("C202");
 			level2["Knowledges"][0]["value"] = 0.8;
@@ -91,7 +91,7 @@ namespace Games.Tests
 			Assert.False(PlayerProgressDifferent.IsHasUnlockKnowledgeCategory(2));
 			Assert.False(PlayerProgressDifferent.IsNeedShowCompletedKnowledge());
 
-			PlayerPrefs.SetString("cid", "1002");
+			PlayerPrefs.SetString("cid", "2002");
 			ReloadProgress();
 			Assert.Equal(PlayerProgress.LevelProgress(1), PlayerProgress.OldLevelProgress(1));
 			Assert.False(PlayerProgressDifferent.IsKnowledgeProgressChange("C101K1"));
@@ -102,15 +102,15 @@ namespace Games.Tests
 		[Fact]
 		public void AMissionSeenByOneChildIsStillNewForAnother()
 		{
-			PlayerPrefs.SetString("cid", "1001");
+			PlayerPrefs.SetString("cid", "2001");
 			PlayerProgress.SetKnowledge("{\"valid\":true,\"data\":{\"Level\":5,\"Games\":[],\"Levels\":[]}}");
 			Assert.False(LevelEarthMission.IsSeen(5));
 			LevelEarthMission.SetSeen(5);
 			Assert.True(LevelEarthMission.IsSeen(4));
 
-			PlayerPrefs.SetString("cid", "1002");
+			PlayerPrefs.SetString("cid", "2002");
 			Assert.False(LevelEarthMission.IsSeen(5));
-			PlayerPrefs.SetString("cid", "1001");
+			PlayerPrefs.SetString("cid", "2001");
 			Assert.True(LevelEarthMission.IsSeen(6));
 		}
 

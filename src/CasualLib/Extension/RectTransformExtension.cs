@@ -1,14 +1,14 @@
 /*
- * SetSize gives the rectangle this width and height whatever its anchors, measured against its parent.
+ * SetSize gives the rectangle this width and height whatever its anchors: the size delta takes the
+ * difference, so the pivot stays where it is.
  */
 using UnityEngine;
 
 namespace CasualLib.Extension {
 	public static class RectTransformExtension {
 		public static void SetSize(this RectTransform transform, Vector2 size) {
-			var parent = transform.parent as RectTransform;
-			var parentSize = parent != null ? parent.rect.size : Vector2.zero;
-			transform.sizeDelta = size - Vector2.Scale(transform.anchorMax - transform.anchorMin, parentSize);
+			var rect = transform.rect;
+			transform.sizeDelta += new Vector2(size.x - rect.width, size.y - rect.height);
 		}
 	}
 }
