@@ -4,8 +4,6 @@ using System;
 // The knowledge selector's welcome box, shown once per child, before the next flow.
 public class UIKnowledgeWellcomeFlow : MonoBehaviour
 {
-	bool isSeen;
-
 	public event Action OnNextFlow;
 
 	string saveKey {
@@ -16,8 +14,7 @@ public class UIKnowledgeWellcomeFlow : MonoBehaviour
 
 	public void Execute()
 	{
-		isSeen = PlayerPrefs.GetString(saveKey) == true.ToString();
-		if (isSeen) {
+		if (PlayerPrefs.GetString(saveKey) == true.ToString()) {
 			if (OnNextFlow != null) {
 				OnNextFlow();
 			}
