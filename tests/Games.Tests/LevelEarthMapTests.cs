@@ -39,6 +39,22 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void ADragPastTheFirstLevelBouncesBack()
+		{
+			EnterLobby("2002");
+			EnterMap<LevelSelectorFormNormalStatus>(1);
+			var normal = selector.GetComponent<LevelSelectorFormNormalStatus>();
+			normal.OnBeginDrag(Pointer(470, 0));
+			normal.OnDrag(Pointer(500, 30));
+			normal.OnEndDrag(Pointer(500, 0));
+			Until<LevelSelectorFormNextAlignmentStatus>(selector);
+			Until<LevelSelectorFormNormalStatus>(selector);
+
+			Assert.Equal(1, LevelEarthSetting.FocusLevel);
+			Assert.Equal(1, Surface(0).Level);
+		}
+
+		[Fact]
 		public void AFirstVisitWelcomesThenShowsTheMissionOverTheLevelBuiltAndPreviewsIt()
 		{
 			EnterLobby("2002", seen: false);
