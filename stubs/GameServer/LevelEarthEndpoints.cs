@@ -1,7 +1,6 @@
 // Stands in for the game's HTTP servers: the LevelEarth map's endpoints on the main server (the child's progress,
 // a level's price and buying it against the child's balance).
 using System.Linq;
-using System.Text.Json;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -55,7 +54,8 @@ namespace GameServer
 			var child = Child(r["cid"] ?? "");
 			string type = r["buyType"] ?? "";
 			var price = LevelEarth["price"][type];
-			if (progress == null || child == null || !int.TryParse(r["unlockLevel"], out int level)) return EarthInvalid("参数错误");
+			if (progress == null || child == null || !int.TryParse(r["unlockLevel"], out int level)
+				|| LevelEarth["levels"][level.ToString()] == null) return EarthInvalid("参数错误");
 			if (price == null) return EarthResult(false, "不支持的购买方式");
 			if (!IsEarthLocked(progress, level)) return EarthResult(false, "此等级已解锁");
 			long cost = price.GetValue<long>(), balance = child[type]?.GetValue<long>() ?? 0;
