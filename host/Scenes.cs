@@ -11,6 +11,8 @@ public static class Scenes
 	public static void Register()
 	{
 		Player.SetSceneStart(First, typeof(UIOpening));
+		Player.SetSceneStart("AppInitial", typeof(UIInitialLoading));
+		Player.SetSceneStart("AccountSelect", typeof(UIAccountSelect), typeof(UIParentTech));
 	}
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.

@@ -26,7 +26,7 @@ public class AntiAddict : CasualLib.Singleton<AntiAddict>
 
     public static void Pause()
     {
-        if (instance != null)
+        if (instance != null && instance.mIsInCountDown)
         {
             instance.mIsPause = true;
         }                
