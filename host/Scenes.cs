@@ -11,6 +11,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Player.SetSceneStart(First, typeof(UIOpening));
+		Player.SetSceneStart("Lobby", typeof(UILobby));
 		Player.SetSceneStart("AppInitial", typeof(UIInitialLoading));
 		Player.SetSceneStart("AccountSelect", typeof(UIAccountSelect), typeof(UIParentTech));
 	}
