@@ -1,5 +1,5 @@
 // Runs the game as Unity would: loads the first scene, runs frames, and takes commands from standard input:
-//   screen | click <object name, path or text> | back | web <uniwebview://path?args> | wait <seconds> | quit
+//   screen | click <object name, path or text> | back | swipe left|right|tap | web <uniwebview://path?args> | wait <seconds> | quit
 // --server starts the server stand-in on this machine and sends the game's requests to it;
 // --data <folder> keeps the saved preferences there.
 using System;
@@ -54,13 +54,14 @@ public static class Program
 					else Player.Click(go);
 					break;
 				case "back": Player.PressBack(); break;
+				case "swipe": Player.Swipe(new Vector3(640, 400), new Vector3(arg == "right" ? 1040 : arg == "left" ? 240 : 640, 400)); break;
 				case "web": UniWebView.Inject(arg); break;
 				case "wait": Player.RunUntil(() => false, double.Parse(arg)); break;
 				case "quit":
 					if (server != null) server.Stop();
 					return 0;
 				case "": break;
-				default: Console.WriteLine("commands: screen, click <object>, back, web <url>, wait <seconds>, quit"); break;
+				default: Console.WriteLine("commands: screen, click <object>, back, swipe left|right|tap, web <url>, wait <seconds>, quit"); break;
 			}
 		}
 	}

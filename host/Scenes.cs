@@ -1,6 +1,7 @@
 // The scenes' start classes, as the game's scenes hold them, and where the game's files lie.
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -31,14 +32,18 @@ public static class Scenes
 		return null;
 	}
 
+	static string SourceRoot([CallerFilePath] string file = "") => Path.GetDirectoryName(Path.GetDirectoryName(file));
+
 	// Points the engine at src's Resources and StreamingAssets and at a folder for saved data.
 	public static void SetPaths(string persistentDataPath)
 	{
+		// up from the build output, or, when that lies elsewhere (--artifacts-path), where this file was built from
 		string root = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(root, "Games.sln")))
+		while (root != null && !File.Exists(Path.Combine(root, "Games.sln")))
 		{
 			root = Path.GetDirectoryName(root);
 		}
+		root = root ?? SourceRoot();
 		Player.DataPath = Path.Combine(root, "src");
 		Player.ResourcesPath = Path.Combine(root, "src", "Resources");
 		Player.StreamingAssetsPath = Path.Combine(root, "src", "StreamingAssets");

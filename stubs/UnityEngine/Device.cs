@@ -12,10 +12,13 @@ namespace UnityEngine
 		static int backFrame = -1, pressedAt = -1;
 		internal static void Press() => pressedAt = Engine.frame;
 		internal static void NextFrame() { if (pressedAt >= 0 && Engine.frame > pressedAt) { backFrame = Engine.frame; pressedAt = -1; } }
-		internal static void Reset() { backFrame = pressedAt = -1; }
+		static int mouseDownFrame = -1, mouseUpFrame = -1;
+		internal static void Reset() { backFrame = pressedAt = mouseDownFrame = mouseUpFrame = -1; }
+		// the first mouse button goes down or up at the given point during the given frame
+		internal static void Mouse(bool down, Vector3 at, int frame) { mousePosition = at; if (down) mouseDownFrame = frame; else mouseUpFrame = frame; }
 		public static bool GetKeyDown(KeyCode key) => key == KeyCode.Escape && backFrame == Engine.frame;
-		public static bool GetMouseButtonDown(int button) => false;
-		public static bool GetMouseButtonUp(int button) => false;
+		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDownFrame == Engine.frame;
+		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUpFrame == Engine.frame;
 		public static bool GetButtonUp(string name) => false;
 		public static Vector3 mousePosition { get; set; }
 		public static DeviceOrientation deviceOrientation => DeviceOrientation.LandscapeLeft;

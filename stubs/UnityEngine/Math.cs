@@ -177,6 +177,7 @@ namespace UnityEngine
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Asin(float f) => (float)Math.Asin(f);
+		public static float Acos(float f) => (float)Math.Acos(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
@@ -193,5 +194,11 @@ namespace UnityEngine
 		static readonly System.Random rng = new System.Random();
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+	}
+
+	public struct Vector4
+	{
+		public float x, y, z, w;
+		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	}
 }

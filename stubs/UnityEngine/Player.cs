@@ -61,6 +61,14 @@ namespace UnityEngine
 			foreach (var h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData(EventSystem.current));
 		}
 		public static void PressBack() => Input.Press();
+		// a touch dragged across the screen (from == to is a tap): down during the next frame, up during the one after
+		public static void Swipe(Vector3 from, Vector3 to)
+		{
+			Input.Mouse(true, from, Engine.frame + 1);
+			Frame();
+			Input.Mouse(false, to, Engine.frame + 1);
+			Frame();
+		}
 
 		public static string Screen()
 		{
