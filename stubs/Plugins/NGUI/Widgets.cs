@@ -14,7 +14,7 @@ public class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-	string mText = "";
+	[SerializeField] string mText = "";
 	public UIFont font;
 	public bool password;
 
