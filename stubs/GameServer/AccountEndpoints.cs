@@ -70,7 +70,7 @@ namespace GameServer
 		{
 			var wallet = Wallet(r["MemberID"]);
 			if (wallet == null) return Reply.Error(404, "no such member");
-			return Reply.Json(new JsonObject { ["StarPoint"] = wallet["StarPoint"].GetValue<long>(), ["Ucoin"] = wallet["Ucoin"].GetValue<long>() });
+			return Reply.Json(new JsonObject { ["StarPoint"] = wallet["StarPoint"].Deserialize<long>(), ["Ucoin"] = wallet["Ucoin"].Deserialize<long>() });
 		}
 
 		// Consecutive login days (1..the length of data loginRewards, then again from 1); the first login of a day earns
@@ -83,14 +83,14 @@ namespace GameServer
 			var records = (Data["loginRecords"] ??= new JsonObject()).AsObject();
 			long today = DateTime.Now.Date.Ticks / TimeSpan.TicksPerDay;
 			var record = records[uid]?.AsObject();
-			long last = record?["day"].GetValue<long>() ?? 0, count = record?["count"].GetValue<long>() ?? 0;
+			long last = record?["day"].Deserialize<long>() ?? 0, count = record?["count"].Deserialize<long>() ?? 0;
 			if (last != today)
 			{
 				var rewards = Data["loginRewards"].AsArray();
 				count = last == today - 1 ? count % rewards.Count + 1 : 1;
 				records[uid] = new JsonObject { ["day"] = today, ["count"] = count };
 				var wallet = Wallet(uid);
-				if (wallet != null) wallet["StarPoint"] = wallet["StarPoint"].GetValue<long>() + rewards[(int)count - 1].GetValue<long>();
+				if (wallet != null) wallet["StarPoint"] = wallet["StarPoint"].Deserialize<long>() + rewards[(int)count - 1].Deserialize<long>();
 			}
 			return Reply.Json(new JsonObject { ["ReturnDay"] = count, ["ServerDay"] = DateTime.Now.DayOfYear });
 		}
@@ -102,10 +102,10 @@ namespace GameServer
 			string id = r["orderId"];
 			var order = Data["orders"]?[id ?? ""]?.AsObject();
 			if (order == null) return Reply.Html("查无此订单：" + id);
-			if (!order["paid"].GetValue<bool>()) return Reply.Html("订单 " + id + " 尚未付款");
-			if (order["credited"]?.GetValue<bool>() == true) return Reply.Html("订单 " + id + " 已到账");
+			if (!order["paid"].Deserialize<bool>()) return Reply.Html("订单 " + id + " 尚未付款");
+			if (order["credited"]?.Deserialize<bool>() == true) return Reply.Html("订单 " + id + " 已到账");
 			var wallet = Wallet((string)order["uid"]);
-			wallet["StarPoint"] = wallet["StarPoint"].GetValue<long>() + order["StarPoint"].GetValue<long>();
+			wallet["StarPoint"] = wallet["StarPoint"].Deserialize<long>() + order["StarPoint"].Deserialize<long>();
 			order["credited"] = true;
 			return Reply.Html("充值成功：" + order["StarPoint"] + " 星星");
 		}
@@ -117,7 +117,7 @@ namespace GameServer
 			return Reply.Json(new JsonObject
 			{
 				["valid"] = parent != null,
-				["data"] = new JsonObject { ["Count"] = parent?["unreadMessages"].GetValue<long>() ?? 0 },
+				["data"] = new JsonObject { ["Count"] = parent?["unreadMessages"].Deserialize<long>() ?? 0 },
 			});
 		}
 	}

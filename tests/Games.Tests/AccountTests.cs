@@ -56,6 +56,8 @@ namespace Games.Tests
 			return page;
 		}
 
+		static void WaitForScreen(string text) => Assert.True(Player.RunUntil(() => Player.Screen().Contains(text), 20), Player.Screen());
+
 		void WaitForStars(string value) => Assert.True(Player.RunUntil(() => stars.text == value, 20), "stars: " + stars.text);
 
 		[Fact]
@@ -85,7 +87,8 @@ namespace Games.Tests
 			Assert.Null(Player.Find("UITecth(Clone)"));
 			Page("appwebview/start");
 
-			string html = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseProxy = false }).PostAsync("http://127.0.0.1:" + Server.Port + "/appwebview/start", null).Result.Content.ReadAsStringAsync().Result;
+			var page = Server.Handle(new GameServer.Request { Server = "main", Path = "appwebview/start", Form = new(), Query = new() });
+			string html = System.Text.Encoding.UTF8.GetString(page.Body);
 			foreach (Match m in Regex.Matches(html, "href=\"([^\"]+)\"")) UniWebView.Inject(System.Net.WebUtility.HtmlDecode(m.Groups[1].Value));
 
 			Assert.True(RunUntilScene("AccountSelect"));
@@ -117,7 +120,7 @@ namespace Games.Tests
 
 			Assert.Equal("True", PlayerPrefs.GetString("UIParentTechmSeen_1001"));
 			var child = WaitForText("小明");
-			WaitForText("小红");
+			WaitForScreen("小红");
 			Assert.Equal("0,2002", PlayerPrefs.GetString("FirstEnterLobbyChildList"));
 			Player.Click(child);
 			Assert.Equal("2001", PlayerPropertiy.ChildId);
@@ -188,7 +191,7 @@ namespace Games.Tests
 			AnnouncementSetting.Set("[{\"message\":\"今天有新故事\",\"showStar\":\"true\"},{\"imageUrl\":\"" + PicServer.BannerUrl + "\",\"showRMB\":\"true\"}]");
 			OpenAccountSelect();
 
-			WaitForText("今天有新故事");
+			WaitForScreen("今天有新故事");
 			Player.Click(WaitForText("关闭"));
 			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<AnimationStar>() != null, 5));
 			UITexture image = null;
@@ -260,7 +263,7 @@ namespace Games.Tests
 
 			Page("appwebview/starpoints_buy");
 			Player.Find("Recharge").SendMessage("OnReceiveCMBillingFinishRecharge", "R1001");
-			WaitForText("订单 R1001 尚未付款");
+			WaitForScreen("订单 R1001 尚未付款");
 			Server.Data["children"][0]["StarPoint"] = 30;
 			UniWebView.Inject("uniwebview://OnReceiveVIPNotify?ShowStarAction=1");
 
@@ -285,7 +288,7 @@ namespace Games.Tests
 			Player.PressBack();
 			Player.RunFrames(3);
 			EnterCode("2468");
-			WaitForText(CommonData.UIContent(200006));
+			WaitForScreen(CommonData.UIContent(200006));
 			Player.Click(WaitForText("确定"));
 			Assert.True(probe.Quit);
 		}
