@@ -18,6 +18,7 @@ namespace Games.Tests
 		{
 			AnnouncementSetting.Setup.Clear();
 			ParentSetting.Setup.Clear();
+			CasualLib.WebLoaderMemoryCache<string>.Clear();
 		}
 
 		// What the login page leaves behind.
