@@ -253,13 +253,17 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void RechargeChecksTheOrderAndAVipPageReloadsTheBalance()
+		public void TheWalletsRechargeChecksTheOrderAndAVipPageReloadsTheBalance()
 		{
 			SignIn();
-			var select = OpenAccountSelect();
+			OpenAccountSelect();
 			Player.Click(WaitForText("X"));
 			WaitForStars("25");
-			select.SendMessage("EnterRecharge");
+			var wallet = new GameObject("Wallet");
+			foreach (var name in new[] { "StarPoint", "Money" }) new GameObject(name, typeof(Text)).transform.parent = wallet.transform;
+			wallet.AddComponent<ChildMoney>();
+			Assert.True(Player.RunUntil(() => wallet.GetComponentsInChildren<Text>().All(t => t.text == "25" || t.text == "0"), 10), Player.Screen());
+			wallet.SendMessage("OnRechargeButtonClick");
 			EnterCode("2468");
 
 			Page("appwebview/starpoints_buy");
