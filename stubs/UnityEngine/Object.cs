@@ -54,6 +54,7 @@ namespace UnityEngine
 		public Collider collider => GetComponent<Collider>();
 		public Animation animation => GetComponent<Animation>();
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
+		public Camera camera => GetComponent<Camera>();
 
 		public Component GetComponent(Type t) => go.GetComponent(t);
 		public T GetComponent<T>() => go.GetComponent<T>();

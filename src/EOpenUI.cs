@@ -1,0 +1,10 @@
+/*
+ * The kinds of window CUIManager opens, as a dialog request names them.
+ */
+public enum EOpenUI
+{
+	Dialog,
+	Message,
+	PackageDetailBox,
+	ShopConfirmBox,
+}
