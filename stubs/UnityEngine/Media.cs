@@ -71,12 +71,15 @@ namespace UnityEngine
 		public bool blocksRaycasts { get; set; } = true;
 	}
 
-	// OnGUI is never called; the immediate GUI answers as if nothing was pressed.
+	// OnGUI runs only when the host asks (Player.Gui): buttons and labels are written down as drawn, and
+	// the one button the host names answers pressed.
 	public sealed class GUILayoutOption { }
 	public static class GUILayout
 	{
-		public static bool Button(string text, params GUILayoutOption[] options) => false;
-		public static void Label(string text, params GUILayoutOption[] options) { }
+		internal static readonly System.Collections.Generic.List<string> drawn = new System.Collections.Generic.List<string>();
+		internal static string pressed;
+		public static bool Button(string text, params GUILayoutOption[] options) { drawn.Add("[" + text + "]"); return text == pressed; }
+		public static void Label(string text, params GUILayoutOption[] options) => drawn.Add(text);
 		public static void Box(Texture image, params GUILayoutOption[] options) { }
 		public static string TextField(string text, params GUILayoutOption[] options) => text;
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }

@@ -61,6 +61,18 @@ namespace UnityEngine
 			foreach (var h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData(EventSystem.current));
 		}
 		public static void PressBack() => Input.Press();
+		// one OnGUI pass over the active objects, pressing the named button; gives what was drawn, a line each
+		public static string Gui(string press = null)
+		{
+			GUILayout.drawn.Clear();
+			GUILayout.pressed = press;
+			foreach (var g in Engine.objects.ToArray())
+				if (g.activeInHierarchy)
+					foreach (var c in g.comps.ToArray())
+						if (!c.destroyed && (!(c is Behaviour b) || b.enabled)) Engine.Call(c, "OnGUI");
+			GUILayout.pressed = null;
+			return string.Join("\n", GUILayout.drawn);
+		}
 
 		public static string Screen()
 		{
