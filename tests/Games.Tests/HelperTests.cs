@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using CasualLib;
+using Xunit;
+
+namespace Games.Tests
+{
+	// The helpers with callers are run by their callers' tests (CJsonValue by the lobby menus, QueryString,
+	// CsvReader, Coroutine<T> by the web loaders); these have none.
+	public class HelperTests
+	{
+		[Fact]
+		public void KeyProxiesAndTuplesFindEntriesByValue()
+		{
+			var byClass = new Dictionary<DictionaryClassKeyProxy<string>, int> { { new DictionaryClassKeyProxy<string>("a" + 1), 1 } };
+			var byStruct = new Dictionary<DictionaryStructKeyProxy<long>, int> { { new DictionaryStructKeyProxy<long>(7), 2 } };
+			var byTuple = new Dictionary<Wellalia.Tuple<string, int>, int> { { new Wellalia.Tuple<string, int>(null, 3), 3 } };
+
+			Assert.Equal(1, byClass[new DictionaryClassKeyProxy<string>("a1")]);
+			Assert.Equal(2, byStruct[new DictionaryStructKeyProxy<long>(7)]);
+			Assert.Equal(3, byTuple[new Wellalia.Tuple<string, int>(null, 3)]);
+			Assert.False(new DictionaryClassKeyProxy<string>("a1") == null);
+			Assert.NotEqual(new Wellalia.Tuple<string, int>("x", 3), new Wellalia.Tuple<string, int>(null, 3));
+			string unpacked = null;
+			new Wellalia.Tuple<int, int, int, string>(1, 2, 3, "d").Unpack((a, b, c, d) => unpacked = a + b + c + d);
+			Assert.Equal("6d", unpacked);
+		}
+	}
+}
