@@ -312,7 +312,7 @@ namespace Games.Tests
 			var phone = Player.Find("MovieManagerObject");
 			phone.SendMessage("OnPlaySongLog", "s_1001_S01.mp4:30");
 			phone.SendMessage("OnPlayFinished", "/sdcard/s_1001_S01.mp4");
-			Assert.True(Player.RunUntil(() => Server.Data["actRecords"] != null, 10));
+			Assert.True(Player.RunUntil(() => { lock (Server.Data) return Server.Data["actRecords"]?.AsArray().Count > 0; }, 10));
 			Assert.Equal("{\"Duration\":\"30\",\"ActType\":\"song\",\"ActID\":\"S01\",\"MemberID\":\"2001\"}", Server.Data["actRecords"][0].ToJsonString());
 			Assert.Equal("[\"S01\"]", PlayerPrefs.GetString("YW.OldSongList2001"));
 		}
@@ -332,7 +332,7 @@ namespace Games.Tests
 			Assert.False(tile.transform.FindChild("Deleted").gameObject.activeSelf);
 			Assert.NotNull(MediaLoaderStorage.GetLoader("S02"));
 			Assert.Contains("\"DeletedSongAndStoryList\":[]", WebLoaderMemoryCache<string>.Get(MainServer.ParentDisplayListAllUrl));
-			Assert.True(Player.RunUntil(() => Server.Data["lobby"]["2001"]["DeletedSongAndStoryList"].AsArray().Count == 0, 10));
+			Assert.True(Player.RunUntil(() => { lock (Server.Data) return Server.Data["lobby"]["2001"]["DeletedSongAndStoryList"].AsArray().Count == 0; }, 10));
 		}
 
 		[Fact]
