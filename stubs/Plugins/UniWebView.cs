@@ -20,6 +20,8 @@ public class UniWebView : MonoBehaviour
 	public bool autoShowWhenLoadComplete;
 	public bool useWideViewPort;
 	public bool shown;
+	// what the host's screen prints for a shown page
+	public string text { get { return shown ? "web page " + url : null; } }
 	public string lastJavaScript;
 	bool mLoading;
 
