@@ -145,7 +145,7 @@ namespace Games.Tests
 			var trial = Box<UIInTrialLevelEarthUnlockMessageBox>();
 			Assert.Equal("等級 1", Said(trial));
 			Click(trial, "register");
-			Click(Box<UIInTrialMessageBox>(), "ok");
+			Click(Box<UIInTrialMessageBox>(), "Register");
 			Player.RunFrames(2);
 			UniWebView.Inject("uniwebview://OnReceiveLoginSuccessNotify?IsInTrial=0");
 
@@ -163,7 +163,7 @@ namespace Games.Tests
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			Click(Category("C201"));
 			Click(Box<UILevelEarthUnlockMessageBox>(), "Ucoin");
-			Click(Box<UIInTrialMessageBox>(), "ok");
+			Click(Box<UIInTrialMessageBox>(), "Register");
 			Player.RunFrames(2);
 			UniWebView.Inject("uniwebview://OnReceiveLoginSuccessNotify?IsInTrial=0");
 

@@ -123,7 +123,7 @@ namespace Games.Tests
 			star.OnFinish += () => finished = true;
 			star.AddStarAni(36, true);
 			Player.RunFrames(10);
-			Assert.Equal(16, star.transform.childCount);
+			Assert.Equal(14, star.transform.childCount);
 
 			Assert.True(Player.RunUntil(() => finished, 5));
 			Assert.True(star == null);
