@@ -11,6 +11,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Player.SetSceneStart(First, typeof(UIOpening));
+		Player.SetSceneStart("ExperiencePretestReport", typeof(UIExperiencePretestReport));
 	}
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.

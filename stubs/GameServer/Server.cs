@@ -80,7 +80,9 @@ namespace GameServer
 
 		public Reply Handle(Request r)
 		{
-			if (!endpoints.TryGetValue(r.Server + " " + r.Path, out var endpoint))
+			// "dir/*" serves every file of a folder (the CDN's bundles)
+			if (!endpoints.TryGetValue(r.Server + " " + r.Path, out var endpoint)
+				&& !endpoints.TryGetValue(r.Server + " " + r.Path.Substring(0, r.Path.LastIndexOf('/') + 1) + "*", out endpoint))
 				return Reply.Error(404, "no endpoint " + r.Server + " " + r.Path);
 			try
 			{
