@@ -222,7 +222,7 @@ public class G4_MainGame : MonoBehaviour {
 		else 
 		{
 			rwdata=0;
-			allansresult ["ans_serials"].Add ( thisansOB.GetComponent<G4_ansboard>().ansid);
+			allansresult ["wrans_serials"].Add ( thisansOB.GetComponent<G4_ansboard>().ansid);
 			BombAni.transform.position = thisansOB.transform.position;
 			BombAni.transform.Translate (-10f, -20f, -10f);
 			BombAni.GetComponent<MovieClipBehaviour>().movieClip.gotoAndPlay(0);

@@ -69,7 +69,7 @@ public class G4_anscontrol : MonoBehaviour {
 				ansnum ++;
 				G4_ansboard theans = allans[i].GetComponent<G4_ansboard>();
 				theans.rightorwrong = 1;
-				theans.ansid = i;
+				theans.ansid = (int)G4_MainGame.ans_serial[i];
 				theans.pic.enabled=false;
 				theans.Anstext.text = (string)G4_MainGame.ansarray[i];
 			}
@@ -78,7 +78,7 @@ public class G4_anscontrol : MonoBehaviour {
 			{
 				G4_ansboard theans = allans[i+ansnum].GetComponent<G4_ansboard>();
 				theans.rightorwrong = 2;
-				theans.ansid = i;
+				theans.ansid = (int)G4_MainGame.wrans_serial[i];
 				theans.pic.enabled=false;
 				theans.Anstext.text = (string)G4_MainGame.wransarray[i];
 			}

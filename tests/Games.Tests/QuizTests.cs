@@ -35,5 +35,38 @@ namespace Games.Tests
 			Assert.False(QuizSaveData.IsPlayingQuiz);
 			Assert.Null(Application.loadedLevelName);
 		}
+	
+		static void Answer(G4_MainGame main, int rightOrWrong)
+		{
+			var board = main.Anscon.allans.First(a => a.activeInHierarchy && a.GetComponent<G4_ansboard>().rightorwrong == rightOrWrong);
+			main.openmask();
+			main.Anstest(rightOrWrong, board, board.transform.position.x, board.transform.position.y);
+		}
+
+		static bool AskedAndOpen(G4_MainGame main, string tip) =>
+			Player.RunUntil(() => main.Qcon.questip.text == "题目说明:" + tip && !main.Mask.activeSelf, 20);
+
+		[Fact]
+		public void ARescueGameTakesWrongAndRightAnswersThenPostsItsRecord()
+		{
+			PlayerPropertiy.ChildId = "1008";
+			LevelEarthSetting.FocusLevel = 1;
+			var main = QuizScenes.Rescue();
+
+			Assert.True(AskedAndOpen(main, "找出苹果"), Player.Screen());
+			Answer(main, 2);
+			Assert.True(AskedAndOpen(main, "找出苹果"));
+			Answer(main, 1);
+			Assert.True(AskedAndOpen(main, "听一听，选数字"));
+			Assert.Equal(new[] { "三", "五", "七" }, main.Anscon.allans.Take(3).Select(a => a.GetComponent<G4_ansboard>().Anstext.text));
+			Answer(main, 1);
+
+			Assert.True(RunUntilScene("Lobby"), Player.Screen());
+			var record = Server.Data["quiz"]["records"][0];
+			Assert.Equal("XQG20004", (string)record["gameid"]);
+			Assert.Equal("[{\"ans_serials\":[411],\"wrans_serials\":[412],\"gameid\":\"XQG20004\",\"qid\":\"Q41\",\"correct\":0},"
+				+ "{\"ans_serials\":[421],\"wrans_serials\":[],\"gameid\":\"XQG20004\",\"qid\":\"Q42\",\"correct\":1}]",
+				record["data"]["result"].ToJsonString());
+		}
 	}
 }
