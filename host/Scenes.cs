@@ -12,6 +12,8 @@ public static class Scenes
 	{
 		Player.SetSceneStart(First, typeof(UIOpening));
 		Player.SetSceneStart("ExperiencePretestReport", typeof(UIExperiencePretestReport));
+		// a game scene's questions come first; the scene's objects (not written) hold the rest
+		Player.SetSceneStart("Game_Rescue", typeof(G4_getques));
 	}
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.

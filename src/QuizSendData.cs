@@ -48,7 +48,7 @@ public class QuizSendData : MonoBehaviour
 	
 
 		
-		CasualLib.WebLoaderMemoryCache<string>.Remove(MainServer.Url+ "lobby/GetParentDisplayListAll");
+		for (int t = 0; t < 60; t++) CasualLib.WebLoaderMemoryCache<string>.Remove(MainServer.Url+ "lobby/GetParentDisplayListAll?t=" + t);
 		wwwloader.AddExceptionHandler<UIWwwGameLoaderRetry >();
 		wwwloader.SetLoadingSpinner(new WwwLoadingSpinner());
 		
@@ -57,6 +57,7 @@ public class QuizSendData : MonoBehaviour
 
 		testisfirstlogin=QuizSaveData.IsFastLogin;
 		QuizSaveData.InitialAll();
+		QuizSaveData.IsFastLogin=testisfirstlogin;
 			
 	}
 		

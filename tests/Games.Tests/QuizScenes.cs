@@ -7,6 +7,8 @@ namespace Games.Tests
 	// What the game scenes hold (they are not written): the objects and links each game's classes look up.
 	public static class QuizScenes
 	{
+		public class RescueScene : MonoBehaviour { void Awake() { Rescue(); } }
+
 		static GameObject Child(GameObject parent, string name, params Type[] types)
 		{
 			var g = new GameObject(name, types);

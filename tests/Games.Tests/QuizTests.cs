@@ -68,5 +68,42 @@ namespace Games.Tests
 				+ "{\"ans_serials\":[421],\"wrans_serials\":[],\"gameid\":\"XQG20004\",\"qid\":\"Q42\",\"correct\":1}]",
 				record["data"]["result"].ToJsonString());
 		}
+	
+		[Fact]
+		public void APretestsLastGameSendsTheScoreShownOnTheSuccessBoard()
+		{
+			Player.SetSceneStart("Game_Rescue", typeof(QuizScenes.RescueScene));
+			StartPretest("EX2");
+			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
+			var main = Object.FindObjectOfType<G4_MainGame>();
+
+			Assert.True(AskedAndOpen(main, "找出苹果"), Player.Screen());
+			Answer(main, 1);
+			Assert.True(AskedAndOpen(main, "听一听，选数字"));
+			Answer(main, 1);
+
+			QuizSuccessBoard board = null;
+			Assert.True(Player.RunUntil(() => (board = Object.FindObjectOfType<QuizSuccessBoard>()) != null && board.StarNum.text == "2", 20), Player.Screen());
+			Assert.Equal("答对了2题，共2题", board.Contenttext.text);
+			Assert.Equal(2, Server.Data["children"][0]["stars"].GetValue<long>());
+			Assert.False(QuizSaveData.IsPlayingQuiz);
+		}
+
+		[Fact]
+		public void AFastLoginScoreThatFailsOffersToSkipToTheParentSetupPage()
+		{
+			QuizSaveData.IsFastLogin = 1;
+			StartPretest("EX1");
+			Assert.True(RunUntilScene("Game_FakeMonkey"), Player.Screen());
+			Server.Stop();
+			new GameObject("Score").AddComponent<QuizSendData>().postdata();
+
+			Player.Click(WaitForText("略过测评"));
+
+			Assert.True(RunUntilScene("ExperiencePretestReport"), Player.Screen());
+			UniWebView page = null;
+			Assert.True(Player.RunUntil(() => (page = Object.FindObjectOfType<UniWebView>()) != null, 5), Player.Screen());
+			Assert.Contains("appwebview/signup_parentsetup?IsFastLogin=true", page.url);
+		}
 	}
 }
