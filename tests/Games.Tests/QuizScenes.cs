@@ -8,6 +8,7 @@ namespace Games.Tests
 	public static class QuizScenes
 	{
 		public class RescueScene : MonoBehaviour { void Awake() { Rescue(); } }
+		public class FakeMonkeyScene : MonoBehaviour { void Awake() { FakeMonkey(); } }
 
 		static GameObject Child(GameObject parent, string name, params Type[] types)
 		{
@@ -92,6 +93,58 @@ namespace Games.Tests
 			var sources = Many<AudioSource>(root, "Source", 5);
 			(sound.TAsoundsource, sound.UIsoundsource, sound.musicsource, sound.quessource, sound.questipsource) = (sources[0], sources[1], sources[2], sources[3], sources[4]);
 			sound.AllClip = Clips("Stone_motion_Broken", "SFX_Combo", "Bomb_motion_Bomb", "Tarzan_motion_Fall", "BGM_Winner", "SFX_Qin");
+			root.SetActive(true);
+			return main;
+		}
+	
+		static T Part<T>(GameObject parent, string name) where T : Component => Child(parent, name, typeof(T)).GetComponent<T>();
+
+		static G1_ansboard Board(G1_ansboard b)
+		{
+			b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+			b.picall = b.pic.gameObject;
+			b.Anstext = Part<UILabel>(b.gameObject, "Text");
+			return b;
+		}
+
+		// Game_FakeMonkey (G1): five monkeys hold the answers; a weapon drives the fake one off, leaving a light ball.
+		public static G1_MainGame FakeMonkey()
+		{
+			var root = new GameObject("G1");
+			root.SetActive(false);
+			var main = root.AddComponent<G1_MainGame>();
+			root.AddComponent<QuizSendData>();
+			root.AddComponent<G1_getques>();
+			var assets = main.Assetcn = root.AddComponent<G1_loadassetbundle>();
+			var ques = main.Qcon = root.AddComponent<G1_quescontrol>();
+			var sound = main.Soundcon = root.AddComponent<G1_soundcontrol>();
+			root.AddComponent<G1_Btncontrol>().soundcon = sound;
+			main.Mask = Child(root, "Mask");
+			main.Monkeys = Many<G1_ansboard>(root, "Monkey", 5, typeof(BoxCollider)).Select(Board).ToArray();
+			main.BMcon = Part<G1_Bmani>(root, "BM");
+			var light = main.Lightcon = Part<G1_lightball>(root, "Light");
+			light.lightballs = Many<Transform>(light.gameObject, "Ball", 3).Select(t => t.gameObject).ToArray();
+			(light.path1, light.path2, light.path3) = (Many<Transform>(root, "PathA", 2), Many<Transform>(root, "PathB", 2), Many<Transform>(root, "PathC", 2));
+			main.Countcon = Part<G1_CountDownAni>(root, "CountDown");
+			main.Bancon = Part<G1_Banani>(root, "Banana");
+			var weapon = main.Weaponcon = Part<G1_weaponcontrol>(root, "Weapon");
+			weapon.weapon = Many<Transform>(weapon.gameObject, "Weapon", 4).Select(t => t.gameObject).ToArray();
+			weapon.circle = Child(weapon.gameObject, "Circle").transform;
+			main.FeedBackControl = FeedBack(root);
+			assets.loadbar = Loadbar(root, "Startgame");
+			ques.Assetresource = assets;
+			ques.Soundcon = sound;
+			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
+			ques.questip = Part<UILabel>(root, "QuesTip");
+			ques.questxt = Part<UILabel>(root, "QuesText");
+			ques.voiceblock = Child(root, "VoiceBlock");
+			var sources = Many<AudioSource>(root, "Source", 6);
+			(sound.UIsoundsource, sound.TAsoundsource, sound.Monsoundsource, sound.musicsource, sound.quessource, sound.questipsource) = (sources[0], sources[1], sources[2], sources[3], sources[4], sources[5]);
+			sound.SBcon = Part<G1_Soundboardani>(root, "SoundBoard");
+			sound.AllClip = Clips("BGM_Winner", "Monkey_laugh");
+			sound.btnred = Child(root, "soundred");
+			sound.btnyellow = Child(root, "soundyellow");
 			root.SetActive(true);
 			return main;
 		}

@@ -105,5 +105,42 @@ namespace Games.Tests
 			Assert.True(Player.RunUntil(() => (page = Object.FindObjectOfType<UniWebView>()) != null, 5), Player.Screen());
 			Assert.Contains("appwebview/signup_parentsetup?IsFastLogin=true", page.url);
 		}
+	
+		static bool Open(UILabel tip, GameObject mask, string text) =>
+			Player.RunUntil(() => tip.text == "题目说明:" + text && !mask.activeSelf, 20);
+
+		static void Hit(G1_MainGame main, bool right)
+		{
+			var monkey = main.Monkeys.First(m => m.gameObject.activeInHierarchy && m.rightorwrong == right);
+			main.Anstest(right, 0, monkey.gameObject, monkey.transform.position.x);
+		}
+
+		[Fact]
+		public void APretestGoesFromRescueToFakeMonkeyAndScoresBoth()
+		{
+			Player.SetSceneStart("Game_Rescue", typeof(QuizScenes.RescueScene));
+			Player.SetSceneStart("Game_FakeMonkey", typeof(QuizScenes.FakeMonkeyScene));
+			StartPretest("EX1");
+			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
+			var rescue = Object.FindObjectOfType<G4_MainGame>();
+			Assert.True(AskedAndOpen(rescue, "找出苹果"), Player.Screen());
+			Answer(rescue, 1);
+			Assert.True(AskedAndOpen(rescue, "听一听，选数字"));
+			Answer(rescue, 1);
+
+			Assert.True(RunUntilScene("Game_FakeMonkey"), Player.Screen());
+			Assert.Equal(2, QuizSaveData.QuizSendGamedata.Count);
+			var monkey = Object.FindObjectOfType<G1_MainGame>();
+			Assert.True(Open(monkey.Qcon.questip, monkey.Mask, "算一算"), Player.Screen());
+			Assert.Equal("1+1=?", monkey.Qcon.questxt.text);
+			Hit(monkey, false);
+			Hit(monkey, true);
+			Assert.True(Open(monkey.Qcon.questip, monkey.Mask, "找出小狗"), Player.Screen());
+			Hit(monkey, true);
+
+			QuizSuccessBoard board = null;
+			Assert.True(Player.RunUntil(() => (board = Object.FindObjectOfType<QuizSuccessBoard>()) != null && board.StarNum.text == "3", 20), Player.Screen());
+			Assert.Equal("答对了3题，共4题", board.Contenttext.text);
+		}
 	}
 }
