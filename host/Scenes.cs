@@ -15,6 +15,7 @@ public static class Scenes
 		// a game scene's questions come first; the scene's objects (not written) hold the rest
 		Player.SetSceneStart("Game_Rescue", typeof(G4_getques));
 		Player.SetSceneStart("Game_FakeMonkey", typeof(G1_getques));
+		Player.SetSceneStart("Game_Valley", typeof(G2_getques));
 	}
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.

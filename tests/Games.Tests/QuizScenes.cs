@@ -9,6 +9,7 @@ namespace Games.Tests
 	{
 		public class RescueScene : MonoBehaviour { void Awake() { Rescue(); } }
 		public class FakeMonkeyScene : MonoBehaviour { void Awake() { FakeMonkey(); } }
+		public class ValleyScene : MonoBehaviour { void Awake() { Valley(); } }
 
 		static GameObject Child(GameObject parent, string name, params Type[] types)
 		{
@@ -143,6 +144,54 @@ namespace Games.Tests
 			(sound.UIsoundsource, sound.TAsoundsource, sound.Monsoundsource, sound.musicsource, sound.quessource, sound.questipsource) = (sources[0], sources[1], sources[2], sources[3], sources[4], sources[5]);
 			sound.SBcon = Part<G1_Soundboardani>(root, "SoundBoard");
 			sound.AllClip = Clips("BGM_Winner", "Monkey_laugh");
+			sound.btnred = Child(root, "soundred");
+			sound.btnyellow = Child(root, "soundyellow");
+			root.SetActive(true);
+			return main;
+		}
+	
+		// Game_Valley (G2): Tarzan swings from rope to rope over a valley, grabbing the right answer boards.
+		public static G2_MainGame Valley()
+		{
+			var root = new GameObject("G2");
+			root.SetActive(false);
+			var main = root.AddComponent<G2_MainGame>();
+			root.AddComponent<QuizSendData>();
+			root.AddComponent<G2_getques>();
+			var assets = main.Assetcn = root.AddComponent<G2_loadassetbundle>();
+			var ans = main.Anscon = root.AddComponent<G2_anscontrol>();
+			var ques = main.Qcon = root.AddComponent<G2_quescontrol>();
+			var sound = main.Soundcon = root.AddComponent<G2_soundcontrol>();
+			root.AddComponent<G2_Btncontrol>().soundcon = sound;
+			main.Mask = Child(root, "Mask");
+			main.Taizan = Child(root, "Taizan");
+			main.Clearcon = Part<G2_clearstageani>(root, "ClearStage");
+			main.Wincon = Part<G2_winani>(root, "Win");
+			FeedBack(root);
+			assets.loadbar = Loadbar(root, "Startgame");
+			ans.Assetresource = ques.Assetresource = assets;
+			ans.allans = Many<G2_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
+			{
+				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.picall = b.pic.gameObject;
+				b.Anstext = Part<UILabel>(b.gameObject, "Text");
+				return b.gameObject;
+			}).ToArray();
+			ans.wrongpic = Child(root, "Wrong");
+			ans.startrope = Child(root, "StartRope");
+			ans.endrope = Child(root, "EndRope");
+			ques.Soundcon = sound;
+			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
+			ques.questip = Part<UILabel>(root, "QuesTip");
+			ques.questxt = Part<UILabel>(root, "QuesText");
+			ques.quesbar = Child(root, "QuesBar");
+			ques.voiceblock = Child(root, "VoiceBlock");
+			var sources = Many<AudioSource>(root, "Source", 7);
+			(sound.TAsoundsource, sound.UIsoundsource, sound.Monsoundsource, sound.soundsource) = (sources[0], sources[1], sources[2], sources[3]);
+			(sound.musicsource, sound.quessource, sound.questipsource) = (sources[4], sources[5], sources[6]);
+			sound.SBcon = Part<G2_Soundboardani>(root, "SoundBoard");
+			sound.AllClip = Clips("SFX_Click", "SFX_Qin", "SFX_Combo", "SFX_Wrong", "BGM_Winner");
 			sound.btnred = Child(root, "soundred");
 			sound.btnyellow = Child(root, "soundyellow");
 			root.SetActive(true);

@@ -142,5 +142,33 @@ namespace Games.Tests
 			Assert.True(Player.RunUntil(() => (board = Object.FindObjectOfType<QuizSuccessBoard>()) != null && board.StarNum.text == "3", 20), Player.Screen());
 			Assert.Equal("答对了3题，共4题", board.Contenttext.text);
 		}
+	
+		static void Grab(G2_MainGame main, bool right)
+		{
+			var board = main.Anscon.allans.First(a => a.activeInHierarchy && a.GetComponent<G2_ansboard>().rightorwrong == right);
+			main.openmask();
+			main.Anstest(right, board, board.transform.position.x);
+		}
+
+		[Fact]
+		public void AValleyGameClearsItsStagesAndPostsItsRecord()
+		{
+			PlayerPropertiy.ChildId = "1008";
+			var main = QuizScenes.Valley();
+
+			Assert.True(Open(main.Qcon.questip, main.Mask, "哪个是太阳"), Player.Screen());
+			Grab(main, false);
+			Assert.True(Open(main.Qcon.questip, main.Mask, "哪个是太阳"));
+			Grab(main, true);
+			Assert.True(Open(main.Qcon.questip, main.Mask, "选一选"), Player.Screen());
+			Assert.Equal("大的反义词", main.Qcon.questxt.text);
+			Grab(main, true);
+
+			Assert.True(RunUntilScene("Lobby"), Player.Screen());
+			var record = Server.Data["quiz"]["records"][0];
+			Assert.Equal("XQG20003", (string)record["gameid"]);
+			Assert.Equal(new[] { 0, 1 }, record["data"]["result"].AsArray().Select(r => r["correct"].GetValue<int>()));
+			Assert.Equal(1, Server.Data["children"][0]["stars"].GetValue<long>());
+		}
 	}
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class G2_ansboard : MonoBehaviour {
+	public Renderer pic;
+	public bool rightorwrong;
+	public GameObject picall;
+	public int ansid;
+	public UILabel Anstext;
+}
