@@ -16,6 +16,7 @@ public static class Scenes
 		Player.SetSceneStart("Game_Rescue", typeof(G4_getques));
 		Player.SetSceneStart("Game_FakeMonkey", typeof(G1_getques));
 		Player.SetSceneStart("Game_Valley", typeof(G2_getques));
+		Player.SetSceneStart("Game_Combo", typeof(G5_getques));
 	}
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.

@@ -78,9 +78,9 @@ public class G5_getques : MonoBehaviour {
 
         if ((int)jsonData["status"] == 1)
         {
-            G6_MainGame.totallevel = QuizSaveData.OneGameStage;
-            G6_MainGame.alldata = jsonData;
+            G5_MainGame.totallevel = QuizSaveData.OneGameStage;
+            G5_MainGame.alldata = jsonData;
         }
-        G6_MainGame.Maingameobject.GetComponent<G6_MainGame>().Startasset();
+        G5_MainGame.Maingameobject.GetComponent<G5_MainGame>().Startasset();
     }
 }

@@ -111,11 +111,18 @@ namespace GameServer
 			return Quiz["gameBundles"][name]?.AsArray().Select(n => (string)n).ToArray();
 		}
 
-		static byte[] Zip(string[] entries)
+		// A game bundle's Manifest names its assets (animation data as TextAsset, pictures as Texture2D) for the loader.
+		byte[] Zip(string name, string[] entries)
 		{
 			var m = new MemoryStream();
 			using (var zip = new ZipArchive(m, ZipArchiveMode.Create, true))
+			{
 				foreach (var e in entries) zip.CreateEntry(e);
+				if (Quiz["gameBundles"][name] != null && entries.Length > 0)
+					using (var w = new StreamWriter(zip.CreateEntry("Manifest.xml").Open()))
+						w.Write("<AssetBundle>" + string.Concat(entries.Select(e => $"<Manifest><name>{Path.GetFileNameWithoutExtension(e)}</name>" +
+							$"<type>UnityEngine.{(e.EndsWith(".bytes") ? "TextAsset" : "Texture2D")}, UnityEngine</type></Manifest>")) + "</AssetBundle>");
+			}
 			return m.ToArray();
 		}
 
@@ -123,8 +130,9 @@ namespace GameServer
 		Reply Bundle(Request r)
 		{
 			var name = Path.GetFileName(r.Path);
-			var entries = name.EndsWith(".unity3d") ? BundleEntries(name.Substring(0, name.Length - 8)) : null;
-			return entries == null ? Reply.Error(404, "no bundle " + name) : new Reply { ContentType = "application/octet-stream", Body = Zip(entries) };
+			var stem = name.EndsWith(".unity3d") ? name.Substring(0, name.Length - 8) : null;
+			var entries = stem == null ? null : BundleEntries(stem);
+			return entries == null ? Reply.Error(404, "no bundle " + name) : new Reply { ContentType = "application/octet-stream", Body = Zip(stem, entries) };
 		}
 
 		[Endpoint("cdn", "AssetBundle/Android/Version.xml")]

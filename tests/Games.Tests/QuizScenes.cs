@@ -10,6 +10,7 @@ namespace Games.Tests
 		public class RescueScene : MonoBehaviour { void Awake() { Rescue(); } }
 		public class FakeMonkeyScene : MonoBehaviour { void Awake() { FakeMonkey(); } }
 		public class ValleyScene : MonoBehaviour { void Awake() { Valley(); } }
+		public class ComboScene : MonoBehaviour { void Awake() { Combo(); } }
 
 		static GameObject Child(GameObject parent, string name, params Type[] types)
 		{
@@ -194,6 +195,34 @@ namespace Games.Tests
 			sound.AllClip = Clips("SFX_Click", "SFX_Qin", "SFX_Combo", "SFX_Wrong", "BGM_Winner");
 			sound.btnred = Child(root, "soundred");
 			sound.btnyellow = Child(root, "soundyellow");
+			root.SetActive(true);
+			return main;
+		}
+	
+		// Game_Combo (G5): answer boards pop up on a grid; Tarzan's and the bombs' animations come from bundles.
+		public static G5_MainGame Combo()
+		{
+			var root = new GameObject("G5");
+			root.SetActive(false);
+			var main = root.AddComponent<G5_MainGame>();
+			root.AddComponent<QuizSendData>();
+			root.AddComponent<G5_getques>();
+			var assets = main.Assetcn = root.AddComponent<G5_loadassetbundle>();
+			var ans = main.Anscon = root.AddComponent<G5_anscontrol>();
+			ans.Assetresource = assets;
+			ans.allans = Many<G5_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
+			{
+				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.picall = b.pic.gameObject;
+				b.Label = Part<UILabel>(b.gameObject, "Text");
+				return b.gameObject;
+			}).ToArray();
+			ans.Bomb = Many<G5_Bombani>(root, "Bomb", 5).Select(b => { b.G5_bundle = assets; return b.gameObject; }).ToArray();
+			var ta = main.TAcon = Part<G5_TAani>(root, "Taizan");
+			ta.G5_bundle = assets;
+			ta.Soundcon = Part<G5_soundcontrol>(root, "Sound");
+			ta.Soundcon.musicsource = Part<AudioSource>(root, "Music");
+			main.loadingbar = assets.loadbar = Loadbar(root, "Startgame");
 			root.SetActive(true);
 			return main;
 		}

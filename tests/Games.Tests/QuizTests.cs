@@ -170,5 +170,19 @@ namespace Games.Tests
 			Assert.Equal(new[] { 0, 1 }, record["data"]["result"].AsArray().Select(r => r["correct"].GetValue<int>()));
 			Assert.Equal(1, Server.Data["children"][0]["stars"].GetValue<long>());
 		}
+	
+		[Fact]
+		public void APretestStartingWithComboGivesComboItsQuestion()
+		{
+			Player.SetSceneStart("Game_Combo", typeof(QuizScenes.ComboScene));
+			StartPretest("EX3");
+			Assert.True(RunUntilScene("Game_Combo"), Player.Screen());
+			var main = Object.FindObjectOfType<G5_MainGame>();
+
+			Assert.True(Player.RunUntil(() => main.Anscon.allans[0].GetComponent<G5_ansboard>().Label.text == "5", 20), Player.Screen());
+			Assert.Equal(new[] { "5", "4", "6" }, main.Anscon.allans.Where(a => a.activeSelf).Select(a => a.GetComponent<G5_ansboard>().Label.text));
+			Assert.Equal("Combo_TA", main.TAcon.path);
+			Assert.NotNull(Object.FindObjectOfType<QuiizTitle>());
+		}
 	}
 }
