@@ -17,6 +17,7 @@ public static class Scenes
 		Player.SetSceneStart("Game_FakeMonkey", typeof(G1_getques));
 		Player.SetSceneStart("Game_Valley", typeof(G2_getques));
 		Player.SetSceneStart("Game_Combo", typeof(G5_getques));
+		Player.SetSceneStart("Game_WaterBall", typeof(G6_getques));
 	}
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.

@@ -79,3 +79,9 @@ public class LWFObject : MonoBehaviour
 
 	void Update() { lwf?.rootMovie.Exec(); }
 }
+
+// LWF.LWFObject and the global LWFObject are one component, as the game names it both ways.
+namespace LWF
+{
+	public class LWFObject : global::LWFObject { }
+}

@@ -226,5 +226,50 @@ namespace Games.Tests
 			root.SetActive(true);
 			return main;
 		}
+	
+		// Game_WaterBall (G6): monsters hold up the answers; Tarzan's and the monsters' animations come from bundles.
+		public static G6_MainGame WaterBall()
+		{
+			var root = new GameObject("G6");
+			root.SetActive(false);
+			var main = root.AddComponent<G6_MainGame>();
+			root.AddComponent<QuizSendData>();
+			root.AddComponent<G6_getques>();
+			var assets = main.Assetcn = root.AddComponent<G6_loadassetbundle>();
+			var ans = main.Anscon = root.AddComponent<G6_anscontrol>();
+			var ques = main.Qcon = root.AddComponent<G6_quescontrol>();
+			var sound = root.AddComponent<G6_soundcontrol>();
+			main.Mask = Child(root, "Mask");
+			ans.Assetresource = ques.Assetresource = assets;
+			ans.allans = Many<G6_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
+			{
+				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.picall = b.pic.gameObject;
+				b.Label = Part<UILabel>(b.gameObject, "Text");
+				b.MonsterAni = Part<G6_MonsterAni>(b.gameObject, "Monster");
+				b.MonsterAni.G6_bundle = assets;
+				return b.gameObject;
+			}).ToArray();
+			ans.MonAniCon = ans.allans.Select(a => a.GetComponent<G6_ansboard>().MonsterAni).ToArray();
+			main.TAcon = Part<G6_TaAni>(root, "Taizan");
+			main.TAcon.G6_bundle = assets;
+			main.loadingbar = assets.loadbar = Loadbar(root, "Startgame");
+			ques.Soundcon = sound;
+			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
+			ques.questip = Part<UILabel>(root, "QuesTip");
+			ques.questxt = Part<UILabel>(root, "QuesText");
+			ques.quesbar = Child(root, "QuesBar");
+			ques.voiceblock = Child(root, "VoiceBlock");
+			var sources = Many<AudioSource>(root, "Source", 7);
+			(sound.TAsoundsource, sound.UIsoundsource, sound.Monsoundsource, sound.soundsource) = (sources[0], sources[1], sources[2], sources[3]);
+			(sound.musicsource, sound.quessource, sound.questipsource) = (sources[4], sources[5], sources[6]);
+			sound.SBcon = Part<G6_Soundboardani>(root, "SoundBoard");
+			sound.AllClip = Clips("SFX_Qin");
+			sound.btnred = Child(root, "soundred");
+			sound.btnyellow = Child(root, "soundyellow");
+			root.SetActive(true);
+			return main;
+		}
 	}
 }

@@ -184,5 +184,20 @@ namespace Games.Tests
 			Assert.Equal("Combo_TA", main.TAcon.path);
 			Assert.NotNull(Object.FindObjectOfType<QuiizTitle>());
 		}
+	
+		[Fact]
+		public void WaterBallsMonstersHoldUpTheAnswersWhenTheQuestionIsIn()
+		{
+			PlayerPropertiy.ChildId = "1008";
+			LevelEarthSetting.FocusLevel = 2;
+			var main = QuizScenes.WaterBall();
+
+			Assert.True(Open(main.Qcon.questip, main.Mask, "减一减"), Player.Screen());
+			Assert.Equal("3-1=?", main.Qcon.questxt.text);
+			var boards = main.Anscon.allans.Where(a => a.activeSelf).Select(a => a.GetComponent<G6_ansboard>()).ToArray();
+			Assert.Equal(new[] { "2", "1", "3" }, boards.Select(b => b.Label.text));
+			Assert.True(Player.RunUntil(() => boards.All(b => b.picall.transform.localScale.y == 1), 5));
+			Assert.Equal("WaterBall_Monster", boards[0].MonsterAni.path);
+		}
 	}
 }
