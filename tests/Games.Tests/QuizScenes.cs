@@ -271,5 +271,62 @@ namespace Games.Tests
 			root.SetActive(true);
 			return main;
 		}
+	
+		// G3's boss battle: monkeys holding the answers jump about; a right one throws a rock at the boss.
+		public static G3_MainGame BossBattle()
+		{
+			var root = new GameObject("G3");
+			root.SetActive(false);
+			var main = root.AddComponent<G3_MainGame>();
+			root.AddComponent<QuizSendData>();
+			var assets = main.Assetcn = root.AddComponent<G3_loadassetbundle>();
+			var ans = main.Anscon = root.AddComponent<G3_anscontrol>();
+			var ques = main.Qcon = root.AddComponent<G3_quescontrol>();
+			var sound = main.Soundcon = root.AddComponent<G3_soundcontrol>();
+			main.Mask = Child(root, "Mask");
+			main.boss = Child(root, "Boss");
+			main.minusblood = Child(root, "MinusBlood");
+			main.Bosscon = Part<G3_bossani>(main.boss, "BossAni");
+			main.Atkcon = Part<G3_attackani>(root, "Attack");
+			main.TAcon = Part<G3_Taiani>(root, "Taizan");
+			var ui = main.UIcon = Part<G3_UIcon>(root, "UI");
+			(ui.bossbloodtxt, ui.playerbloodtxt) = (Part<TextMesh>(root, "BossBlood"), Part<TextMesh>(root, "PlayerBlood"));
+			(ui.bosspic, ui.playerpic) = (Part<exSprite>(root, "BossBar"), Part<exSprite>(root, "PlayerBar"));
+			(ui.leftone, ui.rightone) = (Child(root, "Left").transform, Child(root, "Right").transform);
+			ui.bossblood = 100;
+			main.FeedBackControl = FeedBack(root);
+			assets.loadbar = Loadbar(root, "Startgame");
+			ans.Assetresource = ques.Assetresource = assets;
+			ans.wrongpic = Child(root, "Wrong");
+			var boards = Many<G3_ansboard>(root, "Ans", 5, typeof(BoxCollider), typeof(G3_monjump));
+			for (int i = 0; i < 5; i++)
+			{
+				var b = boards[i];
+				b.GetComponent<G3_monjump>().monkeyi = i;
+				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.picall = b.pic.gameObject;
+				b.Anstext = Part<UILabel>(b.gameObject, "Text");
+				b.wrongpic = Child(b.gameObject, "Wrong");
+				b.thismon = Part<G3_monkeyani>(b.gameObject, "Monkey");
+			}
+			main.Gmcon = ans.allans = ans.allanspri = boards.Select(b => b.gameObject).ToArray();
+			main.Manicon = boards.Select(b => b.thismon).ToArray();
+			ques.Soundcon = sound;
+			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
+			ques.questip = Part<UILabel>(root, "QuesTip");
+			ques.questxt = Part<UILabel>(root, "QuesText");
+			ques.quesbar = Child(root, "QuesBar");
+			ques.voiceblock = Child(root, "VoiceBlock");
+			var sources = Many<AudioSource>(root, "Source", 5);
+			(sound.UIsoundsource, sound.BOsoundsource, sound.musicsource, sound.quessource, sound.questipsource) = (sources[0], sources[1], sources[2], sources[3], sources[4]);
+			sound.Monsoundsource = Many<AudioSource>(root, "MonkeySource", 5);
+			sound.SBcon = Part<G3_Soundboardani>(root, "SoundBoard");
+			sound.AllClip = Clips("SFX_Wrong", "BGM_Winner", "Boss_motion_Hit");
+			sound.btnred = Child(root, "soundred");
+			sound.btnyellow = Child(root, "soundyellow");
+			root.SetActive(true);
+			return main;
+		}
 	}
 }

@@ -199,5 +199,34 @@ namespace Games.Tests
 			Assert.True(Player.RunUntil(() => boards.All(b => b.picall.transform.localScale.y == 1), 5));
 			Assert.Equal("WaterBall_Monster", boards[0].MonsterAni.path);
 		}
+	
+		[Fact]
+		public void TheBossBattleHurtsThePlayerOnAWrongMonkeyAndIsWonByARightOne()
+		{
+			PlayerPropertiy.ChildId = "1008";
+			LevelEarthSetting.FocusLevel = 1;
+			var main = QuizScenes.BossBattle();
+			Player.RunFrames(2);
+			// G3 has no question loader of its own: the questions as the server hands them out
+			var form = new System.Collections.Specialized.NameValueCollection { ["gameid"] = "XQG20001", ["cid"] = "1008" };
+			var reply = Server.Handle(new GameServer.Request { Server = "main", Path = "ajax/MobileQuizData", Form = form, Query = form });
+			var data = LitJson.JsonMapper.ToObject(System.Text.Encoding.UTF8.GetString(reply.Body));
+			(G3_MainGame.sid, G3_MainGame.alldata) = ((int)data["sid"], data);
+			main.Startasset();
+
+			Assert.True(Open(main.Qcon.questip, main.Mask, "打魔王"), Player.Screen());
+			var boards = main.Gmcon.Select(g => g.GetComponent<G3_ansboard>()).Where(b => b.gameObject.activeSelf).ToArray();
+			Assert.Equal(new[] { "香蕉", "石头", "鞋子" }, boards.Select(b => b.Anstext.text));
+			var wrong = boards.First(b => !b.rightorwrong);
+			main.Anstest(false, wrong.gameObject, wrong.transform.position.x);
+			Assert.True(Player.RunUntil(() => main.UIcon.playerblood == 500, 10));
+			var right = boards.First(b => b.rightorwrong);
+			main.Anstest(true, right.gameObject, right.transform.position.x);
+
+			Assert.True(RunUntilScene("Lobby"), Player.Screen());
+			var record = Server.Data["quiz"]["records"][0];
+			Assert.Equal("XQG20001", (string)record["gameid"]);
+			Assert.Equal("[1]", record["data"]["result"][0]["ans_serials"].ToJsonString());
+		}
 	}
 }
