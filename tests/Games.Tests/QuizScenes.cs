@@ -46,6 +46,7 @@ namespace Games.Tests
 			var board = new GameObject("ScoreBoard").AddComponent<ScoreBoardSet>();
 			board.starori = Child(board.gameObject, "Star", typeof(ScoreBoardStar));
 			board.starori.GetComponent<ScoreBoardStar>().Star = Child(board.starori, "Shine");
+			board.starori.GetComponent<ScoreBoardStar>().Star.transform.localScale = Vector3.zero;
 			return feed;
 		}
 

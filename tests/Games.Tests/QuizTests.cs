@@ -59,7 +59,11 @@ namespace Games.Tests
 			Answer(main, 1);
 			Assert.True(AskedAndOpen(main, "听一听，选数字"));
 			Assert.Equal(new[] { "三", "五", "七" }, main.Anscon.allans.Take(3).Select(a => a.GetComponent<G4_ansboard>().Anstext.text));
+			var stars = Object.FindObjectOfType<ScoreBoardSet>().StarArray.Select(s => s.GetComponent<ScoreBoardStar>().Star.transform).ToArray();
+			Assert.Equal(new[] { 1f, 0f }, stars.Take(2).Select(s => s.localScale.x));
 			Answer(main, 1);
+			Assert.True(Player.RunUntil(() => main.FeedBackControl.SoundSource.clip != null, 10));
+			Assert.Equal(1f, stars[1].localScale.x);
 
 			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 			var record = Server.Data["quiz"]["records"][0];
