@@ -77,6 +77,8 @@ namespace Games.Tests
 		public void APretestsLastGameSendsTheScoreShownOnTheSuccessBoard()
 		{
 			Player.SetSceneStart("Game_Rescue", typeof(QuizScenes.RescueScene));
+			string lobbyList = MainServer.ParentDisplayListAllUrl;
+			CasualLib.WebLoaderMemoryCache<string>.Set(lobbyList, "the lobby's list before the pretest");
 			StartPretest("EX2");
 			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
 			var main = Object.FindObjectOfType<G4_MainGame>();
@@ -89,6 +91,7 @@ namespace Games.Tests
 			QuizSuccessBoard board = null;
 			Assert.True(Player.RunUntil(() => (board = Object.FindObjectOfType<QuizSuccessBoard>()) != null && board.StarNum.text == "2", 20), Player.Screen());
 			Assert.Equal("答对了2题，共2题", board.Contenttext.text);
+			Assert.False(CasualLib.WebLoaderMemoryCache<string>.IsHas(lobbyList));
 			Assert.Equal(2, Server.Data["children"][0]["stars"].GetValue<long>());
 			Assert.False(QuizSaveData.IsPlayingQuiz);
 		}
