@@ -11,6 +11,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Player.SetSceneStart(First, typeof(UIOpening));
+		Player.SetSceneStart("Lobby", typeof(UILobby));
 		Player.SetSceneStart("ExperiencePretestReport", typeof(UIExperiencePretestReport));
 		// a game scene's questions come first; the scene's objects (not written) hold the rest
 		Player.SetSceneStart("Game_Rescue", typeof(G4_getques));

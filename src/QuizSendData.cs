@@ -48,7 +48,7 @@ public class QuizSendData : MonoBehaviour
 	
 
 		
-		for (int t = 0; t < 60; t++) CasualLib.WebLoaderMemoryCache<string>.Remove(MainServer.Url+ "lobby/GetParentDisplayListAll?t=" + t);
+		CasualLib.WebLoaderMemoryCache<string>.Remove(MainServer.Url+ "lobby/GetParentDisplayListAll");
 		wwwloader.AddExceptionHandler<UIWwwGameLoaderRetry >();
 		wwwloader.SetLoadingSpinner(new WwwLoadingSpinner());
 		

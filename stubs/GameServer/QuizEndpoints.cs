@@ -63,12 +63,12 @@ namespace GameServer
 		[Endpoint("main", "ajax/MobileQuizData")]
 		Reply MobileQuizData(Request r) => GameQuestions(r, q => true);
 
-		// Each right answer earns the child a star.
+		// Each right answer earns the child a star point.
 		int Credit(string cid, JsonNode result)
 		{
 			int right = result.AsArray().Count(a => a["correct"].GetValue<int>() == 1);
 			var child = Data["children"].AsArray().FirstOrDefault(c => c["id"].ToString() == cid);
-			if (child != null) child["stars"] = child["stars"].GetValue<long>() + right;
+			if (child != null) child["StarPoint"] = child["StarPoint"].GetValue<long>() + right;
 			return right;
 		}
 
@@ -135,6 +135,7 @@ namespace GameServer
 			return entries == null ? Reply.Error(404, "no bundle " + name) : new Reply { ContentType = "application/octet-stream", Body = Zip(stem, entries) };
 		}
 
+		// The CDN's versions of its bundles (the quiz's); a bundle it does not list is version 1.
 		[Endpoint("cdn", "AssetBundle/Android/Version.xml")]
 		Reply BundleVersions(Request r)
 		{

@@ -81,13 +81,13 @@ namespace Games.Tests
 			ans.Rockall = Many<Transform>(main.ansboard_move, "Rock", 9);
 			ans.allans = Many<G4_ansboard>(root, "Ans", 9, typeof(BoxCollider)).Select(b =>
 			{
-				b.pic = Child(b.gameObject, "Pic", typeof(MeshRenderer)).GetComponent<Renderer>();
+				b.pic = Child(b.gameObject, "Pic", typeof(Renderer)).GetComponent<Renderer>();
 				b.picall = b.pic.gameObject;
 				b.Anstext = Child(b.gameObject, "Text", typeof(UILabel)).GetComponent<UILabel>();
 				return b.gameObject;
 			}).ToArray();
 			ques.Soundcon = sound;
-			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quesren = Many<Renderer>(root, "QuesPic", 4);
 			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
 			ques.questip = Child(root, "QuesTip", typeof(UILabel)).GetComponent<UILabel>();
 			ques.questxt = Child(root, "QuesText", typeof(UILabel)).GetComponent<UILabel>();
@@ -104,7 +104,7 @@ namespace Games.Tests
 
 		static G1_ansboard Board(G1_ansboard b)
 		{
-			b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+			b.pic = Part<Renderer>(b.gameObject, "Pic");
 			b.picall = b.pic.gameObject;
 			b.Anstext = Part<UILabel>(b.gameObject, "Text");
 			return b;
@@ -137,7 +137,7 @@ namespace Games.Tests
 			assets.loadbar = Loadbar(root, "Startgame");
 			ques.Assetresource = assets;
 			ques.Soundcon = sound;
-			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quesren = Many<Renderer>(root, "QuesPic", 4);
 			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
 			ques.questip = Part<UILabel>(root, "QuesTip");
 			ques.questxt = Part<UILabel>(root, "QuesText");
@@ -174,7 +174,7 @@ namespace Games.Tests
 			ans.Assetresource = ques.Assetresource = assets;
 			ans.allans = Many<G2_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
 			{
-				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;
 				b.Anstext = Part<UILabel>(b.gameObject, "Text");
 				return b.gameObject;
@@ -183,7 +183,7 @@ namespace Games.Tests
 			ans.startrope = Child(root, "StartRope");
 			ans.endrope = Child(root, "EndRope");
 			ques.Soundcon = sound;
-			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quesren = Many<Renderer>(root, "QuesPic", 4);
 			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
 			ques.questip = Part<UILabel>(root, "QuesTip");
 			ques.questxt = Part<UILabel>(root, "QuesText");
@@ -213,7 +213,7 @@ namespace Games.Tests
 			ans.Assetresource = assets;
 			ans.allans = Many<G5_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
 			{
-				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;
 				b.Label = Part<UILabel>(b.gameObject, "Text");
 				return b.gameObject;
@@ -244,7 +244,7 @@ namespace Games.Tests
 			ans.Assetresource = ques.Assetresource = assets;
 			ans.allans = Many<G6_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
 			{
-				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;
 				b.Label = Part<UILabel>(b.gameObject, "Text");
 				b.MonsterAni = Part<G6_MonsterAni>(b.gameObject, "Monster");
@@ -256,7 +256,7 @@ namespace Games.Tests
 			main.TAcon.G6_bundle = assets;
 			main.loadingbar = assets.loadbar = Loadbar(root, "Startgame");
 			ques.Soundcon = sound;
-			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quesren = Many<Renderer>(root, "QuesPic", 4);
 			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
 			ques.questip = Part<UILabel>(root, "QuesTip");
 			ques.questxt = Part<UILabel>(root, "QuesText");
@@ -304,7 +304,7 @@ namespace Games.Tests
 			{
 				var b = boards[i];
 				b.GetComponent<G3_monjump>().monkeyi = i;
-				b.pic = Part<MeshRenderer>(b.gameObject, "Pic");
+				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;
 				b.Anstext = Part<UILabel>(b.gameObject, "Text");
 				b.wrongpic = Child(b.gameObject, "Wrong");
@@ -313,7 +313,7 @@ namespace Games.Tests
 			main.Gmcon = ans.allans = ans.allanspri = boards.Select(b => b.gameObject).ToArray();
 			main.Manicon = boards.Select(b => b.thismon).ToArray();
 			ques.Soundcon = sound;
-			ques.quesren = Many<MeshRenderer>(root, "QuesPic", 4);
+			ques.quesren = Many<Renderer>(root, "QuesPic", 4);
 			ques.quespic = ques.quesren.Select(r => r.transform).ToArray();
 			ques.questip = Part<UILabel>(root, "QuesTip");
 			ques.questxt = Part<UILabel>(root, "QuesText");

@@ -8,7 +8,7 @@ namespace Games.Tests
 	{
 		void StartPretest(string exam)
 		{
-			PlayerPrefs.SetString("cid", "1008");
+			PlayerPrefs.SetString("cid", "2001");
 			QuizSaveData.ExamID = exam;
 			new GameObject("ClassroomMenu").AddComponent<QuizManager>().getquiz();
 		}
@@ -49,7 +49,7 @@ namespace Games.Tests
 		[Fact]
 		public void ARescueGameTakesWrongAndRightAnswersThenPostsItsRecord()
 		{
-			PlayerPropertiy.ChildId = "1008";
+			PlayerPropertiy.ChildId = "2001";
 			LevelEarthSetting.FocusLevel = 1;
 			var main = QuizScenes.Rescue();
 
@@ -92,7 +92,7 @@ namespace Games.Tests
 			Assert.True(Player.RunUntil(() => (board = Object.FindObjectOfType<QuizSuccessBoard>()) != null && board.StarNum.text == "2", 20), Player.Screen());
 			Assert.Equal("答对了2题，共2题", board.Contenttext.text);
 			Assert.False(CasualLib.WebLoaderMemoryCache<string>.IsHas(lobbyList));
-			Assert.Equal(2, Server.Data["children"][0]["stars"].GetValue<long>());
+			Assert.Equal(20 + 2, Server.Data["children"][0]["StarPoint"].GetValue<long>());
 			Assert.False(QuizSaveData.IsPlayingQuiz);
 		}
 
@@ -160,7 +160,7 @@ namespace Games.Tests
 		[Fact]
 		public void AValleyGameClearsItsStagesAndPostsItsRecord()
 		{
-			PlayerPropertiy.ChildId = "1008";
+			PlayerPropertiy.ChildId = "2001";
 			var main = QuizScenes.Valley();
 
 			Assert.True(Open(main.Qcon.questip, main.Mask, "哪个是太阳"), Player.Screen());
@@ -175,7 +175,7 @@ namespace Games.Tests
 			var record = Server.Data["quiz"]["records"][0];
 			Assert.Equal("XQG20003", (string)record["gameid"]);
 			Assert.Equal(new[] { 0, 1 }, record["data"]["result"].AsArray().Select(r => r["correct"].GetValue<int>()));
-			Assert.Equal(1, Server.Data["children"][0]["stars"].GetValue<long>());
+			Assert.Equal(20 + 1, Server.Data["children"][0]["StarPoint"].GetValue<long>());
 		}
 	
 		[Fact]
@@ -195,7 +195,7 @@ namespace Games.Tests
 		[Fact]
 		public void WaterBallsMonstersHoldUpTheAnswersWhenTheQuestionIsIn()
 		{
-			PlayerPropertiy.ChildId = "1008";
+			PlayerPropertiy.ChildId = "2001";
 			LevelEarthSetting.FocusLevel = 2;
 			var main = QuizScenes.WaterBall();
 
@@ -210,12 +210,12 @@ namespace Games.Tests
 		[Fact]
 		public void TheBossBattleHurtsThePlayerOnAWrongMonkeyAndIsWonByARightOne()
 		{
-			PlayerPropertiy.ChildId = "1008";
+			PlayerPropertiy.ChildId = "2001";
 			LevelEarthSetting.FocusLevel = 1;
 			var main = QuizScenes.BossBattle();
 			Player.RunFrames(2);
 			// G3 has no question loader of its own: the questions as the server hands them out
-			var form = new System.Collections.Specialized.NameValueCollection { ["gameid"] = "XQG20001", ["cid"] = "1008" };
+			var form = new System.Collections.Specialized.NameValueCollection { ["gameid"] = "XQG20001", ["cid"] = "2001" };
 			var reply = Server.Handle(new GameServer.Request { Server = "main", Path = "ajax/MobileQuizData", Form = form, Query = form });
 			var data = LitJson.JsonMapper.ToObject(System.Text.Encoding.UTF8.GetString(reply.Body));
 			(G3_MainGame.sid, G3_MainGame.alldata) = ((int)data["sid"], data);
@@ -226,9 +226,9 @@ namespace Games.Tests
 			Assert.Equal(new[] { "香蕉", "石头", "鞋子" }, boards.Select(b => b.Anstext.text));
 			var wrong = boards.First(b => !b.rightorwrong);
 			main.Anstest(false, wrong.gameObject, wrong.transform.position.x);
-			Assert.True(Player.RunUntil(() => main.UIcon.playerblood == 500, 10));
 			var right = boards.First(b => b.rightorwrong);
 			main.Anstest(true, right.gameObject, right.transform.position.x);
+			Assert.True(Player.RunUntil(() => main.UIcon.bossblood == 0 && main.UIcon.playerblood == 500, 10), Player.Screen());
 
 			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 			var record = Server.Data["quiz"]["records"][0];
