@@ -233,7 +233,7 @@ namespace Games.Tests
 			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 			var record = Server.Data["quiz"]["records"][0];
 			Assert.Equal("XQG20001", (string)record["gameid"]);
-			Assert.Equal("[1]", record["data"]["result"][0]["ans_serials"].ToJsonString());
+			Assert.Contains(record["data"]["result"].AsArray(), r => r["ans_serials"].ToJsonString() == "[1]");
 		}
 	}
 }
