@@ -6,6 +6,9 @@ namespace Games.Tests
 {
 	public class QuizTests : Game
 	{
+		// the quiz's state is static, as in the game: no pretest left over from another test
+		public QuizTests() { QuizSaveData.InitialAll(); }
+
 		void StartPretest(string exam)
 		{
 			PlayerPrefs.SetString("cid", "2001");
