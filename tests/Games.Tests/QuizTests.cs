@@ -62,6 +62,8 @@ namespace Games.Tests
 			Answer(main, 1);
 			Assert.True(AskedAndOpen(main, "听一听，选数字"));
 			Assert.Equal(new[] { "三", "五", "七" }, main.Anscon.allans.Take(3).Select(a => a.GetComponent<G4_ansboard>().Anstext.text));
+			Assert.True(Player.RunUntil(() => main.Soundcon.quessource.clip?.name == "three", 5));
+			Assert.Equal("tip_number", main.Soundcon.questipsource.clip.name);
 			var stars = Object.FindObjectOfType<ScoreBoardSet>().StarArray.Select(s => s.GetComponent<ScoreBoardStar>().Star.transform).ToArray();
 			Assert.Equal(new[] { 1f, 0f }, stars.Take(2).Select(s => s.localScale.x));
 			Answer(main, 1);
