@@ -15,6 +15,13 @@ public static class Scenes
 		Player.SetSceneStart("Lobby", typeof(UILobby));
 		Player.SetSceneStart("AppInitial", typeof(UIInitialLoading));
 		Player.SetSceneStart("AccountSelect", typeof(UIAccountSelect), typeof(UIParentTech));
+		Player.SetSceneStart("ExperiencePretestReport", typeof(UIExperiencePretestReport));
+		// a game scene's questions come first; the scene's objects (not written) hold the rest
+		Player.SetSceneStart("Game_Rescue", typeof(G4_getques));
+		Player.SetSceneStart("Game_FakeMonkey", typeof(G1_getques));
+		Player.SetSceneStart("Game_Valley", typeof(G2_getques));
+		Player.SetSceneStart("Game_Combo", typeof(G5_getques));
+		Player.SetSceneStart("Game_WaterBall", typeof(G6_getques));
 	}
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.

@@ -81,10 +81,10 @@ namespace GameServer
 
 		public Reply Handle(Request r)
 		{
-			// a path with no endpoint of its own goes to an endpoint "prefix*" it starts with, if any
+			// a path with no endpoint of its own goes to the longest endpoint "prefix*" it starts with, if any
 			string key = r.Server + " " + r.Path;
 			if (!endpoints.TryGetValue(key, out var endpoint))
-				endpoint = endpoints.FirstOrDefault(e => e.Key.EndsWith("*") && key.StartsWith(e.Key.TrimEnd('*'))).Value;
+				endpoint = endpoints.Where(e => e.Key.EndsWith("*") && key.StartsWith(e.Key.TrimEnd('*'))).OrderByDescending(e => e.Key.Length).FirstOrDefault().Value;
 			if (endpoint == null)
 				return Reply.Error(404, "no endpoint " + key);
 			try
