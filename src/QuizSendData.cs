@@ -57,6 +57,7 @@ public class QuizSendData : MonoBehaviour
 
 		testisfirstlogin=QuizSaveData.IsFastLogin;
 		QuizSaveData.InitialAll();
+		QuizSaveData.IsFastLogin=testisfirstlogin;
 			
 	}
 		

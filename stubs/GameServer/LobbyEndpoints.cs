@@ -106,10 +106,6 @@ namespace GameServer
 		[Endpoint("pic", "app/banner/child_index.png")]
 		Reply Banner(Request r) => Png(1024, 200);
 
-		// The CDN's versions of its bundles; a bundle it does not list is version 1.
-		[Endpoint("cdn", "AssetBundle/Android/Version.xml")]
-		Reply BundleVersions(Request r) => new Reply { ContentType = "text/xml", Body = Encoding.UTF8.GetBytes("<Version></Version>") };
-
 		// icon_<name>.unity3d: a bundle holding the picture <name>, for the names the catalogue lists.
 		[Endpoint("cdn", "AssetBundle/Android/icon_*")]
 		Reply IconBundle(Request r)

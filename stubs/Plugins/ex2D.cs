@@ -3,3 +3,9 @@ namespace ex2D.Detail
 {
 	class Namespace { }
 }
+
+// An ex2D sprite: keeps its scale; nothing is drawn.
+public class exSprite : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Vector2 scale = UnityEngine.Vector2.one;
+}
