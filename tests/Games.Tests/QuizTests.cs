@@ -118,6 +118,22 @@ namespace Games.Tests
 			Assert.Contains("appwebview/signup_parentsetup?IsFastLogin=true", page.url);
 		}
 	
+		[Fact]
+		public void AGamesBackButtonInAFastLoginOffersToGoToTheReport()
+		{
+			QuizSaveData.IsFastLogin = 1;
+			WebViewLobbyGameNotify.FastGameTemp = 1;
+			new GameObject("Camera").AddComponent<Camera>();
+			new GameObject("Game").AddComponent<G1_Btncontrol>().SendMessage("calloutpretestbox");
+
+			GameObject back = WaitForText(CommonData.UIContent(800001));
+			Assert.Contains(CommonData.UIContent(800002), Player.Screen());
+			Player.Click(back);
+
+			Assert.True(RunUntilScene("ExperiencePretestReport"), Player.Screen());
+			Assert.Equal(QuizFlowControl.SkipExperiencePretest, QuizSaveData.flowControl);
+		}
+
 		static bool Open(UILabel tip, GameObject mask, string text) =>
 			Player.RunUntil(() => tip.text == "题目说明:" + text && !mask.activeSelf, 20);
 
