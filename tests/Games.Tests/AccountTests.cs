@@ -312,5 +312,18 @@ namespace Games.Tests
 			Assert.Null(Player.Find("UIAntiAddict(Clone)"));
 			Assert.True(Player.RunUntil(() => Player.Find("UIAntiAddict(Clone)") != null, 5));
 		}
-	}
+	
+		[Fact]
+		public void TheAccountTestScreenPlaysTheStarsOverTheAccountScreen()
+		{
+			SignIn();
+			UIAccountSelect select = OpenAccountSelect();
+
+			new GameObject("Test").AddComponent<UITestintAccountSelect>().OnAddStarAniClick();
+
+			var stars = Object.FindObjectOfType<AnimationStar>();
+			Assert.Same(NGUITools.GetRoot(select.gameObject).transform, stars.transform.parent);
+			Assert.True(Player.RunUntil(() => stars == null, 20), Player.Screen());
+		}
+}
 }
