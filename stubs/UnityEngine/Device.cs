@@ -82,7 +82,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; set; }
 		public Vector3 point { get; set; }
-		public float distance { get; set; }
 		public Transform transform => collider ? collider.transform : null;
 	}
 

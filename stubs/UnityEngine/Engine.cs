@@ -21,8 +21,8 @@ namespace UnityEngine
 
 		internal sealed class Invocation
 		{
-			internal readonly MonoBehaviour mb; internal readonly string name; internal float at; internal readonly float repeat;
-			internal Invocation(MonoBehaviour mb, string name, float at, float repeat) { this.mb = mb; this.name = name; this.at = at; this.repeat = repeat; }
+			internal readonly MonoBehaviour mb; internal readonly string name; internal readonly float at;
+			internal Invocation(MonoBehaviour mb, string name, float at) { this.mb = mb; this.name = name; this.at = at; }
 		}
 
 		// ---- messages: found by name on any method of the most derived class that declares it
@@ -228,14 +228,13 @@ namespace UnityEngine
 				default: return false;
 			}
 		}
-		static void StepRoutines(bool endOfFrame)
+		static void StepRoutines()
 		{
 			foreach (var co in routines.ToArray())
 			{
 				if (co.done) continue;
 				if (!co.owner || !co.owner.go.activeInHierarchy) { co.done = true; continue; }
-				bool ready = endOfFrame ? co.wait is WaitForEndOfFrame : co.frame != frame && !(co.wait is WaitForEndOfFrame) && !Waiting(co);
-				if (ready) Step(co);
+				if (co.frame != frame && !Waiting(co)) Step(co);
 			}
 			routines.RemoveAll(c => c.done);
 		}
@@ -257,12 +256,11 @@ namespace UnityEngine
 				{
 					if (!i.mb) { invokes.Remove(i); continue; }
 					if (Time.time < i.at || !invokes.Contains(i)) continue;
-					if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
+					invokes.Remove(i);
 					Call(i.mb, i.name);
 				}
-				StepRoutines(false);
+				StepRoutines();
 				foreach (var c in all) if (c.started && Ready(c)) Call(c, "LateUpdate");
-				StepRoutines(true);
 				foreach (var d in doomed.ToArray())
 					if (d.at <= Time.time) { doomed.Remove(d); DestroyNow(d.o); }
 			}

@@ -36,7 +36,6 @@ namespace UnityEngine
 		string playing;
 		public AnimationClip clip { get; set; }
 		public bool isPlaying => playing != null;
-		public bool IsPlaying(string name) => playing == name;
 		public bool Play() => Play(clip ? clip.name : "");
 		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; return true; }
 		public void Stop() => playing = null;

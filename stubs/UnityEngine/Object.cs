@@ -93,9 +93,6 @@ namespace UnityEngine
 	{
 		public static void print(object message) => Debug.Log(message);
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1));
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.mb == this);
-		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.mb == this && i.name == methodName);
+		public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time));
 	}
 }

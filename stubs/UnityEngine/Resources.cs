@@ -22,7 +22,6 @@ namespace UnityEngine
 				.OrderBy(f => f).Select(f => (f, (Func<byte[]>)(() => File.ReadAllBytes(f))));
 		}
 		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		public static Object Load(string path, Type systemTypeInstance) => Views.Load(Files(path), systemTypeInstance, Path.GetFileName(path), true);
 		public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));

@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
