@@ -4,18 +4,15 @@ using UnityEngine;
 public class CmBillingAndroid
 {
 	static CmBillingAndroid mInstance;
-	bool mInitialized;
 
 	public static CmBillingAndroid Instance { get { return mInstance ?? (mInstance = new CmBillingAndroid()); } }
 
 	public void InitializeApp()
 	{
-		mInitialized = true;
 	}
 
 	public void InitializeApp(string appName, string cpName, string servicePhone, string cpId, string gameObject, string method)
 	{
-		mInitialized = true;
 	}
 
 	// the SDK answers "billingIndex|code" (1 paid, 2 failed, 3 cancelled); here it is always failed

@@ -22,7 +22,6 @@ public class UniWebView : MonoBehaviour
 	public bool shown;
 	// what the host's screen prints for a shown page
 	public string text { get { return shown ? "web page " + url : null; } }
-	public string lastJavaScript;
 	bool mLoading;
 
 	void Awake() { open.Add(this); }
@@ -49,8 +48,8 @@ public class UniWebView : MonoBehaviour
 	public void Hide() { shown = false; }
 	public void SetUseWideViewPort(bool use) { useWideViewPort = use; }
 
-	// no page runs here: the script is only kept
-	public void EvaluatingJavaScript(string javaScript) { lastJavaScript = javaScript; }
+	// no page runs here
+	public void EvaluatingJavaScript(string javaScript) { }
 
 	void Update()
 	{

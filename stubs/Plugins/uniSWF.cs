@@ -1,4 +1,4 @@
-// Stand-in for uniSWF (pumpkin.display): a movie clip keeps its label, frame and playing state; nothing is drawn.
+// Stand-in for uniSWF (pumpkin.display): a movie clip keeps its frame and playing state; nothing is drawn.
 using UnityEngine;
 
 namespace pumpkin.display
@@ -6,9 +6,8 @@ namespace pumpkin.display
 	public class MovieClip
 	{
 		public int currentFrame;
-		public string currentLabel;
 		public bool isPlaying;
-		public void gotoAndPlay(string label) { currentLabel = label; isPlaying = true; }
+		public void gotoAndPlay(string label) { isPlaying = true; }
 		public void gotoAndPlay(int frame) { currentFrame = frame; isPlaying = true; }
 		public void stop() { isPlaying = false; }
 	}

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: assets (text, textures, sprites, sounds, fonts, materials).
+// Part of the stand-in for the Unity engine: assets (text, textures, sprites, sounds, materials).
 using System;
 using System.Text;
 
@@ -90,10 +90,5 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length { get; internal set; }
-	}
-
-	public class Font : Object
-	{
-		public Material material { get; set; }
 	}
 }

@@ -176,7 +176,6 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 		public static float Sin(float f) => (float)Math.Sin(f);
-		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Asin(float f) => (float)Math.Asin(f);
 		public static float Acos(float f) => (float)Math.Acos(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);

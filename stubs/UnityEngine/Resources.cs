@@ -85,7 +85,6 @@ namespace UnityEngine
 			else if (ext == ".prefab") return Build(JsonDocument.Parse(read()).RootElement, name);
 			else if (ext == ".png" || ext == ".jpg" || ext == ".jpeg") { var t = new Texture2D(); t.LoadImage(read()); o = t; }
 			else if (ext == ".mp3" || ext == ".ogg" || ext == ".wav") o = new AudioClip();
-			else if (ext == ".ttf" || ext == ".otf") o = new Font();
 			else if (ext == ".mat") o = new Material();
 			else return null;
 			o.name = name;

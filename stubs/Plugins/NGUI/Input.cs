@@ -8,7 +8,6 @@ public class UIButtonMessage : MonoBehaviour
 	public GameObject target;
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
-	public bool includeChildren;
 
 	void OnHover(bool isOver)
 	{
@@ -34,9 +33,7 @@ public class UIButtonMessage : MonoBehaviour
 	{
 		if (string.IsNullOrEmpty(functionName)) return;
 		if (target == null) target = gameObject;
-		if (!includeChildren) { target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); return; }
-		foreach (var t in target.GetComponentsInChildren<Transform>())
-			t.gameObject.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
 
@@ -60,23 +57,19 @@ public class UIEventListener : MonoBehaviour
 
 public class UICheckbox : MonoBehaviour
 {
-	public delegate void OnStateChange(bool state);
-
 	public static UICheckbox current;
 	public UISprite checkSprite;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	public bool startsChecked = true;
 	public Transform radioButtonRoot;
-	public bool optionCanBeNone;
-	public OnStateChange onStateChange;
 	bool mChecked = true;
 	bool mStarted;
 
 	public bool isChecked
 	{
 		get { return mChecked; }
-		set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); }
+		set { if (radioButtonRoot == null || value || !mStarted) Set(value); }
 	}
 
 	void Awake()
@@ -112,7 +105,6 @@ public class UICheckbox : MonoBehaviour
 		mChecked = state;
 		if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
 		current = this;
-		if (onStateChange != null) onStateChange(state);
 		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
 			eventReceiver.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
 		current = null;

@@ -11,15 +11,10 @@ public class UIPanel : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool repositionNow;
-	public bool sorted;
-	public bool hideInactive = true;
 	bool mStarted;
 
 	void Start()
@@ -40,15 +35,12 @@ public class UIGrid : MonoBehaviour
 		if (!mStarted) { repositionNow = true; return; }
 		var list = new List<Transform>();
 		foreach (Transform t in transform)
-			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-		if (sorted) list.Sort((a, b) => string.Compare(a.name, b.name));
+			if (t.gameObject.activeSelf) list.Add(t);
 		int x = 0, y = 0;
 		foreach (var t in list)
 		{
 			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
 			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
 		}
 	}
