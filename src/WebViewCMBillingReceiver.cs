@@ -1,6 +1,6 @@
 /*
  * Takes the page's China Mobile payment (OnReceiveCMBillingNotify?BillingIndex=..&OrderId=..): it
- * pays through MeltaToBilling (the mock billing on a Dev build) and, once paid, hands the order on
+ * pays through MeltaToBilling and, once paid, hands the order on
  * as OnReceiveCMBillingFinishRecharge(orderId) to its GameObject, where the recharge screens check it.
  */
 using UnityEngine;
@@ -17,7 +17,6 @@ public class WebViewCMBillingReceiver : MonoBehaviour
 		if (!message.args.TryGetValue("BillingIndex", out billing.BillingIndex) || !message.args.TryGetValue("OrderId", out billing.OrderId)) {
 			return;
 		}
-		billing.IsMockMode = ReleaseStore.IsDev();
 		billing.DoBilling();
 	}
 }
