@@ -146,7 +146,7 @@ public class PlayerProgress : Singleton<PlayerProgress>
 	public static bool IsKnowledgeCategoryLock(int lv, string category)
 	{
 		var data = instance.current.Find(lv);
-		return IsLevelLock(lv) || data == null || !data.Categories.Contains(category);
+		return data == null ? lv >= Level() : data.Lock || !data.Categories.Contains(category);
 	}
 
 	public static KnowledgeProgress CurrentProgress(string id)

@@ -136,6 +136,16 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void AFinishedLevelLeftOutOfTheProgressOpensEveryCategory()
+		{
+			Server.Data["levelEarth"]["progress"]["2001"]["Levels"].AsArray().RemoveAt(0);
+			EnterLobby("2001");
+			EnterMap<LevelSelectorFormNormalStatus>(1);
+			Click(Category("C102"));
+			Until<KnowledgeSelectorStatus>();
+		}
+
+		[Fact]
 		public void ATrialChildUnlockingItsOwnLevelRegistersFirstAndComesBackToTheMap()
 		{
 			EnterLobby("2002");
