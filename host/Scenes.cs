@@ -25,6 +25,9 @@ public static class Scenes
 		Player.SetSceneStart("Game_WaterBall", typeof(G6_getques));
 	}
 
+	// UILobby as the Lobby scene holds it: PlayerPrefsClear off, so the saved login stays
+	class UILobby : global::UILobby { UILobby() { PlayerPrefsClear = false; } }
+
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.
 	public static GameObject FindByText(string text)
 	{

@@ -126,6 +126,7 @@ namespace Games.Tests
 			Player.Click(child);
 			Assert.Equal("2001", PlayerPropertiy.ChildId);
 			Assert.True(RunUntilScene("Lobby"));
+			Assert.Equal("1001", PlayerPrefs.GetString("uid"));
 		}
 
 		[Fact]
