@@ -1,6 +1,9 @@
-// Stand-in for UniWebView 2: a web view that shows nothing; loads complete a frame later, and the host injects messages and presses close.
+// Stand-in for UniWebView 2: a web view that fetches its page and shows only the page's uniwebview:// links; loads complete a frame
+// later, and the host injects messages and presses close.
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public class UniWebView : MonoBehaviour
@@ -20,9 +23,10 @@ public class UniWebView : MonoBehaviour
 	public bool autoShowWhenLoadComplete;
 	public bool useWideViewPort;
 	public bool shown;
-	// what the host's screen prints for a shown page
-	public string text { get { return shown ? "web page " + url : null; } }
+	// what the host's screen prints for a shown page: its url and the uniwebview:// links it holds
+	public string text { get { return shown ? "web page " + url + Links() : null; } }
 	bool mLoading;
+	WWW page;
 
 	void Awake() { open.Add(this); }
 	void OnDestroy() { open.Remove(this); }
@@ -33,6 +37,7 @@ public class UniWebView : MonoBehaviour
 	{
 		url = aUrl;
 		html = null;
+		page = new WWW(aUrl);
 		mLoading = true;
 	}
 
@@ -41,6 +46,12 @@ public class UniWebView : MonoBehaviour
 		url = baseUrl;
 		html = htmlString;
 		mLoading = true;
+	}
+
+	string Links()
+	{
+		string body = html ?? (page != null && page.isDone ? page.text : "");
+		return string.Concat(Regex.Matches(body, "uniwebview://[^\"'<>\\s]+").Select(m => " " + WebUtility.HtmlDecode(m.Value)).Distinct());
 	}
 
 	public void Stop() { mLoading = false; }
