@@ -2,6 +2,7 @@
 // uniwebview:// messages it sends, which the host injects), the child list, balances, the daily login record and
 // its reward, recharge orders and the unread-message count.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text.Json;
@@ -13,6 +14,9 @@ namespace GameServer
 	{
 		JsonObject Parent(string uid) => Data["parents"].AsArray().FirstOrDefault(p => (string)p["uid"] == uid)?.AsObject();
 		JsonObject[] ChildrenOf(string uid) => Data["children"].AsArray().Where(c => (string)c["parent"] == uid).Select(c => c.AsObject()).ToArray();
+		// The parent signed in on the device: the one whose child list it last asked for (the pages name no one).
+		JsonObject SignedIn => Parent((string)Data["signedIn"] ?? "");
+		static Reply NotSignedIn => Reply.Error(401, "未登录");
 		// The balance a member id names: a child's own; for a parent, the child its lobby last opened, else its first child.
 		JsonObject Wallet(string memberId) => Child(memberId ?? "") ?? Child(SessionChild(memberId) ?? "") ?? ChildrenOf(memberId).FirstOrDefault();
 
@@ -37,33 +41,53 @@ namespace GameServer
 			$"uid={parent["uid"]}&AccessToken={parent["AccessToken"]}&ParentPass={parent["ParentPass"]}&IsInTrial={parent["IsInTrial"]}" +
 			$"&ServerTime={DateTimeOffset.Now.ToUnixTimeSeconds()}&FirstBinding=0";
 
+		// Registering binds the signed-in parent's account: its trial ends.
 		[Endpoint("main", "appwebview/bindaccount")]
-		Reply RegisterPage(Request r) => Page("注册", "uniwebview://OnReceiveLoginSuccessNotify?" + Identity(Data["parents"][0].AsObject()));
+		Reply RegisterPage(Request r)
+		{
+			var parent = SignedIn;
+			if (parent == null) return NotSignedIn;
+			parent["IsInTrial"] = "0";
+			return Page("注册", "uniwebview://OnReceiveLoginSuccessNotify?" + Identity(parent));
+		}
 
 		[Endpoint("main", "appwebview/buychild")]
 		Reply AddChildPage(Request r) => Page("新增小孩", "uniwebview://OnReceiveAddChildNotify");
 
 		[Endpoint("main", "appwebview/setchildinfo")]
-		Reply ModifyChildPage(Request r) => Page("设定小孩 " + r["childid"], "uniwebview://OnReceiveQuitNotify");
+		Reply ModifyChildPage(Request r) => Page("设定小孩 " + r["childid"]);
+
+		// For each recharge the data offers (billing index: star points), a new unpaid order of the parent to pay.
+		IEnumerable<string> Payments(JsonObject parent) => Data["recharges"].AsObject().Select(recharge =>
+		{
+			var orders = Data["orders"].AsObject();
+			string id = "R" + (1001 + orders.Count);
+			orders[id] = new JsonObject { ["uid"] = parent["uid"].DeepClone(), ["StarPoint"] = recharge.Value.DeepClone(), ["paid"] = false };
+			return "uniwebview://OnReceiveCMBillingNotify?BillingIndex=" + recharge.Key + "&OrderId=" + id;
+		}).ToArray();
 
 		[Endpoint("main", "appwebview/menu")]
-		Reply ParentCenterPage(Request r) => Page("家长中心", "uniwebview://refresh", "uniwebview://OnReceiveUpdateUnreadMessageNotify?Count=0",
-			"uniwebview://OnReceiveChildPhotoChangeNotify", "uniwebview://OnReceiveCMBillingNotify?BillingIndex=001&OrderId=R1001",
-			"uniwebview://OnReceiveLogoutSuccessNotify", "uniwebview://OnReceiveQuitNotify");
+		Reply ParentCenterPage(Request r) => SignedIn is JsonObject parent ? Page("家长中心", ["uniwebview://refresh",
+			"uniwebview://OnReceiveUpdateUnreadMessageNotify?Count=" + parent["unreadMessages"], "uniwebview://OnReceiveChildPhotoChangeNotify",
+			..Payments(parent), "uniwebview://OnReceiveLogoutSuccessNotify", "uniwebview://OnReceiveQuitNotify"]) : NotSignedIn;
 
 		[Endpoint("main", "appwebview/starpoints_buy")]
-		Reply RechargePage(Request r) => Page("充值", "uniwebview://OnReceiveCMBillingNotify?BillingIndex=001&OrderId=R1001",
-			"uniwebview://OnReceiveVIPNotify?ShowStarAction=1");
+		Reply RechargePage(Request r) => SignedIn is JsonObject parent
+			? Page("充值", [..Payments(parent), "uniwebview://OnReceiveVIPNotify?ShowStarAction=1"]) : NotSignedIn;
 
 		[Endpoint("main", "appwebview/home")]
-		Reply ChildList(Request r) => Reply.Json(new JsonObject
+		Reply ChildList(Request r)
 		{
-			["childList"] = new JsonArray(ChildrenOf(r["uid"]).Select(c => (JsonNode)new JsonObject
+			Data["signedIn"] = r["uid"];
+			return Reply.Json(new JsonObject
 			{
-				["id"] = (string)c["id"], ["nickname"] = (string)c["nickname"], ["photo"] = (string)c["photo"],
-				["sex"] = c["sex"]?.DeepClone(), ["state"] = c["state"]?.DeepClone(),
-			}).ToArray()),
-		});
+				["childList"] = new JsonArray(ChildrenOf(r["uid"]).Select(c => (JsonNode)new JsonObject
+				{
+					["id"] = (string)c["id"], ["nickname"] = (string)c["nickname"], ["photo"] = (string)c["photo"],
+					["sex"] = c["sex"]?.DeepClone(), ["state"] = c["state"]?.DeepClone(),
+				}).ToArray()),
+			});
+		}
 
 		[Endpoint("main", "lobby/GetStarPoint")]
 		Reply GetStarPoint(Request r)

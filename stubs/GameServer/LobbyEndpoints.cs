@@ -1,4 +1,4 @@
-// Stands in for the game's servers: the lobby's media lists, store purchases against the child's balance, play
+// Stands in for the game's servers: the lobby's media and app lists, store purchases against the child's balance, play
 // records, the deleted list, the child store page, the banner picture and the CDN's menu icon bundles.
 using System;
 using System.IO;
@@ -42,7 +42,7 @@ namespace GameServer
 				["SongList"] = Items("songs", lists),
 				["StoryList"] = Items("stories", lists),
 				["QuizGameList"] = Copy(lists["QuizGameList"]),
-				["AppList"] = new JsonArray(),
+				["AppList"] = Copy(Media["apps"]),
 				["PurchaseList"] = new JsonArray(Media["products"].AsArray().Where(p => !bought.Contains((string)p["ProductID"])).Select(p => p.DeepClone()).ToArray()),
 				["BuyedPurchaseList"] = Copy(lists["BuyedPurchaseList"]),
 				["DeletedSongAndStoryList"] = Copy(lists["DeletedSongAndStoryList"]),
