@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace Games.Tests
 {
-	// The lobby of child 2001 (data.json): songs S01 and S02 (deleted), story T01, pretest PT01; store P01..P03.
+	// The lobby of child 2001 (data.json): songs S01 and S02 (deleted), story T01, pretest EX1; store P01..P03.
 	public class LobbyTests : Game, IDisposable
 	{
 		UILobby lobby;
@@ -97,14 +97,14 @@ namespace Games.Tests
 			Assert.NotNull(Tile("UISongsMenu", "0_PlayAll"));
 			Assert.True(Tile("UISongsMenu", "y-2_S02").transform.FindChild("Deleted").gameObject.activeSelf);
 			Assert.NotNull(WaitTile("UIStoriesMenu", "2_T01"));
-			Assert.NotNull(Tile("UIClassroomMenu", "0_PT01"));
+			Assert.NotNull(Tile("UIClassroomMenu", "0_EX1"));
 			Assert.Equal("[\"S02\",\"S01\"]", PlayerPrefs.GetString("YW.SongList"));
-			Assert.Equal("[\"PT01\"]", PlayerPrefs.GetString("YW.ClassroomList"));
+			Assert.Equal("[\"EX1\"]", PlayerPrefs.GetString("YW.ClassroomList"));
 			Assert.Equal("0", PlayerPrefs.GetString("FirstEnterLobbyChildList"));
 			Assert.Null(Player.Find("Lobby/UIStoreMenu"));
 
 			Player.Click(WaitForText("开始测试"));
-			Assert.Equal("PT01", QuizSaveData.ExamID);
+			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
 		}
 
 		[Fact]
@@ -211,17 +211,17 @@ namespace Games.Tests
 		public void ItemsStayNewPerChildUntilClicked()
 		{
 			BuildLobby();
-			var pretest = Tile("UIClassroomMenu", "0_PT01");
+			var pretest = Tile("UIClassroomMenu", "0_EX1");
 			Player.RunFrames(2);
 			Assert.True(pretest.GetComponent<UINewTag>().IsShow);
 
 			Player.Click(pretest);
 
 			Assert.False(pretest.GetComponent<UINewTag>().IsShow);
-			Assert.Equal("[\"PT01\"]", PlayerPrefs.GetString("YW.OldClassroomList2001"));
+			Assert.Equal("[\"EX1\"]", PlayerPrefs.GetString("YW.OldClassroomList2001"));
 			LobbyMenuItemStorage.Clear();
 			PlayerPrefs.SetString("cid", "2002");
-			Assert.True(LobbyMenuItemStorage.IsNewItem(LobbyMenuItemStorage.Classroom, "PT01"));
+			Assert.True(LobbyMenuItemStorage.IsNewItem(LobbyMenuItemStorage.Classroom, "EX1"));
 		}
 	
 		// Shandong's build sells in the app's own store.
