@@ -42,13 +42,6 @@ namespace Games.Tests
 			return Object.FindObjectOfType<UIAccountSelect>();
 		}
 
-		static void EnterCode(string code)
-		{
-			Player.RunFrames(2);
-			foreach (char c in code) Player.Click(Player.Find("Button_" + c));
-			Player.Click(Player.Find("ButtonConfirm"));
-		}
-
 		static UniWebView Page(string path)
 		{
 			UniWebView page = null;

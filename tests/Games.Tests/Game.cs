@@ -33,6 +33,14 @@ namespace Games.Tests
 			return Player.RunUntil(() => Application.loadedLevelName == scene, 20);
 		}
 
+		// The code typed on the child lock's keys, then confirmed.
+		public static void EnterCode(string code)
+		{
+			Player.RunFrames(2);
+			foreach (char c in code) Player.Click(Player.Find("Button_" + c));
+			Player.Click(Player.Find("ButtonConfirm"));
+		}
+
 		public GameObject WaitForText(string text)
 		{
 			GameObject go = null;

@@ -271,7 +271,7 @@ namespace Games.Tests
 		{
 			var tile = StoreTile("2-002_P03");
 			Player.Click(tile);
-			tile.SendMessage("OnReceiveBuyingProductValidChildLockNotify");
+			EnterCode("1111");
 			Press("购买");
 
 			WaitForText("充值");
@@ -326,7 +326,7 @@ namespace Games.Tests
 			WaitForText("确定");
 			Assert.Contains(CommonData.UIContent(700001), Player.Screen());
 			Press("确定");
-			tile.SendMessage("Redownload");
+			EnterCode("1111");
 
 			Assert.Equal("2_S02", tile.name);
 			Assert.False(tile.transform.FindChild("Deleted").gameObject.activeSelf);
