@@ -60,8 +60,9 @@ namespace GameServer
 		[Endpoint("main", "appapi/GetQuizByKnowledge")]
 		Reply GetQuizByKnowledge(Request r) => GameQuestions(r, q => (string)q["knowledgeId"] == r["knowledgeId"]);
 
+		// The classroom's quiz, which has no map: the game's questions outside the map's knowledges.
 		[Endpoint("main", "ajax/MobileQuizData")]
-		Reply MobileQuizData(Request r) => GameQuestions(r, q => true);
+		Reply MobileQuizData(Request r) => GameQuestions(r, q => q["knowledgeId"] == null);
 
 		// Each right answer earns the child a star point.
 		int Credit(string cid, JsonNode result)

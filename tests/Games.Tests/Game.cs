@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Games.Tests
 {
-	// What each test starts from: a fresh engine with the host's scenes, an empty preferences folder and
-	// its own server stand-in.
+	// What each test starts from: a fresh engine with the host's scenes, an empty preferences folder, its own
+	// server stand-in and no quiz left over (the quiz's state is static, as in the game).
 	public class Game : IDisposable
 	{
 		public GameServer.Server Server;
@@ -20,6 +20,7 @@ namespace Games.Tests
 			Scenes.Register();
 			Server = GameServer.Server.Start(0, null);
 			Player.ServerProxy = "http://127.0.0.1:" + Server.Port;
+			QuizSaveData.InitialAll();
 		}
 
 		public void Dispose()

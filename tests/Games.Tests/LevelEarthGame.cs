@@ -9,9 +9,19 @@ using Xunit;
 namespace Games.Tests
 {
 	// The LevelEarth scene as the scene file would hold it, built in code once the scene has loaded.
-	public class LevelEarthGame : Game
+	public class LevelEarthGame : Game, IDisposable
 	{
+		static readonly FieldInfo playLearn = typeof(UIPlayLearnVersion).GetField("_version", BindingFlags.NonPublic | BindingFlags.Static);
 		protected GameObject root, lobby, selector, earth, observer, childInfo;
+
+		// The build of the LevelEarth map (Config.ini's UI/PlayLearn "2"), until the test ends.
+		protected static void PlayLearn2() => playLearn.SetValue(null, "2");
+
+		public new void Dispose()
+		{
+			playLearn.SetValue(null, null);
+			base.Dispose();
+		}
 
 		protected static GameObject Add(GameObject parent, string name, params Type[] types)
 		{

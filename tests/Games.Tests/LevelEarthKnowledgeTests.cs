@@ -91,8 +91,10 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void PlayingAKnowledgeTeleportsToAQuizAndComesBackToItsCategory()
+		public void PlayingAKnowledgeTeleportsToAQuizOfItsQuestionsAndComesBackToItsCategory()
 		{
+			PlayLearn2();
+			Server.Data["levelEarth"]["games"] = new System.Text.Json.Nodes.JsonArray("Game_Rescue");
 			EnterLobby("2001");
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			OpenCategory("C201");
@@ -100,9 +102,8 @@ namespace Games.Tests
 			Click(Knowledge("C201K2"));
 
 			Assert.True(Is<PlayStatus>());
-			Assert.Equal("C201K2", LevelEarthSetting.FocusKnowledge);
-			Assert.True(Player.RunUntil(() => Application.loadedLevelName != "LevelEarth", 10));
-			Assert.Contains(Application.loadedLevelName, PlayerProgress.QuizGames());
+			Assert.True(RunUntilScene("Game_Rescue"));
+			Assert.True(Player.RunUntil(() => G4_MainGame.alldata?["question"]["ques"][0]["qid"].ToString() == "C201K2Q4", 10));
 			Teleportation.Goto("LevelEarth");
 			Assert.True(RunUntilScene("LevelEarth"));
 			BuildScene();

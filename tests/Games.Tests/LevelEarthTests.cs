@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using CasualLib;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,25 +35,20 @@ namespace Games.Tests
 		[Fact]
 		public void UnderPlayAndLearn2TheLobbyIsLevelEarthWhereTheChildsProgressLoadsBehindTheOverlay()
 		{
-			var version = typeof(UIPlayLearnVersion).GetField("_version", BindingFlags.NonPublic | BindingFlags.Static);
-			version.SetValue(null, "2");
-			try
-			{
-				TeleportReceiver.Received = 0;
-				PlayerPrefs.SetString("cid", "2001");
-				Teleportation.Goto("Lobby");
-				Assert.Equal(1f, Object.FindObjectOfType<UIWwwLoading>().GetComponent<UIPanel>().alpha);
-				Assert.True(RunUntilScene("LevelEarth"));
-				var overlay = Add(null, "UITeleportation", typeof(UITeleportation), typeof(TeleportReceiver));
-				Until<LobbyStatus>();
+			PlayLearn2();
+			TeleportReceiver.Received = 0;
+			PlayerPrefs.SetString("cid", "2001");
+			Teleportation.Goto("Lobby");
+			Assert.Equal(1f, Object.FindObjectOfType<UIWwwLoading>().GetComponent<UIPanel>().alpha);
+			Assert.True(RunUntilScene("LevelEarth"));
+			var overlay = Add(null, "UITeleportation", typeof(UITeleportation), typeof(TeleportReceiver));
+			Until<LobbyStatus>();
 
-				Assert.Equal(2, PlayerProgress.Level());
-				Assert.Equal(0f, Object.FindObjectOfType<UIWwwLoading>().GetComponent<UIPanel>().alpha);
-				Assert.NotNull(Object.FindObjectOfType<AntiAddict>());
-				Assert.Equal(1, TeleportReceiver.Received);
-				Assert.True(overlay == null);
-			}
-			finally { version.SetValue(null, null); }
+			Assert.Equal(2, PlayerProgress.Level());
+			Assert.Equal(0f, Object.FindObjectOfType<UIWwwLoading>().GetComponent<UIPanel>().alpha);
+			Assert.NotNull(Object.FindObjectOfType<AntiAddict>());
+			Assert.Equal(1, TeleportReceiver.Received);
+			Assert.True(overlay == null);
 		}
 
 		[Fact]
