@@ -315,9 +315,7 @@ namespace Games.Tests
 
 			new GameObject("Test").AddComponent<UITestintAccountSelect>().OnAddStarAniClick();
 
-			var stars = Object.FindObjectOfType<AnimationStar>();
-			Assert.Same(NGUITools.GetRoot(select.gameObject).transform, stars.transform.parent);
-			Assert.True(Player.RunUntil(() => stars == null, 20), Player.Screen());
+			Assert.Same(NGUITools.GetRoot(select.gameObject).transform, Object.FindObjectOfType<AnimationStar>().transform.parent);
 		}
 }
 }

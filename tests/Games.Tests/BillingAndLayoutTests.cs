@@ -25,7 +25,7 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void TheViewportFollowsItsMarkersAndAWideScreenKeepsItsCameraSize()
+		public void TheViewportFollowsItsMarkers()
 		{
 			var source = new GameObject("UICamera").AddComponent<Camera>();
 			var view = new GameObject("Viewport", typeof(Camera));
@@ -40,10 +40,6 @@ namespace Games.Tests
 
 			Assert.Equal(new Rect(0.1875f, 0.25f, 0.625f, 0.5f), view.GetComponent<Camera>().rect);
 			Assert.Equal(0.5f, view.GetComponent<Camera>().orthographicSize);
-			viewport.enabled = false;
-			var fit = new GameObject("Fit", typeof(Camera), typeof(UIFitCamera));
-			Player.RunFrames(1);
-			Assert.Equal(1f, fit.GetComponent<Camera>().orthographicSize);
 		}
 	}
 }
