@@ -273,6 +273,7 @@ public class G3_MainGame:MonoBehaviour
 			}
 			else{
 				Soundcon.playUIsound("SFX_Wrong");
+				rwdata = 0;
 				
 				allansresult["wrans_serials"][hitgb.GetComponent<G3_ansboard>().ansid] =(int)allansresult["wrans_serials"][hitgb.GetComponent<G3_ansboard>().ansid]+1;
 				if(UIcon.playerblood==100f){

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using LitJson;
 
 public class G5_MainGame : MonoBehaviour {
@@ -21,16 +22,24 @@ public class G5_MainGame : MonoBehaviour {
 
 	private float Starttime;
 	private JsonData gamedata;
+	private JsonData allansresult;
+	private int stageansright;
+	private int rwdata=1;//初始化正确，当玩错了，rwdata就变为0
+	private G5_ansboard thisans;
+	private int flydir;//0左 1右 2上 3下
 
+	public GameObject Mask;
 	public G5_anscontrol Anscon;
 	public G5_loadassetbundle Assetcn;
 	public G5_TAani TAcon;
+	public G5_TAwin Wincon;
 	public GameLoadbar loadingbar;
 
 	void Awake ()
 	{
 		clearalldata();
 		Maingameobject=gameObject;
+		Mask.SetActive (true);
 	}
 
 	public void Startasset()
@@ -52,13 +61,95 @@ public class G5_MainGame : MonoBehaviour {
 		gamedata=new JsonData();
 		gamedata["result"]=new JsonData();
 		gamedata["result"].SetJsonType(JsonType.Array);
+		setstage ();
+	}
+
+	private void setstage()
+	{
+		rwdata=1;
+		stageansright=0;
+		allansresult=new JsonData();
+		allansresult["ans_serials"]=new JsonData();
+		allansresult["ans_serials"].SetJsonType(JsonType.Array);
+		allansresult["wrans_serials"]=new JsonData();
+		allansresult["wrans_serials"].SetJsonType(JsonType.Array);
 		Anscon.putdatainans ();
 		Anscon.ansposinit ();
 		Anscon.allansin ();
+		closemask ();
+	}
+
+	//点到木板: 泰山飞过去
+	public void Anstest(bool rightorwrong,GameObject board)
+	{
+		thisans=board.GetComponent<G5_ansboard>();
+		thisans.isover=true;
+		Vector3 d=board.transform.position-TAcon.transform.position;
+		flydir=Mathf.Abs(d.x)>Mathf.Abs(d.y) ? (d.x<0 ? 0 : 1) : (d.y>0 ? 2 : 3);
+		new System.Action[]{TAcon.TAFlyLeft,TAcon.TAFlyRight,TAcon.TAFlyUp,TAcon.TAFlyDown}[flydir]();
+		iTween.MoveTo (TAcon.gameObject, iTween.Hash ("x", board.transform.position.x, "y", board.transform.position.y, "time", 0.5f, "easeType", iTween.EaseType.linear, "oncomplete", "flyover", "oncompletetarget", gameObject));
+	}
+
+	//对的木板打掉, 错的泰山转圈圈
+	void flyover()
+	{
+		if (thisans.rightorwrong) {
+			stageansright++;
+			allansresult["ans_serials"].Add(thisans.ansid);
+			new System.Action[]{TAcon.TAFlyLeftAtk,TAcon.TAFlyRightAtk,TAcon.TAFlyUpAtk,TAcon.TAFlyDownAtk}[flydir]();
+			iTween.ScaleTo (thisans.gameObject, iTween.Hash ("x", 0, "y", 0, "time", 0.5f));
+		} else {
+			rwdata=0;
+			allansresult["wrans_serials"].Add(thisans.ansid);
+			TAcon.TACircle ();
+		}
+		StartCoroutine (WaitAtkOver ());
+	}
+
+	IEnumerator WaitAtkOver()
+	{
+		yield return new WaitForSeconds(1f);
+		if (stageansright < ans_serial.Count) {
+			TAcon.TAIdle ();
+			closemask ();
+			yield break;
+		}
+		//全部答对: 剩下的木板炸掉, 下一关
+		savedata (nowlevel);
+		Anscon.allansout ();
+		TAcon.TANextstage ();
+		yield return new WaitForSeconds(1.5f);
+		nowlevel++;
+		if (nowlevel < totallevel) {
+			TAcon.TAIdle ();
+			getthisstagedata (nowlevel);
+			setstage ();
+		} else if (QuizSaveData.IsPlayingQuiz && QuizSaveData.NowPlayingQuizID < QuizSaveData.GameJsonArray.Count - 1) {
+			clearalldata ();
+			Resources.UnloadUnusedAssets ();
+			QuizSaveData.NowPlayingQuizID++;
+			Teleportation.Goto ((string)QuizSaveData.GameJsonArray[QuizSaveData.NowPlayingQuizID]);
+		} else {
+			Wincon.tawin ();
+		}
+	}
+
+	public void closemask()
+	{
+		Mask.SetActive (false);
+	}
+
+	public void openmask ()
+	{
+		Mask.SetActive (true);
 	}
 
 	public void gobacktolobby()
 	{
+		if (QuizSaveData.IsPlayingQuiz) {
+			GetComponent<QuizSendData>().postdata();
+			return;
+		}
 		postdata ();
 		Resources.UnloadUnusedAssets ();
 		QuizSaveData.InitialAll();
@@ -78,6 +169,20 @@ public class G5_MainGame : MonoBehaviour {
 		ans_serial=ques["ans_serials"];
 		wrans_serial=ques["wrans_serials"];
 		token=(string)alldata["question"]["token"];
+	}
+
+	private void savedata(int nowstage)
+	{
+		if (QuizSaveData.IsPlayingQuiz) {
+			nowstage+=QuizSaveData.NowPlayingQuizID*QuizSaveData.OneGameStage;
+		}
+		allansresult["gameid"]=alldata["question"]["ques"][nowstage]["gameid"];
+		allansresult["qid"]=alldata["question"]["ques"][nowstage]["qid"];
+		allansresult["correct"]=rwdata;
+		if (QuizSaveData.IsPlayingQuiz) {
+			QuizSaveData.QuizSendGamedata.Add(allansresult);
+		}
+		gamedata["result"].Add (allansresult);
 	}
 
 	private void clearalldata()

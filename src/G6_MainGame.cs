@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using LitJson;
 
 public class G6_MainGame : MonoBehaviour {
@@ -27,12 +28,18 @@ public class G6_MainGame : MonoBehaviour {
 
 	private float Starttime;
 	private JsonData gamedata;
+	private JsonData allansresult;
+	private int stageansright;
+	private int rwdata=1;//初始化正确，当玩错了，rwdata就变为0
+	private G6_ansboard thisans;
 
 	//泰山用水球打舉著答案的怪獸
 	public G6_anscontrol Anscon;
 	public G6_quescontrol Qcon;
 	public G6_loadassetbundle Assetcn;
 	public G6_TaAni TAcon;
+	public G6_NextStageAni Nextcon;
+	public G6_TAwin Wincon;
 	public GameLoadbar loadingbar;
 
 	void Awake ()
@@ -69,6 +76,13 @@ public class G6_MainGame : MonoBehaviour {
 
 	private void setstage()
 	{
+		rwdata=1;
+		stageansright=0;
+		allansresult=new JsonData();
+		allansresult["ans_serials"]=new JsonData();
+		allansresult["ans_serials"].SetJsonType(JsonType.Array);
+		allansresult["wrans_serials"]=new JsonData();
+		allansresult["wrans_serials"].SetJsonType(JsonType.Array);
 		Qcon.setquesblocktexture ();
 		Anscon.putdatainans ();
 		Anscon.ansposinit ();
@@ -89,15 +103,58 @@ public class G6_MainGame : MonoBehaviour {
 		Anscon.allansopen ();
 	}
 
+	//点到怪兽: 泰山发射水球
+	public void Anstest(bool rightorwrong,GameObject board)
+	{
+		thisans=board.GetComponent<G6_ansboard>();
+		thisans.isover=true;
+		TAcon.TAFire ();
+		StartCoroutine (WaitFire ());
+	}
+
+	IEnumerator WaitFire()
+	{
+		yield return new WaitForSeconds(0.5f);
+		if (thisans.rightorwrong) {
+			stageansright++;
+			allansresult["ans_serials"].Add(thisans.ansid);
+			TAcon.TARight ();
+			thisans.MonsterAni.MonsterAnsRight ();
+		} else {
+			rwdata=0;
+			allansresult["wrans_serials"].Add(thisans.ansid);
+			TAcon.TAWrong1 ();
+			thisans.MonsterAni.MonsterAnsWrong ();
+		}
+	}
+
+	//怪兽动画结束: 全部答对就过关
 	public void MonsterGetAtkOver()
 	{
 		TAcon.TAIdle ();
-		closemask ();
+		if (stageansright < ans_serial.Count) {
+			closemask ();
+			return;
+		}
+		savedata (nowlevel);
+		Anscon.allansout ();
+		Nextcon.startani ();
 	}
 
 	public void StartNextStage()
 	{
 		nowlevel++;
+		if (nowlevel >= totallevel) {
+			if (QuizSaveData.IsPlayingQuiz && QuizSaveData.NowPlayingQuizID < QuizSaveData.GameJsonArray.Count - 1) {
+				clearalldata ();
+				Resources.UnloadUnusedAssets ();
+				QuizSaveData.NowPlayingQuizID++;
+				Teleportation.Goto ((string)QuizSaveData.GameJsonArray[QuizSaveData.NowPlayingQuizID]);
+			} else {
+				Wincon.tawin ();
+			}
+			return;
+		}
 		Qcon.quesblockallout ();
 		Qcon.quesbarout ();
 		getthisstagedata (nowlevel);
@@ -109,8 +166,17 @@ public class G6_MainGame : MonoBehaviour {
 		Mask.SetActive (false);
 	}
 
+	public void openmask ()
+	{
+		Mask.SetActive (true);
+	}
+
 	public void gobacktolobby()
 	{
+		if (QuizSaveData.IsPlayingQuiz) {
+			GetComponent<QuizSendData>().postdata();
+			return;
+		}
 		postdata ();
 		Resources.UnloadUnusedAssets ();
 		QuizSaveData.InitialAll();
@@ -134,6 +200,20 @@ public class G6_MainGame : MonoBehaviour {
 		ans_serial=ques["ans_serials"];
 		wrans_serial=ques["wrans_serials"];
 		token=(string)alldata["question"]["token"];
+	}
+
+	private void savedata(int nowstage)
+	{
+		if (QuizSaveData.IsPlayingQuiz) {
+			nowstage+=QuizSaveData.NowPlayingQuizID*QuizSaveData.OneGameStage;
+		}
+		allansresult["gameid"]=alldata["question"]["ques"][nowstage]["gameid"];
+		allansresult["qid"]=alldata["question"]["ques"][nowstage]["qid"];
+		allansresult["correct"]=rwdata;
+		if (QuizSaveData.IsPlayingQuiz) {
+			QuizSaveData.QuizSendGamedata.Add(allansresult);
+		}
+		gamedata["result"].Add (allansresult);
 	}
 
 	private void clearalldata()

@@ -1,4 +1,5 @@
-// Part of the stand-in for the Unity engine: Input, Screen, Camera, Physics and the other devices; they keep state only.
+// Part of the stand-in for the Unity engine: Input, Screen, Camera, Physics and the other devices; they keep state, and a
+// touch's ray finds the box colliders it passes through.
 using System.Linq;
 
 namespace UnityEngine
@@ -19,7 +20,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) => key == KeyCode.Escape && backFrame == Engine.frame;
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDownFrame == Engine.frame;
 		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUpFrame == Engine.frame;
-		public static bool GetButtonUp(string name) => false;
+		public static bool GetButtonUp(string name) => name == "Fire1" && GetMouseButtonUp(0);
 		public static Vector3 mousePosition { get; set; }
 		public static DeviceOrientation deviceOrientation => DeviceOrientation.LandscapeLeft;
 	}
@@ -28,7 +29,6 @@ namespace UnityEngine
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-		public int refreshRate { get; set; }
 	}
 
 	public enum iPhoneScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
@@ -47,7 +47,7 @@ namespace UnityEngine
 		public static bool autorotateToPortraitUpsideDown { get; set; }
 		public static bool autorotateToLandscapeLeft { get; set; } = true;
 		public static bool autorotateToLandscapeRight { get; set; } = true;
-		public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+		public static Resolution currentResolution => new Resolution { width = width, height = height };
 	}
 
 	public class Camera : Behaviour
@@ -85,10 +85,33 @@ namespace UnityEngine
 		public Transform transform => collider ? collider.transform : null;
 	}
 
-	// Nothing is rendered, so a ray hits nothing.
+	// A ray hits the nearest active, enabled box collider that it passes through within maxDistance.
 	public static class Physics
 	{
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity) { hit = default; return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
+		{
+			hit = default;
+			direction = direction.normalized;
+			foreach (BoxCollider box in Engine.FindAll(typeof(BoxCollider)))
+			{
+				var t = box.transform;
+				var scale = t.lossyScale;
+				if (!box.enabled || scale.x * scale.y * scale.z == 0) continue;
+				// in the box's own space the ray is o + d * distance, as in the world
+				Vector3 o = t.InverseTransformPoint(origin), d = t.InverseTransformPoint(origin + direction) - o;
+				float near = 0, far = maxDistance;
+				foreach (var (start, step, center, size) in new[] { (o.x, d.x, box.center.x, box.size.x), (o.y, d.y, box.center.y, box.size.y), (o.z, d.z, box.center.z, box.size.z) })
+				{
+					float low = center - size / 2 - start, high = center + size / 2 - start;
+					if (step == 0) { if (low > 0 || high < 0) near = float.PositiveInfinity; continue; }
+					near = Mathf.Max(near, Mathf.Min(low / step, high / step));
+					far = Mathf.Min(far, Mathf.Max(low / step, high / step));
+				}
+				if (near > far || (hit.collider && near >= (hit.point - origin).magnitude)) continue;
+				hit = new RaycastHit { collider = box, point = origin + direction * near };
+			}
+			return hit.collider;
+		}
 	}
 
 	public class Collider : Component

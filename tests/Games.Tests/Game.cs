@@ -33,6 +33,13 @@ namespace Games.Tests
 			return Player.RunUntil(() => Application.loadedLevelName == scene, 20);
 		}
 
+		// a touch on the object where the main camera shows it
+		public static void Tap(GameObject go)
+		{
+			var at = Camera.main.WorldToScreenPoint(go.transform.position);
+			Player.Swipe(at, at);
+		}
+
 		public GameObject WaitForText(string text)
 		{
 			GameObject go = null;

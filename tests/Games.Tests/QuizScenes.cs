@@ -24,6 +24,22 @@ namespace Games.Tests
 
 		static AudioClip[] Clips(params string[] names) => names.Select(n => new AudioClip { name = n }).ToArray();
 
+		// The games' camera: a world unit a pixel.
+		static Transform MainCamera()
+		{
+			var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.GetComponent<Camera>();
+			camera.orthographicSize = Screen.height / 2;
+			return camera.transform;
+		}
+
+		// An answer board that a touch's ray hits: tagged "ans", 100 by 100.
+		static T Touchable<T>(T board) where T : Component
+		{
+			board.gameObject.tag = "ans";
+			board.GetComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+			return board;
+		}
+
 		// The loading bar under its own panel, which it removes when the bear has run and it sent `function`.
 		public static GameLoadbar Loadbar(GameObject sendTo, string function)
 		{
@@ -36,11 +52,10 @@ namespace Games.Tests
 
 		public static GameFeedBack FeedBack(GameObject parent)
 		{
-			var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
 			var feed = Child(parent, "FeedBack", typeof(GameFeedBack), typeof(AudioSource)).GetComponent<GameFeedBack>();
 			feed.FeedBackAni = Many<Animation>(parent, "FeedBackAni", 2).Select(a => a.gameObject).ToArray();
 			feed.FeedBackWord = Child(parent, "FeedBackWord", typeof(Animation));
-			feed.Main_Camera = camera.transform;
+			feed.Main_Camera = MainCamera();
 			feed.AllSound = Clips("w1", "w2", "w3", "w4", "w5", "w6", "w7");
 			feed.SoundSource = feed.GetComponent<AudioSource>();
 			var board = new GameObject("ScoreBoard").AddComponent<ScoreBoardSet>();
@@ -62,6 +77,7 @@ namespace Games.Tests
 			var ques = root.AddComponent<G4_quescontrol>();
 			var sound = root.AddComponent<G4_soundcontrol>();
 			root.AddComponent<G4_getques>();
+			root.AddComponent<G4_Btncontrol>();
 			main.Mask = Child(root, "Mask");
 			main.Taizan = Child(root, "Taizan");
 			main.TaizanAniOB = Child(main.Taizan, "TaizanAni", typeof(MovieClipBehaviour));
@@ -79,7 +95,8 @@ namespace Games.Tests
 			main.loadingbar = assets.loadbar = Loadbar(root, "Startgame");
 			ans.Assetresource = ques.Assetresource = assets;
 			ans.Rockall = Many<Transform>(main.ansboard_move, "Rock", 9);
-			ans.allans = Many<G4_ansboard>(root, "Ans", 9, typeof(BoxCollider)).Select(b =>
+			for (int i = 0; i < 9; i++) ans.Rockall[i].position = new Vector3(-300 + 300 * (i % 3), -300 + 200 * (i / 3), 0);
+			ans.allans = Many<G4_ansboard>(root, "Ans", 9, typeof(BoxCollider)).Select(Touchable).Select(b =>
 			{
 				b.pic = Child(b.gameObject, "Pic", typeof(Renderer)).GetComponent<Renderer>();
 				b.picall = b.pic.gameObject;
@@ -123,7 +140,8 @@ namespace Games.Tests
 			var sound = main.Soundcon = root.AddComponent<G1_soundcontrol>();
 			root.AddComponent<G1_Btncontrol>().soundcon = sound;
 			main.Mask = Child(root, "Mask");
-			main.Monkeys = Many<G1_ansboard>(root, "Monkey", 5, typeof(BoxCollider)).Select(Board).ToArray();
+			main.Monkeys = Many<G1_ansboard>(root, "Monkey", 5, typeof(BoxCollider)).Select(Touchable).Select(Board).ToArray();
+			for (int i = 0; i < 5; i++) main.Monkeys[i].transform.position = new Vector3(-400 + 200 * i, 0, 0);
 			main.BMcon = Part<G1_Bmani>(root, "BM");
 			var light = main.Lightcon = Part<G1_lightball>(root, "Light");
 			light.lightballs = Many<Transform>(light.gameObject, "Ball", 3).Select(t => t.gameObject).ToArray();
@@ -172,7 +190,7 @@ namespace Games.Tests
 			FeedBack(root);
 			assets.loadbar = Loadbar(root, "Startgame");
 			ans.Assetresource = ques.Assetresource = assets;
-			ans.allans = Many<G2_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
+			ans.allans = Many<G2_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(Touchable).Select(b =>
 			{
 				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;
@@ -210,8 +228,12 @@ namespace Games.Tests
 			root.AddComponent<G5_getques>();
 			var assets = main.Assetcn = root.AddComponent<G5_loadassetbundle>();
 			var ans = main.Anscon = root.AddComponent<G5_anscontrol>();
+			root.AddComponent<G5_Btncontrol>();
+			MainCamera();
+			main.Mask = Child(root, "Mask");
+			main.Wincon = Part<G5_TAwin>(root, "Win");
 			ans.Assetresource = assets;
-			ans.allans = Many<G5_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
+			ans.allans = Many<G5_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(Touchable).Select(b =>
 			{
 				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;
@@ -240,9 +262,13 @@ namespace Games.Tests
 			var ans = main.Anscon = root.AddComponent<G6_anscontrol>();
 			var ques = main.Qcon = root.AddComponent<G6_quescontrol>();
 			var sound = root.AddComponent<G6_soundcontrol>();
+			root.AddComponent<G6_Btncontrol>();
+			MainCamera();
 			main.Mask = Child(root, "Mask");
+			main.Nextcon = Part<G6_NextStageAni>(root, "NextStage");
+			main.Wincon = Part<G6_TAwin>(root, "Win");
 			ans.Assetresource = ques.Assetresource = assets;
-			ans.allans = Many<G6_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(b =>
+			ans.allans = Many<G6_ansboard>(root, "Ans", 5, typeof(BoxCollider)).Select(Touchable).Select(b =>
 			{
 				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;
@@ -284,6 +310,7 @@ namespace Games.Tests
 			var ans = main.Anscon = root.AddComponent<G3_anscontrol>();
 			var ques = main.Qcon = root.AddComponent<G3_quescontrol>();
 			var sound = main.Soundcon = root.AddComponent<G3_soundcontrol>();
+			root.AddComponent<G3_Btncontrol>().soundcon = sound;
 			main.Mask = Child(root, "Mask");
 			main.boss = Child(root, "Boss");
 			main.minusblood = Child(root, "MinusBlood");
@@ -302,7 +329,7 @@ namespace Games.Tests
 			var boards = Many<G3_ansboard>(root, "Ans", 5, typeof(BoxCollider), typeof(G3_monjump));
 			for (int i = 0; i < 5; i++)
 			{
-				var b = boards[i];
+				var b = Touchable(boards[i]);
 				b.GetComponent<G3_monjump>().monkeyi = i;
 				b.pic = Part<Renderer>(b.gameObject, "Pic");
 				b.picall = b.pic.gameObject;

@@ -39,12 +39,8 @@ namespace Games.Tests
 			Assert.Null(Application.loadedLevelName);
 		}
 	
-		static void Answer(G4_MainGame main, int rightOrWrong)
-		{
-			var board = main.Anscon.allans.First(a => a.activeInHierarchy && a.GetComponent<G4_ansboard>().rightorwrong == rightOrWrong);
-			main.openmask();
-			main.Anstest(rightOrWrong, board, board.transform.position.x, board.transform.position.y);
-		}
+		static void Answer(G4_MainGame main, int rightOrWrong) =>
+			Tap(main.Anscon.allans.First(a => a.activeInHierarchy && a.GetComponent<G4_ansboard>().rightorwrong == rightOrWrong));
 
 		static bool AskedAndOpen(G4_MainGame main, string tip) =>
 			Player.RunUntil(() => main.Qcon.questip.text == "题目说明:" + tip && !main.Mask.activeSelf, 20);
@@ -99,6 +95,8 @@ namespace Games.Tests
 			Assert.False(CasualLib.WebLoaderMemoryCache<string>.IsHas(lobbyList));
 			Assert.Equal(20 + 2, Server.Data["children"][0]["StarPoint"].GetValue<long>());
 			Assert.False(QuizSaveData.IsPlayingQuiz);
+			Tap(board.transform.Find("gobackbtn").gameObject);
+			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 		}
 
 		[Fact]
@@ -124,7 +122,8 @@ namespace Games.Tests
 			QuizSaveData.IsFastLogin = 1;
 			WebViewLobbyGameNotify.FastGameTemp = 1;
 			new GameObject("Camera").AddComponent<Camera>();
-			new GameObject("Game").AddComponent<G1_Btncontrol>().SendMessage("calloutpretestbox");
+			new GameObject("Game").AddComponent<G1_Btncontrol>();
+			Tap(new GameObject("btnback", typeof(BoxCollider)));
 
 			GameObject back = WaitForText(CommonData.UIContent(800001));
 			Assert.Contains(CommonData.UIContent(800002), Player.Screen());
@@ -137,11 +136,8 @@ namespace Games.Tests
 		static bool Open(UILabel tip, GameObject mask, string text) =>
 			Player.RunUntil(() => tip.text == "题目说明:" + text && !mask.activeSelf, 20);
 
-		static void Hit(G1_MainGame main, bool right)
-		{
-			var monkey = main.Monkeys.First(m => m.gameObject.activeInHierarchy && m.rightorwrong == right);
-			main.Anstest(right, 0, monkey.gameObject, monkey.transform.position.x);
-		}
+		static void Hit(G1_MainGame main, bool right) =>
+			Tap(main.Monkeys.First(m => m.gameObject.activeInHierarchy && m.rightorwrong == right).gameObject);
 
 		[Fact]
 		public void APretestGoesFromRescueToFakeMonkeyAndScoresBoth()
@@ -171,12 +167,8 @@ namespace Games.Tests
 			Assert.Equal("答对了3题，共4题", board.Contenttext.text);
 		}
 	
-		static void Grab(G2_MainGame main, bool right)
-		{
-			var board = main.Anscon.allans.First(a => a.activeInHierarchy && a.GetComponent<G2_ansboard>().rightorwrong == right);
-			main.openmask();
-			main.Anstest(right, board, board.transform.position.x);
-		}
+		static void Grab(G2_MainGame main, bool right) =>
+			Tap(main.Anscon.allans.First(a => a.activeInHierarchy && a.GetComponent<G2_ansboard>().rightorwrong == right));
 
 		[Fact]
 		public void AValleyGameClearsItsStagesAndPostsItsRecord()
@@ -212,9 +204,35 @@ namespace Games.Tests
 			Assert.Equal("Combo_TA", main.TAcon.path);
 			Assert.NotNull(Object.FindObjectOfType<QuiizTitle>());
 		}
+
+		[Fact]
+		public void AComboGameIsPlayedByTouchesToItsRecord()
+		{
+			PlayerPropertiy.ChildId = "2001";
+			LevelEarthSetting.FocusLevel = 2;
+			var main = QuizScenes.Combo();
+			void Touch(bool right)
+			{
+				G5_ansboard board = null;
+				Assert.True(Player.RunUntil(() => !main.Mask.activeSelf && (board = main.Anscon.allans.Select(a => a.GetComponent<G5_ansboard>())
+					.FirstOrDefault(b => b.gameObject.activeSelf && !b.isover && b.rightorwrong == right && b.transform.localScale.x == 1)) != null, 20), Player.Screen());
+				Tap(board.gameObject);
+			}
+
+			Touch(false);
+			Touch(true);
+			Touch(true);
+
+			Assert.True(RunUntilScene("Lobby"), Player.Screen());
+			var record = Server.Data["quiz"]["records"][0];
+			Assert.Equal("XQG20006", (string)record["gameid"]);
+			Assert.Equal("[{\"ans_serials\":[511],\"wrans_serials\":[512],\"gameid\":\"XQG20006\",\"qid\":\"Q51\",\"correct\":0},"
+				+ "{\"ans_serials\":[521],\"wrans_serials\":[],\"gameid\":\"XQG20006\",\"qid\":\"Q52\",\"correct\":1}]",
+				record["data"]["result"].ToJsonString());
+		}
 	
 		[Fact]
-		public void WaterBallsMonstersHoldUpTheAnswersWhenTheQuestionIsIn()
+		public void WaterBallsMonstersHoldUpTheAnswersAndAWaterBallAnswersThemToTheRecord()
 		{
 			PlayerPropertiy.ChildId = "2001";
 			LevelEarthSetting.FocusLevel = 2;
@@ -226,6 +244,19 @@ namespace Games.Tests
 			Assert.Equal(new[] { "2", "1", "3" }, boards.Select(b => b.Label.text));
 			Assert.True(Player.RunUntil(() => boards.All(b => b.picall.transform.localScale.y == 1), 5));
 			Assert.Equal("WaterBall_Monster", boards[0].MonsterAni.path);
+
+			Tap(boards[2].gameObject);
+			Assert.True(Open(main.Qcon.questip, main.Mask, "减一减"), Player.Screen());
+			Tap(boards[0].gameObject);
+			Assert.True(Open(main.Qcon.questip, main.Mask, "再减一减"), Player.Screen());
+			Tap(boards[0].gameObject);
+
+			Assert.True(RunUntilScene("Lobby"), Player.Screen());
+			var record = Server.Data["quiz"]["records"][0];
+			Assert.Equal("XQG20005", (string)record["gameid"]);
+			Assert.Equal("[{\"ans_serials\":[611],\"wrans_serials\":[613],\"gameid\":\"XQG20005\",\"qid\":\"Q61\",\"correct\":0},"
+				+ "{\"ans_serials\":[621],\"wrans_serials\":[],\"gameid\":\"XQG20005\",\"qid\":\"Q62\",\"correct\":1}]",
+				record["data"]["result"].ToJsonString());
 		}
 	
 		[Fact]
@@ -245,16 +276,14 @@ namespace Games.Tests
 			Assert.True(Open(main.Qcon.questip, main.Mask, "打魔王"), Player.Screen());
 			var boards = main.Gmcon.Select(g => g.GetComponent<G3_ansboard>()).Where(b => b.gameObject.activeSelf).ToArray();
 			Assert.Equal(new[] { "香蕉", "石头", "鞋子" }, boards.Select(b => b.Anstext.text));
-			var wrong = boards.First(b => !b.rightorwrong);
-			main.Anstest(false, wrong.gameObject, wrong.transform.position.x);
-			var right = boards.First(b => b.rightorwrong);
-			main.Anstest(true, right.gameObject, right.transform.position.x);
+			Tap(boards.First(b => !b.rightorwrong).gameObject);
+			Tap(boards.First(b => b.rightorwrong).gameObject);
 			Assert.True(Player.RunUntil(() => main.UIcon.bossblood == 0 && main.UIcon.playerblood == 500, 10), Player.Screen());
 
 			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 			var record = Server.Data["quiz"]["records"][0];
 			Assert.Equal("XQG20001", (string)record["gameid"]);
-			Assert.Contains(record["data"]["result"].AsArray(), r => r["ans_serials"].ToJsonString() == "[1]");
+			Assert.Contains(record["data"]["result"].AsArray(), r => r["ans_serials"].ToJsonString() == "[1]" && r["correct"].GetValue<int>() == 0);
 		}
 	}
 }
