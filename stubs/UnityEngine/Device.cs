@@ -81,8 +81,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
-		public Transform transform => collider ? collider.transform : null;
 	}
 
 	// A ray hits the nearest active, enabled box collider that it passes through within maxDistance.
@@ -92,6 +90,7 @@ namespace UnityEngine
 		{
 			hit = default;
 			direction = direction.normalized;
+			float nearest = maxDistance;
 			foreach (BoxCollider box in Engine.FindAll(typeof(BoxCollider)))
 			{
 				var t = box.transform;
@@ -99,7 +98,7 @@ namespace UnityEngine
 				if (!box.enabled || scale.x * scale.y * scale.z == 0) continue;
 				// in the box's own space the ray is o + d * distance, as in the world
 				Vector3 o = t.InverseTransformPoint(origin), d = t.InverseTransformPoint(origin + direction) - o;
-				float near = 0, far = maxDistance;
+				float near = 0, far = nearest;
 				foreach (var (start, step, center, size) in new[] { (o.x, d.x, box.center.x, box.size.x), (o.y, d.y, box.center.y, box.size.y), (o.z, d.z, box.center.z, box.size.z) })
 				{
 					float low = center - size / 2 - start, high = center + size / 2 - start;
@@ -107,8 +106,9 @@ namespace UnityEngine
 					near = Mathf.Max(near, Mathf.Min(low / step, high / step));
 					far = Mathf.Min(far, Mathf.Max(low / step, high / step));
 				}
-				if (near > far || (hit.collider && near >= (hit.point - origin).magnitude)) continue;
-				hit = new RaycastHit { collider = box, point = origin + direction * near };
+				if (near > far || (hit.collider && near == nearest)) continue;
+				hit = new RaycastHit { collider = box };
+				nearest = near;
 			}
 			return hit.collider;
 		}
