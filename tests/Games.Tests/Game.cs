@@ -34,6 +34,13 @@ namespace Games.Tests
 			return Player.RunUntil(() => Application.loadedLevelName == scene, 20);
 		}
 
+		// a touch on the object where the main camera shows it
+		public static void Tap(GameObject go)
+		{
+			var at = Camera.main.WorldToScreenPoint(go.transform.position);
+			Player.Swipe(at, at);
+		}
+
 		// The code typed on the child lock's keys, then confirmed.
 		public static void EnterCode(string code)
 		{
