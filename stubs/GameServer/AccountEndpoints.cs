@@ -2,7 +2,6 @@
 // uniwebview:// messages it sends, which the host injects), the child list, balances, the daily login record and
 // its reward, recharge orders and the unread-message count.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text.Json;
@@ -58,7 +57,7 @@ namespace GameServer
 		Reply ModifyChildPage(Request r) => Page("设定小孩 " + r["childid"]);
 
 		// For each recharge the data offers (billing index: star points), a new unpaid order of the parent to pay.
-		IEnumerable<string> Payments(JsonObject parent) => Data["recharges"].AsObject().Select(recharge =>
+		string[] Payments(JsonObject parent) => Data["recharges"].AsObject().Select(recharge =>
 		{
 			var orders = Data["orders"].AsObject();
 			string id = "R" + (1001 + orders.Count);
