@@ -39,8 +39,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width => 1280;
-		public static int height => 800;
+		public static int width { get; internal set; } = 1280;
+		public static int height { get; internal set; } = 800;
 		public static float dpi => 213;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToPortrait { get; set; }

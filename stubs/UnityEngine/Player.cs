@@ -61,6 +61,8 @@ namespace UnityEngine
 			foreach (var h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData(EventSystem.current));
 		}
 		public static void PressBack() => Input.Press();
+		// the phone's screen, in pixels (1280 by 800 unless set)
+		public static void SetScreen(int width, int height) { UnityEngine.Screen.width = width; UnityEngine.Screen.height = height; }
 		// a touch dragged across the screen (from == to is a tap): down during the next frame, up during the one after
 		public static void Swipe(Vector3 from, Vector3 to)
 		{
@@ -108,6 +110,7 @@ namespace UnityEngine
 			Engine.Reset();
 			Time.Reset();
 			Input.Reset();
+			SetScreen(1280, 800);
 			PlayerPrefs.Forget();
 			Views.cache.Clear();
 			next = 0;

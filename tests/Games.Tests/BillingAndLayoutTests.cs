@@ -25,7 +25,7 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void TheViewportFollowsItsMarkers()
+		public void TheViewportFollowsItsMarkersAndANarrowScreenWidensTheCamera()
 		{
 			var source = new GameObject("UICamera").AddComponent<Camera>();
 			var view = new GameObject("Viewport", typeof(Camera));
@@ -40,6 +40,11 @@ namespace Games.Tests
 
 			Assert.Equal(new Rect(0.1875f, 0.25f, 0.625f, 0.5f), view.GetComponent<Camera>().rect);
 			Assert.Equal(0.5f, view.GetComponent<Camera>().orthographicSize);
+			viewport.enabled = false;
+			Player.SetScreen(1024, 768);
+			var fit = new GameObject("Fit", typeof(Camera), typeof(UIFitCamera));
+			Player.RunFrames(1);
+			Assert.Equal(1.3f, fit.GetComponent<Camera>().orthographicSize);
 		}
 	}
 }
