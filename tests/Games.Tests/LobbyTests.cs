@@ -71,6 +71,7 @@ namespace Games.Tests
 			Menu<UISongsMenu>(root, lobby);
 			Menu<UIStoriesMenu>(root, lobby);
 			Menu<UIStoreMenu>(root, lobby).NoProductSprite = Add<UISprite>(root, "noProduct");
+			Menu<UIAppMenu>(root, lobby);
 			root.SetActive(true);
 			Assert.True(Player.RunUntil(() => Tile("UISongsMenu", "3_S01") != null, 20), Player.Screen());
 			return lobby;
@@ -102,6 +103,8 @@ namespace Games.Tests
 			Assert.Equal("[\"EX1\"]", PlayerPrefs.GetString("YW.ClassroomList"));
 			Assert.Equal("0", PlayerPrefs.GetString("FirstEnterLobbyChildList"));
 			Assert.Null(Player.Find("Lobby/UIStoreMenu"));
+			Assert.Equal("宝宝拼图", Tile("UIAppMenu", "0_App07").GetComponentInChildren<UILabel>().text);
+			Assert.Equal("阿毛的烘焙屋", Tile("UIAppMenu", "6_App01").GetComponentInChildren<UILabel>().text);
 
 			Player.Click(WaitForText("开始测试"));
 			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
