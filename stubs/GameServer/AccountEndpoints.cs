@@ -60,7 +60,7 @@ namespace GameServer
 		string[] Payments(JsonObject parent) => Data["recharges"].AsObject().Select(recharge =>
 		{
 			var orders = Data["orders"].AsObject();
-			string id = "R" + (1001 + orders.Count);
+			string id = Enumerable.Range(1001, orders.Count + 1).Select(n => "R" + n).First(n => !orders.ContainsKey(n));
 			orders[id] = new JsonObject { ["uid"] = parent["uid"].DeepClone(), ["StarPoint"] = recharge.Value.DeepClone(), ["paid"] = false };
 			return "uniwebview://OnReceiveCMBillingNotify?BillingIndex=" + recharge.Key + "&OrderId=" + id;
 		}).ToArray();

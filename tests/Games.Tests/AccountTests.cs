@@ -259,10 +259,12 @@ namespace Games.Tests
 			Assert.True(Player.RunUntil(() => wallet.GetComponentsInChildren<Text>().All(t => t.text == "25" || t.text == "0"), 10), Player.Screen());
 			wallet.SendMessage("OnRechargeButtonClick");
 			EnterCode("2468");
+			Server.Data["orders"] = new JsonObject { ["R1002"] = new JsonObject { ["uid"] = "1002", ["StarPoint"] = 100, ["paid"] = true } };
 
 			Page("appwebview/starpoints_buy");
 			Player.Find("Recharge").SendMessage("OnReceiveCMBillingFinishRecharge", "R1001");
 			WaitForScreen("订单 R1001 尚未付款");
+			Assert.True((bool)Server.Data["orders"]["R1002"]["paid"]);
 			Server.Data["children"][0]["StarPoint"] = 30;
 			UniWebView.Inject("uniwebview://OnReceiveVIPNotify?ShowStarAction=1");
 
