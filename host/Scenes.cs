@@ -12,7 +12,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Player.SetSceneStart(First, typeof(UIOpening));
-		Player.SetSceneStart("Lobby", typeof(UILobby));
+		Player.SetSceneStart("Lobby", typeof(SavedLoginLobby));
 		Player.SetSceneStart("AppInitial", typeof(UIInitialLoading));
 		Player.SetSceneStart("AccountSelect", typeof(UIAccountSelect), typeof(UIParentTech));
 		Player.SetSceneStart("LevelEarth", typeof(CasualLib.SceneInitial));
@@ -26,7 +26,7 @@ public static class Scenes
 	}
 
 	// UILobby as the Lobby scene holds it: PlayerPrefsClear off, so the saved login stays
-	class UILobby : global::UILobby { UILobby() { PlayerPrefsClear = false; } }
+	class SavedLoginLobby : UILobby { SavedLoginLobby() { PlayerPrefsClear = false; } }
 
 	// The object a touch on the given text hits: the nearest one up from the text that has a collider.
 	public static GameObject FindByText(string text)
