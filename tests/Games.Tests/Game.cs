@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +9,7 @@ using Xunit;
 namespace Games.Tests
 {
 	// What each test starts from: a fresh engine with the host's scenes, an empty preferences folder, its own
-	// server stand-in and no quiz left over (the quiz's state is static, as in the game).
+	// server stand-in and no quiz or bundle versions left over (their state is static, as in the game).
 	public class Game : IDisposable
 	{
 		public GameServer.Server Server;
@@ -21,6 +22,8 @@ namespace Games.Tests
 			Server = GameServer.Server.Start(0, null);
 			Player.ServerProxy = "http://127.0.0.1:" + Server.Port;
 			QuizSaveData.InitialAll();
+			typeof(AssetBundleVersion).GetField("mInfo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			typeof(AssetBundleVersion).GetField("mIsLoading", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 		}
 
 		public void Dispose()

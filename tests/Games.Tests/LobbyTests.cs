@@ -17,8 +17,6 @@ namespace Games.Tests
 			WebLoaderMemoryCache<string>.Clear();
 			LobbyMenuItemStorage.Clear();
 			ParentSetting.Setup.Clear();
-			SetField(typeof(AssetBundleVersion), null, "mInfo", null);
-			SetField(typeof(AssetBundleVersion), null, "mIsLoading", false);
 			PlayerPrefs.SetString("uid", "1001");
 			PlayerPrefs.SetString("cid", "2001");
 		}
