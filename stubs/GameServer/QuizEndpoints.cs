@@ -50,6 +50,7 @@ namespace GameServer
 			var ques = Questions.Where(q => (string)q["gameid"] == r["gameid"] && pick(q)).ToArray();
 			if (ques.Length == 0) return Reply.Json(new JsonObject { ["status"] = 0 });
 			var session = NewSession(r["cid"], "gameid", r["gameid"]);
+			session["knowledgeId"] = r["knowledgeId"];
 			return Reply.Json(new JsonObject
 			{
 				["status"] = 1, ["level"] = ques[0]["level"].DeepClone(), ["sid"] = session["sid"].DeepClone(),
@@ -73,6 +74,24 @@ namespace GameServer
 			return right;
 		}
 
+		// A knowledge's record raises it in the child's map progress by the share of right answers, up to 1, where
+		// it is passed; its level's progress is the mean of the level's knowledges.
+		void Raise(string cid, string id, int right, int count)
+		{
+			var level = LevelEarth["progress"][cid]?["Levels"].AsArray().FirstOrDefault(l => l["Knowledges"].AsArray().Any(k => (string)k["id"] == id));
+			if (level == null) return;
+			var knowledges = level["Knowledges"].AsArray();
+			var knowledge = knowledges.First(k => (string)k["id"] == id);
+			double value = Math.Min(1, knowledge["value"].Deserialize<double>() + (double)right / count);
+			knowledge["value"] = value;
+			if (value == 1)
+			{
+				knowledge["status"] = "correcting";
+				knowledge["tag"] = "Pass";
+			}
+			level["Progress"] = knowledges.Average(k => k["value"].Deserialize<double>());
+		}
+
 		[Endpoint("main", "ajax/MobileSendscore")]
 		Reply MobileSendscore(Request r)
 		{
@@ -81,6 +100,7 @@ namespace GameServer
 			if (session == null || (string)session["token"] != (string)data["token"])
 				return Reply.Json(new JsonObject { ["status"] = 0, ["msg"] = "unknown session" });
 			int right = Credit(r["cid"], data["result"]);
+			Raise(r["cid"], (string)session["knowledgeId"], right, data["result"].AsArray().Count);
 			Quiz["records"].AsArray().Add(new JsonObject { ["cid"] = r["cid"], ["sid"] = session["sid"].DeepClone(), ["gameid"] = r["gameid"], ["right"] = right, ["data"] = data });
 			return Reply.Json(new JsonObject { ["status"] = 1 });
 		}

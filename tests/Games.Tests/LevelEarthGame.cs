@@ -108,6 +108,27 @@ namespace Games.Tests
 		protected static void Click(Component c, string child = null) =>
 			Player.Click(child == null ? c.gameObject : c.transform.Find(child).gameObject);
 
+		protected KnowledgeButton Knowledge(string id) => observer.GetComponentsInChildren<KnowledgeButton>().First(b => b.Id == id);
+
+		// The map's quizzes in the one game built here (Game_Rescue), asking the knowledges' questions.
+		protected void RescueQuiz()
+		{
+			PlayLearn2();
+			Server.Data["levelEarth"]["games"] = new System.Text.Json.Nodes.JsonArray("Game_Rescue");
+			Player.SetSceneStart("Game_Rescue", typeof(QuizScenes.RescueScene));
+		}
+
+		// A knowledge of the open category played: its quiz gets the knowledge's question.
+		protected G4_MainGame PlayKnowledge(string id)
+		{
+			Until<KnowledgeSelectorFormNormalStatus>(selector);
+			Click(Knowledge(id));
+			Assert.True(Is<PlayStatus>());
+			Assert.True(RunUntilScene("Game_Rescue"));
+			Assert.True(Player.RunUntil(() => G4_MainGame.alldata?["question"]["ques"][0]["qid"].ToString() == id + "Q4", 10), Player.Screen());
+			return UnityEngine.Object.FindObjectOfType<G4_MainGame>();
+		}
+
 		protected KnowledgeCategoryButton Category(string id) => Surface(0).GetComponentsInChildren<KnowledgeCategoryButton>().First(b => b.Id == id);
 
 		protected static bool Is<T>(GameObject go = null) where T : Behaviour

@@ -8,8 +8,6 @@ namespace Games.Tests
 {
 	public class LevelEarthKnowledgeTests : LevelEarthGame
 	{
-		KnowledgeButton Knowledge(string id) => observer.GetComponentsInChildren<KnowledgeButton>().First(b => b.Id == id);
-
 		static CanvasGroup Group(KnowledgeButton button, string name) => button.transform.Find("Star/" + name).GetComponent<CanvasGroup>();
 
 		void OpenCategory(string id)
@@ -91,27 +89,28 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void PlayingAKnowledgeTeleportsToAQuizOfItsQuestionsAndComesBackToItsCategory()
+		public void PlayingAKnowledgesQuizRaisesItsProgressAndComesBackToItsCategory()
 		{
-			PlayLearn2();
-			Server.Data["levelEarth"]["games"] = new System.Text.Json.Nodes.JsonArray("Game_Rescue");
-			EnterLobby("2001");
-			EnterMap<LevelSelectorFormNormalStatus>(2);
-			OpenCategory("C201");
-			Until<KnowledgeSelectorFormNormalStatus>(selector);
-			Click(Knowledge("C201K2"));
-
-			Assert.True(Is<PlayStatus>());
-			Assert.True(RunUntilScene("Game_Rescue"));
-			Assert.True(Player.RunUntil(() => G4_MainGame.alldata?["question"]["ques"][0]["qid"].ToString() == "C201K2Q4", 10));
-			Teleportation.Goto("LevelEarth");
-			Assert.True(RunUntilScene("LevelEarth"));
+			RescueQuiz();
+			EnterLobby("2002");
+			EnterMap<LevelSelectorFormNormalStatus>(1);
+			OpenCategory("C101");
+			var main = PlayKnowledge("C101K2");
+			Assert.True(Player.RunUntil(() => !main.Mask.activeSelf, 20), Player.Screen());
+			Tap(main.Anscon.allans.First(a => a.activeInHierarchy && a.GetComponent<G4_ansboard>().rightorwrong == 1));
+			Assert.True(RunUntilScene("LevelEarth"), Player.Screen());
 			BuildScene();
 
+			var completed = Box<UICompleteKnowledgeMessageBox>();
+			Assert.Equal("比较多少", Said(completed));
+			Assert.Equal(0.25f, PlayerProgress.LevelProgress(1));
+			Click(completed);
 			Until<KnowledgeSelectorFormNormalStatus>(selector);
 			Assert.True(Is<KnowledgeSelectorStatus>());
 			Assert.Equal(1 / 3f, observer.GetComponentInChildren<Scrollbar>().value, 3);
 			Assert.Equal("", LevelEarthSetting.FocusKnowledge);
+			Wait(() => Knowledge("C101K2").GetComponentInChildren<KnowledgeButtonScoreEffect>());
+			Assert.Equal(1, Group(Knowledge("C101K2"), "Correcting").alpha);
 		}
 	}
 }
