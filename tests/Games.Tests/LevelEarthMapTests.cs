@@ -99,8 +99,9 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void BuyingALockedLevelWithStarPointsOpensItAndRebuildsTheMap()
+		public void BuyingALockedLevelWithStarPointsOpensItsFirstCategorysQuizzesAndRebuildsTheMap()
 		{
+			RescueQuiz();
 			EnterLobby("2001");
 			EnterMap<LevelSelectorFormNormalStatus>(3);
 			Click(Category("C301"));
@@ -116,6 +117,8 @@ namespace Games.Tests
 			Assert.False(PlayerProgress.IsLevelLock(3));
 			Assert.False(Category("C301").GetComponentInChildren<KnowledgeCategoryButtonLockImage>().GetComponent<Image>().enabled);
 			Assert.Equal(5, Server.Data["children"][0]["StarPoint"].GetValue<long>());
+			Click(Category("C301"));
+			PlayKnowledge("C301K1");
 		}
 
 		[Fact]
