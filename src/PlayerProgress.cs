@@ -50,6 +50,11 @@ public class PlayerProgress : Singleton<PlayerProgress>
 					return data.Knowledges[id];
 				}
 			}
+			for (int lv = 1; lv < Level; lv++) {
+				if (Find(lv) == null && LevelKnowledgeTable.Find(lv).Contains(id)) {
+					return new KnowledgeProgress() { value = 1, status = KnowledgeProgress.Correcting, tag = KnowledgeProgress.PassTag };
+				}
+			}
 			return new KnowledgeProgress();
 		}
 	}

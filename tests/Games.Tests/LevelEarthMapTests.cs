@@ -139,13 +139,14 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void AFinishedLevelLeftOutOfTheProgressOpensEveryCategory()
+		public void AFinishedLevelLeftOutOfTheProgressOpensEveryCategoryAndItsQuizzes()
 		{
+			RescueQuiz();
 			Server.Data["levelEarth"]["progress"]["2001"]["Levels"].AsArray().RemoveAt(0);
 			EnterLobby("2001");
 			EnterMap<LevelSelectorFormNormalStatus>(1);
 			Click(Category("C102"));
-			Until<KnowledgeSelectorStatus>();
+			PlayKnowledge("C102K1");
 		}
 
 		[Fact]
