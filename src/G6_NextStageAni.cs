@@ -5,6 +5,7 @@ public class G6_NextStageAni : LWFObject {
 
     void Start () {
 
+        SetLoader(null, null, null);
         Load("FreeGames/UI_unity/UI_unity", "FreeGames/UI_unity/");
 
     }
