@@ -409,6 +409,10 @@ public class G4_MainGame : MonoBehaviour {
 
 	private void savedata(int nowstage)
 	{
+		if(QuizSaveData.IsPlayingQuiz)
+		{
+			nowstage+= QuizSaveData.NowPlayingQuizID*QuizSaveData.OneGameStage;
+		}
 
 		allansresult ["gameid"] = alldata["question"]["ques"][nowstage]["gameid"];
 		allansresult ["qid"] = alldata["question"]["ques"][nowstage]["qid"];
