@@ -65,7 +65,7 @@ public class G2_Btncontrol : MonoBehaviour {
 		}
 	}
 	
-	void calloutpretestbox()
+	public static void calloutpretestbox()
     {
 		UIMessageBox messageBox;
 
@@ -97,7 +97,7 @@ public class G2_Btncontrol : MonoBehaviour {
     
         messageBox.Show();
 	}
-	void OnBackClick()
+	static void OnBackClick()
     {
         if (WebViewLobbyGameNotify.FastGameTemp == 1)
         {

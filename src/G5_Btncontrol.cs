@@ -22,10 +22,19 @@ public class G5_Btncontrol : MonoBehaviour {
 		cameramousepos = g_camera.ScreenToWorldPoint(new Vector3(mousepos.x,mousepos.y,-100f));
 		if(Input.GetButtonUp("Fire1")){
 			ray = new Ray(cameramousepos,Vector3.forward);
-			if (Physics.Raycast(ray.origin, ray.direction, out hit,2000) && hit.collider.tag == "ans"){
-				hit.collider.enabled = false;
-				gameObject.GetComponent<G5_MainGame>().openmask();
-				gameObject.GetComponent<G5_MainGame>().Anstest(hit.collider.GetComponent<G5_ansboard>().rightorwrong,hit.collider.gameObject);
+			if (Physics.Raycast(ray.origin, ray.direction, out hit,2000)){
+				if(hit.collider.tag == "ans"){
+					hit.collider.enabled = false;
+					gameObject.GetComponent<G5_MainGame>().openmask();
+					gameObject.GetComponent<G5_MainGame>().Anstest(hit.collider.GetComponent<G5_ansboard>().rightorwrong,hit.collider.gameObject);
+				}
+				if(hit.collider.name == "btnback"){
+					if (QuizSaveData.IsFastLogin == 1) {
+						G2_Btncontrol.calloutpretestbox();
+					} else {
+						Teleportation.Goto("Lobby");
+					}
+				}
 			}
 		}
 	}
