@@ -86,7 +86,15 @@ public class G5_MainGame : MonoBehaviour {
 		thisans.isover=true;
 		Vector3 d=board.transform.position-TAcon.transform.position;
 		flydir=Mathf.Abs(d.x)>Mathf.Abs(d.y) ? (d.x<0 ? 0 : 1) : (d.y>0 ? 2 : 3);
-		new System.Action[]{TAcon.TAFlyLeft,TAcon.TAFlyRight,TAcon.TAFlyUp,TAcon.TAFlyDown}[flydir]();
+		if (flydir==0) {
+			TAcon.TAFlyLeft ();
+		} else if (flydir==1) {
+			TAcon.TAFlyRight ();
+		} else if (flydir==2) {
+			TAcon.TAFlyUp ();
+		} else {
+			TAcon.TAFlyDown ();
+		}
 		iTween.MoveTo (TAcon.gameObject, iTween.Hash ("x", board.transform.position.x, "y", board.transform.position.y, "time", 0.5f, "easeType", iTween.EaseType.linear, "oncomplete", "flyover", "oncompletetarget", gameObject));
 	}
 
@@ -96,7 +104,15 @@ public class G5_MainGame : MonoBehaviour {
 		if (thisans.rightorwrong) {
 			stageansright++;
 			allansresult["ans_serials"].Add(thisans.ansid);
-			new System.Action[]{TAcon.TAFlyLeftAtk,TAcon.TAFlyRightAtk,TAcon.TAFlyUpAtk,TAcon.TAFlyDownAtk}[flydir]();
+			if (flydir==0) {
+				TAcon.TAFlyLeftAtk ();
+			} else if (flydir==1) {
+				TAcon.TAFlyRightAtk ();
+			} else if (flydir==2) {
+				TAcon.TAFlyUpAtk ();
+			} else {
+				TAcon.TAFlyDownAtk ();
+			}
 			iTween.ScaleTo (thisans.gameObject, iTween.Hash ("x", 0, "y", 0, "time", 0.5f));
 		} else {
 			rwdata=0;
