@@ -11,6 +11,7 @@ namespace Games.Tests
 		public class FakeMonkeyScene : MonoBehaviour { void Awake() { FakeMonkey(); } }
 		public class ValleyScene : MonoBehaviour { void Awake() { Valley(); } }
 		public class ComboScene : MonoBehaviour { void Awake() { Combo(); } }
+		public class WaterBallScene : MonoBehaviour { void Awake() { WaterBall(); } }
 
 		static GameObject Child(GameObject parent, string name, params Type[] types)
 		{
@@ -77,7 +78,7 @@ namespace Games.Tests
 			var ques = root.AddComponent<G4_quescontrol>();
 			var sound = root.AddComponent<G4_soundcontrol>();
 			root.AddComponent<G4_getques>();
-			root.AddComponent<G4_Btncontrol>();
+			root.AddComponent<G4_Btncontrol>().soundcon = sound;
 			main.Mask = Child(root, "Mask");
 			main.Taizan = Child(root, "Taizan");
 			main.TaizanAniOB = Child(main.Taizan, "TaizanAni", typeof(MovieClipBehaviour));
@@ -262,7 +263,7 @@ namespace Games.Tests
 			var ans = main.Anscon = root.AddComponent<G6_anscontrol>();
 			var ques = main.Qcon = root.AddComponent<G6_quescontrol>();
 			var sound = root.AddComponent<G6_soundcontrol>();
-			root.AddComponent<G6_Btncontrol>();
+			root.AddComponent<G6_Btncontrol>().soundcon = sound;
 			MainCamera();
 			main.Mask = Child(root, "Mask");
 			main.Nextcon = Part<G6_NextStageAni>(root, "NextStage");

@@ -75,27 +75,15 @@ namespace Games.Tests
 		}
 	
 		[Fact]
-		public void APretestsLastGameSendsTheScoreShownOnTheSuccessBoard()
+		public void RescuesBackButtonLeavesForTheLobby()
 		{
-			Player.SetSceneStart("Game_Rescue", typeof(QuizScenes.RescueScene));
-			string lobbyList = MainServer.ParentDisplayListAllUrl;
-			CasualLib.WebLoaderMemoryCache<string>.Set(lobbyList, "the lobby's list before the pretest");
-			StartPretest("EX2");
-			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
-			var main = Object.FindObjectOfType<G4_MainGame>();
-
+			PlayerPropertiy.ChildId = "2001";
+			LevelEarthSetting.FocusLevel = 1;
+			var main = QuizScenes.Rescue();
 			Assert.True(AskedAndOpen(main, "找出苹果"), Player.Screen());
-			Answer(main, 1);
-			Assert.True(AskedAndOpen(main, "听一听，选数字"));
-			Answer(main, 1);
 
-			QuizSuccessBoard board = null;
-			Assert.True(Player.RunUntil(() => (board = Object.FindObjectOfType<QuizSuccessBoard>()) != null && board.StarNum.text == "2", 20), Player.Screen());
-			Assert.Equal("答对了2题，共2题", board.Contenttext.text);
-			Assert.False(CasualLib.WebLoaderMemoryCache<string>.IsHas(lobbyList));
-			Assert.Equal(20 + 2, Server.Data["children"][0]["StarPoint"].GetValue<long>());
-			Assert.False(QuizSaveData.IsPlayingQuiz);
-			Tap(board.transform.Find("gobackbtn").gameObject);
+			Tap(new GameObject("btnback", typeof(BoxCollider)));
+
 			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 		}
 
@@ -140,10 +128,12 @@ namespace Games.Tests
 			Tap(main.Monkeys.First(m => m.gameObject.activeInHierarchy && m.rightorwrong == right).gameObject);
 
 		[Fact]
-		public void APretestGoesFromRescueToFakeMonkeyAndScoresBoth()
+		public void APretestGoesFromRescueToFakeMonkeyAndItsSuccessBoardIsLeftByItsBackButton()
 		{
 			Player.SetSceneStart("Game_Rescue", typeof(QuizScenes.RescueScene));
 			Player.SetSceneStart("Game_FakeMonkey", typeof(QuizScenes.FakeMonkeyScene));
+			string lobbyList = MainServer.ParentDisplayListAllUrl;
+			CasualLib.WebLoaderMemoryCache<string>.Set(lobbyList, "the lobby's list before the pretest");
 			StartPretest("EX1");
 			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
 			var rescue = Object.FindObjectOfType<G4_MainGame>();
@@ -165,6 +155,11 @@ namespace Games.Tests
 			QuizSuccessBoard board = null;
 			Assert.True(Player.RunUntil(() => (board = Object.FindObjectOfType<QuizSuccessBoard>()) != null && board.StarNum.text == "3", 20), Player.Screen());
 			Assert.Equal("答对了3题，共4题", board.Contenttext.text);
+			Assert.False(CasualLib.WebLoaderMemoryCache<string>.IsHas(lobbyList));
+			Assert.Equal(20 + 3, Server.Data["children"][0]["StarPoint"].GetValue<long>());
+			Assert.False(QuizSaveData.IsPlayingQuiz);
+			Tap(board.transform.Find("gobackbtn").gameObject);
+			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 		}
 	
 		static void Grab(G2_MainGame main, bool right) =>
@@ -191,10 +186,20 @@ namespace Games.Tests
 			Assert.Equal(20 + 1, Server.Data["children"][0]["StarPoint"].GetValue<long>());
 		}
 	
+		static void Touch(G5_MainGame main, bool right)
+		{
+			G5_ansboard board = null;
+			Assert.True(Player.RunUntil(() => !main.Mask.activeSelf && (board = main.Anscon.allans.Select(a => a.GetComponent<G5_ansboard>())
+				.FirstOrDefault(b => b.gameObject.activeSelf && !b.isover && b.rightorwrong == right && b.transform.localScale.x == 1)) != null, 20), Player.Screen());
+			Tap(board.gameObject);
+		}
+
 		[Fact]
-		public void APretestStartingWithComboGivesComboItsQuestion()
+		public void APretestFromComboThroughWaterBallToRescuePostsEachAnswerUnderItsQuestion()
 		{
 			Player.SetSceneStart("Game_Combo", typeof(QuizScenes.ComboScene));
+			Player.SetSceneStart("Game_WaterBall", typeof(QuizScenes.WaterBallScene));
+			Player.SetSceneStart("Game_Rescue", typeof(QuizScenes.RescueScene));
 			StartPretest("EX3");
 			Assert.True(RunUntilScene("Game_Combo"), Player.Screen());
 			var main = Object.FindObjectOfType<G5_MainGame>();
@@ -203,6 +208,19 @@ namespace Games.Tests
 			Assert.Equal(new[] { "5", "4", "6" }, main.Anscon.allans.Where(a => a.activeSelf).Select(a => a.GetComponent<G5_ansboard>().Label.text));
 			Assert.Equal("Combo_TA", main.TAcon.path);
 			Assert.NotNull(Object.FindObjectOfType<QuiizTitle>());
+			Touch(main, true);
+			Assert.True(RunUntilScene("Game_WaterBall"), Player.Screen());
+			var water = Object.FindObjectOfType<G6_MainGame>();
+			Assert.True(Open(water.Qcon.questip, water.Mask, "减一减"), Player.Screen());
+			Tap(water.Anscon.allans.First(a => a.activeSelf && a.GetComponent<G6_ansboard>().rightorwrong));
+			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
+			var rescue = Object.FindObjectOfType<G4_MainGame>();
+			Assert.True(AskedAndOpen(rescue, "找出苹果"), Player.Screen());
+			Answer(rescue, 1);
+
+			Assert.True(Player.RunUntil(() => Object.FindObjectOfType<QuizSuccessBoard>()?.StarNum.text == "3", 20), Player.Screen());
+			Assert.Equal(new[] { "Q51[511]", "Q61[611]", "Q41[411]" },
+				Server.Data["quiz"]["scores"][0]["data"]["result"].AsArray().Select(r => (string)r["qid"] + r["ans_serials"].ToJsonString()));
 		}
 
 		[Fact]
@@ -211,17 +229,10 @@ namespace Games.Tests
 			PlayerPropertiy.ChildId = "2001";
 			LevelEarthSetting.FocusLevel = 2;
 			var main = QuizScenes.Combo();
-			void Touch(bool right)
-			{
-				G5_ansboard board = null;
-				Assert.True(Player.RunUntil(() => !main.Mask.activeSelf && (board = main.Anscon.allans.Select(a => a.GetComponent<G5_ansboard>())
-					.FirstOrDefault(b => b.gameObject.activeSelf && !b.isover && b.rightorwrong == right && b.transform.localScale.x == 1)) != null, 20), Player.Screen());
-				Tap(board.gameObject);
-			}
 
-			Touch(false);
-			Touch(true);
-			Touch(true);
+			Touch(main, false);
+			Touch(main, true);
+			Touch(main, true);
 
 			Assert.True(RunUntilScene("Lobby"), Player.Screen());
 			var record = Server.Data["quiz"]["records"][0];
