@@ -105,6 +105,8 @@ public class CJsonValue {
                 return (T)(object)Convert.ToInt64( obj );
             case "Double":
                 return (T)(object)Convert.ToDouble( obj );
+            case "Single":
+                return (T)(object)Convert.ToSingle( obj );
             case "Boolean":
                 return (T)(object)Convert.ToBoolean( obj );
             case "String":

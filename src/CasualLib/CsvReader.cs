@@ -16,8 +16,12 @@ namespace CasualLib {
 			List<List<string>> listTable = ToList();
 			Dictionary<int, List<string>> table = new Dictionary<int, List<string>>();
 			foreach(List<string> list in listTable) {
-				// Every row must have an integer first field and ids must be unique, because
-				// Dictionary.Add throws on a repeat.
+				// An empty line (as after the text's last newline) holds no row. Every other row
+				// must have an integer first field and ids must be unique, because Dictionary.Add
+				// throws on a repeat.
+				if (list.Count == 0) {
+					continue;
+				}
 				table.Add(Convert.ToInt32(list[0]), list);
 			}
 			return table;

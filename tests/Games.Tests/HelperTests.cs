@@ -5,7 +5,8 @@ using Xunit;
 namespace Games.Tests
 {
 	// The helpers with callers are run by their callers' tests (CJsonValue by the lobby menus, QueryString,
-	// CsvReader, Coroutine<T> by the web loaders); these have none.
+	// CsvReader, Coroutine<T> by the web loaders); these have none, nor have CsvReader.ToDictionary and
+	// CJsonValue's Get<float>.
 	public class HelperTests
 	{
 		[Fact]
@@ -23,6 +24,16 @@ namespace Games.Tests
 			string unpacked = null;
 			new Wellalia.Tuple<int, int, int, string>(1, 2, 3, "d").Unpack((a, b, c, d) => unpacked = a + b + c + d);
 			Assert.Equal("6d", unpacked);
+		}
+
+		[Fact]
+		public void ACsvEndingInANewlineAndJsonNumbersAsFloatsAreRead()
+		{
+			var table = new CsvReader("1,a\n2,\"b,c\"\n").ToDictionary();
+			Assert.Equal("b,c", table[2][1]);
+			var json = new CJsonValue("{\"speed\":1.5,\"count\":2}");
+			Assert.Equal(1.5f, json.Get<float>("speed"));
+			Assert.Equal(2f, json.Get<float>("count", 0f));
 		}
 	}
 }
