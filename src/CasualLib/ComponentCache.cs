@@ -1,7 +1,8 @@
 /*
  * Memoizes component lookups under string keys. Each public Fetch variant passes a lookup delegate
  * to one of the two core Fetch overloads, and that delegate runs only when the key has no cached
- * list yet. Single results are stored as one-element lists so that both kinds share one
+ * list yet, or (for a single result) its cached component is missing or destroyed, which the new
+ * result replaces. Single results are stored as one-element lists so that both kinds share one
  * dictionary, and FatchCaches checks the stored list's type on every read.
  */
 using System;
@@ -60,7 +61,7 @@ namespace CasualLib {
 			TData cache = FatchCache<TData>(idx);
 			if (cache == null) {
 				cache = func();
-				cacheData.Add(idx, new List<TData>(new TData[] { cache }));
+				cacheData[idx] = new List<TData>(new TData[] { cache });
 			}
 			return cache;
 		}

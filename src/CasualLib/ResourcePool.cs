@@ -71,7 +71,8 @@ namespace CasualLib
             if (result == null)
             {
                 // Reached only when neither the pool nor any scene holds an object with this id.
-                GameObject go = Object.Instantiate(Resources.Load(id)) as GameObject;
+                var asset = Resources.Load(id);
+                GameObject go = asset != null ? Object.Instantiate(asset) as GameObject : null;
                 if (go != null)
                 {
                     result = go.GetComponent<T>();
@@ -158,7 +159,7 @@ namespace CasualLib
                 var request = Resources.LoadAsync(loader.Id);
                 yield return request;
 
-                GameObject go = Object.Instantiate(request.asset) as GameObject;
+                GameObject go = request.asset != null ? Object.Instantiate(request.asset) as GameObject : null;
                 if (go != null)
                 {
                     result = go.GetComponent<T>();

@@ -1,8 +1,9 @@
 /*
  * Caches scene components by type so that repeated lookups skip scanning the scene. Find returns
- * the first cached component of a type, or searches the scene for one and caches it. Finds does
- * the same for all components of a type. The cache is keyed by the type's Name and cleared when a
- * new level loads, so lookups after a scene change find the new scene's objects.
+ * the first cached component of a type, or searches the scene for one and caches all of that type.
+ * Finds does the same for all components of a type. The cache is keyed by the type's Name (a
+ * same-named type's list is replaced) and cleared when a new level loads, so lookups after a scene
+ * change find the new scene's objects.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -54,17 +55,18 @@ namespace CasualLib
             {
                 return default(T);
             }
-            // Nothing is cached when the search fails, so a later call searches again.
-            this.container.Add(typeof(T).Name, new List<T>(new T[] { out_put }));
+            // Nothing is cached when the search fails, so a later call searches again. What is
+            // cached is every component of the type, as Finds caches it, so a later Finds gets them all.
+            this.container[typeof(T).Name] = new List<T>(GameObject.FindObjectsOfType<T>());
             return out_put;
         }
 
         private List<T> FindScenes<T>() where T : Component
         {
-            // An empty result is cached as well, so this type is not searched for again until the
-            // next level load.
+            // An empty result is cached as well, so Finds does not search for this type again until
+            // the next level load (Find does, and caches what it finds).
             var out_put = new List<T>(GameObject.FindObjectsOfType<T>());
-            this.container.Add(typeof(T).Name, out_put);
+            this.container[typeof(T).Name] = out_put;
             return out_put;
         }
 

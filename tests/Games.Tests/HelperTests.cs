@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CasualLib;
+using UnityEngine;
 using Xunit;
 
 namespace Games.Tests
@@ -34,6 +35,34 @@ namespace Games.Tests
 			var json = new CJsonValue("{\"speed\":1.5,\"count\":2}");
 			Assert.Equal(1.5f, json.Get<float>("speed"));
 			Assert.Equal(2f, json.Get<float>("count", 0f));
+		}
+	}
+
+	// The scene's and a component's caches, and the pool's loaders, on the engine.
+	public class CacheTests : Game
+	{
+		[Fact]
+		public void TheCachesFindWhatTheSceneHoldsNowAndAMissingResourceStillAnswers()
+		{
+			Assert.Empty(SceneSingleton.Finds<BoxCollider>());
+			var box = new GameObject("box").AddComponent<BoxCollider>();
+			Assert.Same(box, SceneSingleton.Find<BoxCollider>());
+			new GameObject("a").AddComponent<TextMesh>();
+			new GameObject("b").AddComponent<TextMesh>();
+			Assert.NotNull(SceneSingleton.Find<TextMesh>());
+			Assert.Equal(2, SceneSingleton.Finds<TextMesh>().Count);
+
+			var cache = new GameObject("cache").AddComponent<ComponentCache>();
+			Assert.Null(cache.Fetch<BoxCollider>("box"));
+			var added = cache.gameObject.AddComponent<BoxCollider>();
+			Assert.Same(added, cache.Fetch<BoxCollider>("box"));
+
+			var loaders = new ResourceLoaderManager<ResourceLoader<LevelEarthBuilding>>();
+			bool finished = false;
+			loaders.OnFinishLoaded += () => finished = true;
+			loaders.Prepare(new ResourceLoader<LevelEarthBuilding>("NoSuchBuilding"));
+			loaders.Load();
+			Assert.True(Player.RunUntil(() => finished, 5));
 		}
 	}
 }
