@@ -267,12 +267,17 @@ namespace WebProtocol {
                     } ) );
                     if( isPost ) {
                         request.BeginGetRequestStream( new AsyncCallback( ( strmResult ) => {
-                            using( Stream stream = request.EndGetRequestStream( strmResult ) ) {
-                                stream.Write( byteArray, 0, byteArray.Length );
+                            try {
+                                using( Stream stream = request.EndGetRequestStream( strmResult ) ) {
+                                    stream.Write( byteArray, 0, byteArray.Length );
+                                }
+                                request.BeginGetResponse( new AsyncCallback( ( result ) => {
+                                    DoRespond( request, result );
+                                } ), null );
+                            } catch( WebException e ) {
+                                // The request failed, or the timer aborted it, before its response was asked for.
+                                DoRespond( e );
                             }
-                            request.BeginGetResponse( new AsyncCallback( ( result ) => {
-                                DoRespond( request, result );
-                            } ), null );
                         } ), null );
                     } else {
                         request.BeginGetResponse( new AsyncCallback( ( result ) => {
@@ -373,10 +378,14 @@ namespace WebProtocol {
                         }
                     }
                 }
+            } else if( data != null ) {
+                foreach( var kv in data ) {
+                    if( kv.Value is string ) url += ( url.IndexOf( "?" ) == -1 ? "?" : "&" ) + kv.Key + "=" + WWW.EscapeURL( (string)kv.Value );
+                }
             }
 
             WWW www = postObj == null ? 
-                new WWW( url ) : new WWW( url, postObj.data, new Hashtable( headers ) );
+                new WWW( url, null, new Hashtable( headers ) ) : new WWW( url, postObj.data, new Hashtable( headers ) );
 
             StartTimer( new Action( () => {
                 www.Dispose();
@@ -500,7 +509,7 @@ namespace WebProtocol {
                     }
                 }
             } else if( response[0] is string ) {
-                respText = response[0] as string;
+                error = response[0] as string;
             }
 
             OnComplete();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -51,6 +52,25 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void WwwSendsTheCookiesAndDataOfAGet()
+		{
+			CWebCommon.SetCookies(MainServer.Url, new CookieCollection { new Cookie("sid", "42") });
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			Player.ServerProxy = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+
+			CHttp.Request<CHttpImp_WWW>(MainServer.Url + "ajax/AppVersionCheck", Version, "GET", "Games", true, null, null);
+
+			using var client = listener.AcceptTcpClient();
+			var reader = new StreamReader(client.GetStream());
+			string head = "";
+			for (string line; (line = reader.ReadLine()) != ""; ) head += line + "\n";
+			Assert.StartsWith("GET " + MainServer.Url + "ajax/AppVersionCheck?version=9 ", head);
+			Assert.Contains("Cookie: sid=42\n", head);
+			listener.Stop();
+		}
+
+		[Fact]
 		public void ASilentServerIsAbortedAtTheTimeout()
 		{
 			var silent = new TcpListener(IPAddress.Loopback, 0);
@@ -73,7 +93,7 @@ namespace Games.Tests
 		public void TheBrowserRequestAnswersAtOnceOutsideABrowser()
 		{
 			var imp = Request<CHttpImp_Browser>(MainServer.Url, true);
-			Assert.StartsWith("Request failed", imp.respText);
+			Assert.StartsWith("Request failed", imp.error);
 		}
 	}
 }
