@@ -56,6 +56,7 @@ namespace CasualLib
                 if (isTimeOut)
                 {
                     var message = string.Format("Connection Time Out : {0}", request.url);
+                    request.Dispose();
                     request = null;
                     throw new Exception(message);
                 }
@@ -65,6 +66,7 @@ namespace CasualLib
             if (request.error != null)
             {
                 var message = string.Format("{0} : {1}", request.error, request.url);
+                request.Dispose();
                 request = null;
                 throw new Exception(message);
             }
