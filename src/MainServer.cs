@@ -162,7 +162,7 @@ public class MainServer : Singleton<MainServer>
 
 	static public string ApplePushUrl
 	{
-		get { return string.Format ("{0}/ajax/IosRegister", Url); }
+		get { return string.Format ("{0}ajax/IosRegister", Url); }
 	}
 
 	static public string LevelPriceUrl
@@ -177,7 +177,7 @@ public class MainServer : Singleton<MainServer>
 
 	static public string UnreadMessageCountUrl
 	{
-		get { return string.Format("{0}/appapi/GetUnreadMessageCount", Url); }
+		get { return string.Format("{0}appapi/GetUnreadMessageCount", Url); }
 	}
 
 
