@@ -81,6 +81,9 @@ public class AnimationStar : MonoBehaviour {
 			StarTemp.particleSystem.Play();
 			FlyUp(StarTemp, a);
 		}
+		// With no stars nothing lands; coins wait for the gift to end.
+		if(StarNum == 0 && TrueStarFalseCoin == true)
+			Destroy(gameObject);
 	}
 		
 	void FlyUp (GameObject OB, int Delaytime) {

@@ -130,6 +130,10 @@ namespace Games.Tests
 
 			Assert.True(Player.RunUntil(() => finished, 5));
 			Assert.True(star == null);
+
+			var none = ((GameObject)Object.Instantiate(Resources.Load("AddStarAni"))).GetComponent<AnimationStar>();
+			none.AddStarAni(0, true);
+			Assert.True(Player.RunUntil(() => none == null, 5));
 		}
 
 		[Fact]
