@@ -4,6 +4,6 @@ public class KnowledgeCategoryButtonMoveDownStatus : KnowledgeCategoryButtonStat
 {
 	void Update ()
 	{
-		transform.localPosition += Vector3.up * ( - 25 ) ;
+		transform.localPosition += Vector3.up * ( - 1500 * Time.deltaTime ) ;
 	}
 }

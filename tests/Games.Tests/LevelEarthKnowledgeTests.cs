@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using CasualLib;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,9 +25,14 @@ namespace Games.Tests
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			var cactus = Surface(0).GetComponentsInChildren<LevelEarthBuilding>().First(b => b.Id == "Cactus").Setup;
 			var pyramid = Surface(0).GetComponentsInChildren<LevelEarthBuilding>().First(b => b.Id == "Pyramid").GetComponent<Image>();
+			var category = Category("C201").transform;
+			float y = category.localPosition.y;
 			OpenCategory("C201");
+			Until<KnowledgeSelectorFormMoveAwayStatus>(selector);
+			Thread.Sleep(1000);
 			Until<KnowledgeSelectorFormRiseStatus>(selector);
 			Assert.True(cactus.Angle < -30);
+			Assert.True(category.localPosition.y < y - 1400);
 			Assert.True(pyramid.color.a < 0.1f);
 
 			Click(Box<UIKnowledgeWellcomeMessageBox>());
