@@ -70,7 +70,7 @@ public class LevelEarthInside : ResourceDefine
 			}
 			
 			scrollRect.content.SetSize(new Vector2(220 * (buttons.Count + 3),
-				scrollRect.content.rect.y));
+				scrollRect.content.rect.height));
             CoroutineManager.WaitForOneFrame(()=>
             {
     			float focusToRightX = buttons.Count > 1 ? (float)FindFocusButtonIdx(buttons) / (buttons.Count - 1) : 0f;

@@ -42,7 +42,7 @@ namespace Games.Tests
 			Assert.Equal(new[] { "C201K1", "C201K2", "C202K1", "C202K2" }, buttons.Select(b => b.Id));
 			Assert.Equal(new[] { 220f, 440, 660, 880 }, buttons.Select(b => b.transform.localPosition.x));
 			Assert.Equal(new[] { 0f, 125, 0, 125 }, buttons.Select(b => b.transform.localPosition.y));
-			Assert.Equal(1540, ((RectTransform)buttons[0].transform.parent).sizeDelta.x);
+			Assert.Equal(new Vector2(1540, 100), ((RectTransform)buttons[0].transform.parent).sizeDelta);
 			Assert.Equal(new[] { "认识6到10", "10以内的顺序", "认识动物", "认识水果" }, buttons.Select(b => b.GetComponent<Text>().text));
 			Assert.Equal(new[] { "Answering", "Correcting", "Locking", "Locking" },
 				buttons.Select(b => new[] { "Answering", "Correcting", "Locking" }.First(g => Group(b, g).alpha == 1)));
