@@ -68,9 +68,9 @@ public abstract class LevelEarthBuildingResource : GameBehaviour
 		}
 
 		if (building.Setup.Angle < 0) {
-			building.Setup.Angle += 27f * Time.deltaTime;
+			building.Setup.Angle = Mathf.Min(building.Setup.Angle + 27f * Time.deltaTime, building.Setup.OriginalAngle);
 		} else {
-			building.Setup.Angle -= 27f * Time.deltaTime;
+			building.Setup.Angle = Mathf.Max(building.Setup.Angle - 27f * Time.deltaTime, building.Setup.OriginalAngle);
 		}
 	}
 

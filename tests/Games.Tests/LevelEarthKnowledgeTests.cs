@@ -52,6 +52,8 @@ namespace Games.Tests
 			Click(buttons[2]);
 			Assert.Equal("未设计的流程", CloseTextBox());
 			selector.GetComponent<KnowledgeSelectorForm>().OnBackButtonClick();
+			Until<KnowledgeSelectorFormMoveInStatus>(selector);
+			Thread.Sleep(1500);
 			Until<LevelSelectorFormNormalStatus>(selector);
 			Assert.Equal(-1295, earth.transform.localPosition.y);
 			Assert.Null(observer.GetComponentInChildren<LevelEarthInside>());
