@@ -34,7 +34,7 @@ public class LevelSelectorFormLevelUpStatus : FormStatus<LevelSelectorFormLevelU
 		
 		if(angle <= target)
 		{
-			levelEarth.transform.localRotation = Quaternion.AngleAxis(target, Vector3.forward);
+			levelEarth.transform.localRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 			
 			executingTime += Time.deltaTime;
 			

@@ -36,6 +36,12 @@ namespace Games.Tests
 			Assert.Equal(60, Mathf.RoundToInt(earth.transform.rotation.eulerAngles.z));
 			Assert.Equal(new[] { 3, 2, 4 }, new[] { 0, 60, 300 }.Select(o => Surface(o).Level));
 			Assert.Equal(3, observer.GetComponentsInChildren<LevelEarthSurface>().Length);
+
+			selector.GetComponent<StatusMachine>().Change<LevelSelectorFormLevelUpStatus>();
+			Player.RunFrames(3);
+			Assert.InRange(earth.transform.rotation.eulerAngles.z, 60.1f, 119.9f);
+			Until<LevelSelectorFormPortalStatus>(selector);
+			Assert.Equal(120, Mathf.RoundToInt(earth.transform.rotation.eulerAngles.z));
 		}
 
 		[Fact]
