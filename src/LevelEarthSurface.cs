@@ -14,7 +14,7 @@ public class LevelEarthSurface : ResourceDefine
 	{
 		get
 		{
-			return Mathf.RoundToInt(transform.rotation.eulerAngles.z / 60f) * 60;
+			return Mathf.RoundToInt(transform.rotation.eulerAngles.z / 60f) * 60 % 360;
 		}
 	}
 

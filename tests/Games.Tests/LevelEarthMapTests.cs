@@ -45,6 +45,19 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void ACategoryTappedWhileAnotherFingerTurnsTheEarthOpensOverTheOneFocusSurface()
+		{
+			EnterLobby("2001");
+			EnterMap<LevelSelectorFormNormalStatus>(2);
+			var normal = selector.GetComponent<LevelSelectorFormNormalStatus>();
+			normal.OnBeginDrag(Pointer(500, 0));
+			normal.OnDrag(Pointer(505, 5));
+			Click(Category("C201"));
+			Until<KnowledgeSelectorFormNormalStatus>(selector);
+			Assert.Single(observer.GetComponentsInChildren<LevelEarthSurface>(), s => s.Level == 2);
+		}
+
+		[Fact]
 		public void ADragPastTheFirstLevelBouncesBack()
 		{
 			EnterLobby("2002");
