@@ -56,7 +56,7 @@ public abstract class KnowledgeButtonForeground : GameBehaviour
         if (!group.IsShow())
             OnWaterLevelUpdate(0f);
         else
-            OnWaterLevelUpdate(WaterLevel(button.Setup.CurrentProgress.value));
+            OnWaterLevelUpdate(WaterLevel(currentValue));
     }
     #endregion
 
