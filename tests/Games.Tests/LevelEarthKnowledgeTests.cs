@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using CasualLib;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,9 +25,14 @@ namespace Games.Tests
 			EnterMap<LevelSelectorFormNormalStatus>(2);
 			var cactus = Surface(0).GetComponentsInChildren<LevelEarthBuilding>().First(b => b.Id == "Cactus").Setup;
 			var pyramid = Surface(0).GetComponentsInChildren<LevelEarthBuilding>().First(b => b.Id == "Pyramid").GetComponent<Image>();
+			var category = Category("C201").transform;
+			float y = category.localPosition.y;
 			OpenCategory("C201");
+			Until<KnowledgeSelectorFormMoveAwayStatus>(selector);
+			Thread.Sleep(1000);
 			Until<KnowledgeSelectorFormRiseStatus>(selector);
 			Assert.True(cactus.Angle < -30);
+			Assert.True(category.localPosition.y < y - 1400);
 			Assert.True(pyramid.color.a < 0.1f);
 
 			Click(Box<UIKnowledgeWellcomeMessageBox>());
@@ -36,7 +42,7 @@ namespace Games.Tests
 			Assert.Equal(new[] { "C201K1", "C201K2", "C202K1", "C202K2" }, buttons.Select(b => b.Id));
 			Assert.Equal(new[] { 220f, 440, 660, 880 }, buttons.Select(b => b.transform.localPosition.x));
 			Assert.Equal(new[] { 0f, 125, 0, 125 }, buttons.Select(b => b.transform.localPosition.y));
-			Assert.Equal(1540, ((RectTransform)buttons[0].transform.parent).sizeDelta.x);
+			Assert.Equal(new Vector2(1540, 100), ((RectTransform)buttons[0].transform.parent).sizeDelta);
 			Assert.Equal(new[] { "认识6到10", "10以内的顺序", "认识动物", "认识水果" }, buttons.Select(b => b.GetComponent<Text>().text));
 			Assert.Equal(new[] { "Answering", "Correcting", "Locking", "Locking" },
 				buttons.Select(b => new[] { "Answering", "Correcting", "Locking" }.First(g => Group(b, g).alpha == 1)));
@@ -46,6 +52,8 @@ namespace Games.Tests
 			Click(buttons[2]);
 			Assert.Equal("未设计的流程", CloseTextBox());
 			selector.GetComponent<KnowledgeSelectorForm>().OnBackButtonClick();
+			Until<KnowledgeSelectorFormMoveInStatus>(selector);
+			Thread.Sleep(1500);
 			Until<LevelSelectorFormNormalStatus>(selector);
 			Assert.Equal(-1295, earth.transform.localPosition.y);
 			Assert.Null(observer.GetComponentInChildren<LevelEarthInside>());

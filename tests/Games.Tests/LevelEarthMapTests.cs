@@ -36,6 +36,25 @@ namespace Games.Tests
 			Assert.Equal(60, Mathf.RoundToInt(earth.transform.rotation.eulerAngles.z));
 			Assert.Equal(new[] { 3, 2, 4 }, new[] { 0, 60, 300 }.Select(o => Surface(o).Level));
 			Assert.Equal(3, observer.GetComponentsInChildren<LevelEarthSurface>().Length);
+
+			selector.GetComponent<StatusMachine>().Change<LevelSelectorFormLevelUpStatus>();
+			Player.RunFrames(3);
+			Assert.InRange(earth.transform.rotation.eulerAngles.z, 60.1f, 119.9f);
+			Until<LevelSelectorFormPortalStatus>(selector);
+			Assert.Equal(120, Mathf.RoundToInt(earth.transform.rotation.eulerAngles.z));
+		}
+
+		[Fact]
+		public void ACategoryTappedWhileAnotherFingerTurnsTheEarthOpensOverTheOneFocusSurface()
+		{
+			EnterLobby("2001");
+			EnterMap<LevelSelectorFormNormalStatus>(2);
+			var normal = selector.GetComponent<LevelSelectorFormNormalStatus>();
+			normal.OnBeginDrag(Pointer(500, 0));
+			normal.OnDrag(Pointer(505, 5));
+			Click(Category("C201"));
+			Until<KnowledgeSelectorFormNormalStatus>(selector);
+			Assert.Single(observer.GetComponentsInChildren<LevelEarthSurface>(), s => s.Level == 2);
 		}
 
 		[Fact]
