@@ -64,20 +64,20 @@ public class ParentSetting
 	}
 
 	static public Dictionary<string, object > ClientCommonSetting(){
-		if(Setup.ContainsKey("clientcommonsetting")){
+		if(Setup.ContainsKey("clientcommonsetting") && !string.IsNullOrEmpty(Setup["clientcommonsetting"])){
 			return Json.Deserialize(Setup["clientcommonsetting"]) as Dictionary<string, object>;
 		}
 		return new Dictionary<string, object>();
 	}
 
 	static public Dictionary<string, object > ClientPersonalSettings(string cid){
-		if(Setup.ContainsKey("clientpersonalsettings")){
+		if(Setup.ContainsKey("clientpersonalsettings") && !string.IsNullOrEmpty(Setup["clientpersonalsettings"])){
 			List<object> SettingList = Json.Deserialize(Setup["clientpersonalsettings"]) as List<object>;
 			foreach(object element in SettingList){
 				Dictionary<string, object > e = element as Dictionary<string, object>;
 
 				if(e.ContainsKey("MemberID") && e["MemberID"].ToString() == cid){
-					return e["PersonalSetting"] as Dictionary<string, object>;
+					return e["PersonalSetting"] as Dictionary<string, object> ?? new Dictionary<string, object>();
 				}
 			}
 		}

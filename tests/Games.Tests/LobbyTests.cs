@@ -242,6 +242,7 @@ namespace Games.Tests
 		[Fact]
 		public void BuyingWithoutEnoughStarsShowsHowToEarnThenWithEnoughUpdatesTheLists()
 		{
+			ParentSetting.Set("{\"clientpersonalize\":\"1\",\"clientpersonalsettings\":null,\"clientcommonsetting\":null}");
 			Player.Click(StoreTile("1-000_P01"));
 			Press("购买");
 			Press("如何获取更多");
