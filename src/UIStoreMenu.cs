@@ -112,7 +112,8 @@ public class UIStoreMenu : UILobbyMenu
         PlayerPrefs.SetString("YW.NewStoreList", NewStoreListJson);
 
         list.Reposition();
-        for (int i = 0;i < list.transform.childCount;i++)
+        StoreItemList.Clear();
+        for (int i = list.transform.childCount - Counter;i < list.transform.childCount;i++)
         {
             StoreItemList.Add(list.transform.GetChild(i).gameObject);
         }

@@ -243,7 +243,12 @@ namespace Games.Tests
 		public void BuyingWithoutEnoughStarsShowsHowToEarnThenWithEnoughUpdatesTheLists()
 		{
 			ParentSetting.Set("{\"clientpersonalize\":\"1\",\"clientpersonalsettings\":null,\"clientcommonsetting\":null}");
-			Player.Click(StoreTile("1-000_P01"));
+			var tile = StoreTile("1-000_P01");
+			int shown = tile.transform.parent.childCount;
+			lobby.Reload();
+			Player.RunFrames(3);
+			Assert.Equal(shown, tile.transform.parent.childCount);
+			Player.Click(Tile("UIStoreMenu", "1-000_P01"));
 			Press("购买");
 			Press("如何获取更多");
 			Assert.Equal(MainServer.HowToLearnUrl, Object.FindObjectOfType<UniWebView>().url);
