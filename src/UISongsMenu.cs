@@ -8,7 +8,7 @@ public class UISongsMenu : UILobbyMenu
 {
     bool firstTime;
     bool isEnterScene;
-    List<object> _DeletedSongAndStoryList;
+    List<object> _DeletedSongAndStoryList = new List<object>();
 
     void Awake()
     {

@@ -9,7 +9,7 @@ public class UIStoriesMenu : UILobbyMenu
 	bool		firstTime;
 	bool		isEnterScene;
 
-    List<object>    _DeletedSongAndStoryList;
+    List<object>    _DeletedSongAndStoryList = new List<object>();
 
 	void Awake(){
 		PrefabName = "StoryItemPrefab";

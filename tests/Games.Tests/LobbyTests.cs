@@ -209,6 +209,21 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void TheSongAndStoryMenusBuildTheirItemsFromTheServiceBeforeAnyDeletedList()
+		{
+			BuildLobby();
+			var all = MiniJSON.Json.Deserialize(WebLoaderMemoryCache<string>.Get(MainServer.ParentDisplayListAllUrl)) as System.Collections.Generic.Dictionary<string, object>;
+			var root = new GameObject("Menus");
+			root.SetActive(false);
+			UILobbyMenu songs = Menu<UISongsMenu>(root, lobby), stories = Menu<UIStoriesMenu>(root, lobby);
+			root.SetActive(true);
+			songs.fnCallBack(new WebService.CWebServiceResult { jsonValue = new CJsonValue(MiniJSON.Json.Serialize(all["SongList"])) });
+			stories.fnCallBack(new WebService.CWebServiceResult { jsonValue = new CJsonValue(MiniJSON.Json.Serialize(all["StoryList"])) });
+			Assert.NotNull(Player.Find("Menus/UISongsMenu/list/3_S01"));
+			Assert.NotNull(Player.Find("Menus/UIStoriesMenu/list/2_T01"));
+		}
+
+		[Fact]
 		public void ItemsStayNewPerChildUntilClicked()
 		{
 			BuildLobby();
