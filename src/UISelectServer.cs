@@ -103,7 +103,7 @@ public class UISelectServer : MonoBehaviour
             }
             else
             {
-                var data = json["data"] as Dictionary<string, object>;
+                var data = (json.ContainsKey("data") ? json["data"] : null) as Dictionary<string, object>;
 
                 if (data == null)
                 {

@@ -38,6 +38,16 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void AnInvalidVersionWithoutUpdateDataStartsTheApp()
+		{
+			var select = new GameObject("UISelectServer").AddComponent<UISelectServer>();
+			typeof(UISelectServer).GetMethod("OnVersionCheckResult", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(select, new object[] { "{\"valid\":false}" });
+
+			Assert.True(RunUntilScene("AppInitial"), Player.Screen());
+		}
+
+		[Fact]
 		public void ForcedUpdateOnlyOffersTheDownload()
 		{
 			SetLatestVersion(5, true);
