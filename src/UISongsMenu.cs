@@ -127,7 +127,7 @@ public class UISongsMenu : UILobbyMenu
         string localSongListString = Json.Serialize(localSongListStringList);
         PlayerPrefs.SetString("YW.SongList", localSongListString);
 
-        CaculateBackgroundScale(ItemCount);
+        CaculateBackgroundScale(list.transform.childCount);
         list.Reposition();
         ItemCallBackComplete();
     }

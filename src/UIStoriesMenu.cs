@@ -106,7 +106,7 @@ public class UIStoriesMenu : UILobbyMenu
         string storyListJson = Json.Serialize( storyList );
         PlayerPrefs.SetString("YW.StoryList", storyListJson);
 
-        CaculateBackgroundScale( Counter );
+        CaculateBackgroundScale( list.transform.childCount );
         list.Reposition();
 		ItemCallBackComplete();
 	}
