@@ -385,7 +385,7 @@ public class UIStoreMenu : UILobbyMenu
 
                 }
 
-                GameObject tag = Resources.Load("AssetBundle/UIContentItem/StoryTag") as GameObject;
+                GameObject tag = Resources.Load(Item.name.Substring(0, 1) == "1" ? "AssetBundle/UIContentItem/SongTag" : "AssetBundle/UIContentItem/StoryTag") as GameObject;
                 if (tag)
                 {
                     GameObject child1 = Instantiate(tag) as GameObject;
