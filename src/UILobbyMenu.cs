@@ -133,7 +133,7 @@ public class UILobbyMenu : GameBehaviour
         CleanTempItem();
         while (ItemCount < List.maxPerLine * DefaultRow || ItemCount % List.maxPerLine != 0)
         {
-            GameObject ItemObj = Instantiate(ItemPrefab) as GameObject;
+            GameObject ItemObj = Instantiate(ItemPrefabm) as GameObject;
             if (ItemObj)
             {
                 ItemObj.name = "z_TempItem";
