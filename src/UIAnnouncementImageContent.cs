@@ -30,11 +30,12 @@ public class UIAnnouncementImageContent : UIAnnouncementContent
             component.mainTexture = obj;
             component.pivot = UIWidget.Pivot.TopLeft;
             component.MakePixelPerfect();
+            GetComponentInParent<UIDraggablePanel>().ResetPosition();
         };
 
         loader.Ready();
-        // The draggable panel is reset right after the load is started, not in the finish
-        // callback.
+        // The draggable panel is reset right after the load is started, and again in the finish
+        // callback once the image is in.
         GetComponentInParent<UIDraggablePanel>().ResetPosition();
     }
 }
