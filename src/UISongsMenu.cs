@@ -8,7 +8,7 @@ public class UISongsMenu : UILobbyMenu
 {
     bool firstTime;
     bool isEnterScene;
-    List<object> _DeletedSongAndStoryList;
+    List<object> _DeletedSongAndStoryList = new List<object>();
 
     void Awake()
     {
@@ -127,7 +127,7 @@ public class UISongsMenu : UILobbyMenu
         string localSongListString = Json.Serialize(localSongListStringList);
         PlayerPrefs.SetString("YW.SongList", localSongListString);
 
-        CaculateBackgroundScale(ItemCount);
+        CaculateBackgroundScale(list.transform.childCount);
         list.Reposition();
         ItemCallBackComplete();
     }

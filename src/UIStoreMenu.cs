@@ -112,7 +112,8 @@ public class UIStoreMenu : UILobbyMenu
         PlayerPrefs.SetString("YW.NewStoreList", NewStoreListJson);
 
         list.Reposition();
-        for (int i = 0;i < list.transform.childCount;i++)
+        StoreItemList.Clear();
+        for (int i = list.transform.childCount - Counter;i < list.transform.childCount;i++)
         {
             StoreItemList.Add(list.transform.GetChild(i).gameObject);
         }
@@ -384,7 +385,7 @@ public class UIStoreMenu : UILobbyMenu
 
                 }
 
-                GameObject tag = Resources.Load("AssetBundle/UIContentItem/StoryTag") as GameObject;
+                GameObject tag = Resources.Load(Item.name.Substring(0, 1) == "1" ? "AssetBundle/UIContentItem/SongTag" : "AssetBundle/UIContentItem/StoryTag") as GameObject;
                 if (tag)
                 {
                     GameObject child1 = Instantiate(tag) as GameObject;

@@ -9,7 +9,7 @@ public class UIStoriesMenu : UILobbyMenu
 	bool		firstTime;
 	bool		isEnterScene;
 
-    List<object>    _DeletedSongAndStoryList;
+    List<object>    _DeletedSongAndStoryList = new List<object>();
 
 	void Awake(){
 		PrefabName = "StoryItemPrefab";
@@ -106,7 +106,7 @@ public class UIStoriesMenu : UILobbyMenu
         string storyListJson = Json.Serialize( storyList );
         PlayerPrefs.SetString("YW.StoryList", storyListJson);
 
-        CaculateBackgroundScale( Counter );
+        CaculateBackgroundScale( list.transform.childCount );
         list.Reposition();
 		ItemCallBackComplete();
 	}

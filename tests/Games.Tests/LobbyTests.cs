@@ -209,6 +209,21 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void TheSongAndStoryMenusBuildTheirItemsFromTheServiceBeforeAnyDeletedList()
+		{
+			BuildLobby();
+			var all = MiniJSON.Json.Deserialize(WebLoaderMemoryCache<string>.Get(MainServer.ParentDisplayListAllUrl)) as System.Collections.Generic.Dictionary<string, object>;
+			var root = new GameObject("Menus");
+			root.SetActive(false);
+			UILobbyMenu songs = Menu<UISongsMenu>(root, lobby), stories = Menu<UIStoriesMenu>(root, lobby);
+			root.SetActive(true);
+			songs.fnCallBack(new WebService.CWebServiceResult { jsonValue = new CJsonValue(MiniJSON.Json.Serialize(all["SongList"])) });
+			stories.fnCallBack(new WebService.CWebServiceResult { jsonValue = new CJsonValue(MiniJSON.Json.Serialize(all["StoryList"])) });
+			Assert.NotNull(Player.Find("Menus/UISongsMenu/list/3_S01"));
+			Assert.NotNull(Player.Find("Menus/UIStoriesMenu/list/2_T01"));
+		}
+
+		[Fact]
 		public void ItemsStayNewPerChildUntilClicked()
 		{
 			BuildLobby();
@@ -242,7 +257,13 @@ namespace Games.Tests
 		[Fact]
 		public void BuyingWithoutEnoughStarsShowsHowToEarnThenWithEnoughUpdatesTheLists()
 		{
-			Player.Click(StoreTile("1-000_P01"));
+			ParentSetting.Set("{\"clientpersonalize\":\"1\",\"clientpersonalsettings\":null,\"clientcommonsetting\":null}");
+			var tile = StoreTile("1-000_P01");
+			int shown = tile.transform.parent.childCount;
+			lobby.Reload();
+			Player.RunFrames(3);
+			Assert.Equal(shown, tile.transform.parent.childCount);
+			Player.Click(Tile("UIStoreMenu", "1-000_P01"));
 			Press("购买");
 			Press("如何获取更多");
 			Assert.Equal(MainServer.HowToLearnUrl, Object.FindObjectOfType<UniWebView>().url);
