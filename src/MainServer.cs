@@ -167,12 +167,12 @@ public class MainServer : Singleton<MainServer>
 
 	static public string LevelPriceUrl
 	{
-		get { return string.Format("{0}/appapi/GetLevelPrice", Url); }
+		get { return string.Format("{0}appapi/GetLevelPrice", Url); }
 	}
 
 	static public string BuyLevelUrl
 	{
-		get { return string.Format("{0}/appapi/BuyLevel", Url); }
+		get { return string.Format("{0}appapi/BuyLevel", Url); }
 	}
 
 	static public string UnreadMessageCountUrl
