@@ -259,10 +259,12 @@ namespace Games.Tests
 		{
 			ParentSetting.Set("{\"clientpersonalize\":\"1\",\"clientpersonalsettings\":null,\"clientcommonsetting\":null}");
 			var tile = StoreTile("1-000_P01");
-			int shown = tile.transform.parent.childCount;
+			var shown = tile.transform.parent;
+			int count = shown.childCount;
 			lobby.Reload();
-			Player.RunFrames(3);
-			Assert.Equal(shown, tile.transform.parent.childCount);
+			Assert.True(Player.RunUntil(() => tile == null && lobby.starPoint.starPoint.text == "20", 20), "the store is not reloaded");
+			Player.RunFrames(1);
+			Assert.Equal(count, shown.childCount);
 			Player.Click(Tile("UIStoreMenu", "1-000_P01"));
 			Press("购买");
 			Press("如何获取更多");
