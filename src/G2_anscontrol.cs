@@ -78,7 +78,7 @@ public class G2_anscontrol : MonoBehaviour {
 	void Shuffle(int[] a) {
 
 		for(int i=a.Length-1;i>0;i--) {
-			int ok=Random.Range(0,i);
+			int ok=Random.Range(0,i+1);
 			int temp=a[i];
 			a[i]=a[ok];
 			a[ok]=temp;

@@ -529,7 +529,7 @@ public class G3_MainGame:MonoBehaviour
 		//洗亂容器內容
 		for(int i=a.Length-1;i>0;i--)
 		{
-			int j = UnityEngine.Random.Range(0,i);
+			int j = UnityEngine.Random.Range(0,i+1);
 			int temp=a[i];
 			a[i]=a[j];
 			a[j]=temp;

@@ -93,7 +93,7 @@ public class G4_anscontrol : MonoBehaviour {
 	{
 		for (int i = a.Length-1; i > 0; i--)
 		{
-			int j = Random.Range(0,i);
+			int j = Random.Range(0,i+1);
 			int tmp = a[i];
 			a[i] = a[j];
 			a[j] = tmp;

@@ -70,7 +70,7 @@ public class G5_anscontrol : MonoBehaviour {
     private void Shuffle<T>(T[] a){
 		for (int n = a.Length - 1; n > 0; --n)
 		{
-			int k  = UnityEngine.Random.Range(0, n);
+			int k  = UnityEngine.Random.Range(0, n + 1);
 			T temp = a[n];
 			a[n] = a[k];
 			a[k] = temp;

@@ -79,7 +79,7 @@ public class G6_anscontrol : MonoBehaviour {
     {
         for (int i = a.Length - 1; i > 0; i--)
         {
-            int r = Random.Range(0, i);
+            int r = Random.Range(0, i + 1);
             Vector3 tmp = a[i];
             a[i] = a[r];
             a[r] = tmp;
