@@ -45,6 +45,7 @@ public class G4_loadassetbundle : Flow {
 	{
 		memarr = string.Empty;
 		alldata = G4_MainGame.alldata;
+		bundleDefine = new Dictionary<string, System.Type>();
 		mResources.Clear();
 
 		AssetBundleLoader[] childLoader = mLoader.GetComponentsInChildren <AssetBundleLoader> ();
