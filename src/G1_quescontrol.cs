@@ -43,7 +43,7 @@ public class G1_quescontrol : MonoBehaviour {
 		string tempqtip = G1_MainGame.questipsound;
 		int y = tempqtip.IndexOf(".mp3");
 		
-		Soundcon.questip = Assetresource.mResources[tempqtip.Substring(0,y)] as AudioClip;
+		Soundcon.questip = y < 0 ? null : Assetresource.mResources[tempqtip.Substring(0,y)] as AudioClip;
 		
 		questip.text = "题目说明:" + G1_MainGame.questip;
 		

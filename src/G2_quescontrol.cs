@@ -33,7 +33,7 @@ public class G2_quescontrol : MonoBehaviour {
 		//題目說明
 		string useti=G2_MainGame.questipsound;
 		int indexofti=useti.IndexOf(".mp3");
-		Soundcon.questip=Assetresource.mResources[useti.Substring(0,indexofti)] as AudioClip;
+		Soundcon.questip=indexofti<0 ? null : Assetresource.mResources[useti.Substring(0,indexofti)] as AudioClip;
 		questip.text="题目说明:"+G2_MainGame.questip;
 	}
 	
@@ -51,7 +51,7 @@ public class G2_quescontrol : MonoBehaviour {
 		Soundcon.playquestip();
 		if(G2_MainGame.qtype=="S") {
 			Soundcon.canplay=false;
-			iTween.RotateTo(gameObject,iTween.Hash("time",Soundcon.questip.length,"oncomplete","playques","oncompletetarget",this.gameObject));
+			iTween.RotateTo(gameObject,iTween.Hash("time",Soundcon.questip==null ? 0f : Soundcon.questip.length,"oncomplete","playques","oncompletetarget",this.gameObject));
 		}
 	}
 	

@@ -153,7 +153,7 @@ public class G3_MainGame:MonoBehaviour
 			
 			iTween.RotateTo(gameObject,
 			                iTween.Hash(
-				"time",Soundcon.questip.length,
+				"time",Soundcon.questip==null ? 0f : Soundcon.questip.length,
 				"oncomplete","playques",
 				"oncompletetarget",gameObject)
 			                );

@@ -20,7 +20,7 @@ public class G3_quescontrol : MonoBehaviour {
 			questxt.text=(string)G3_MainGame.quesarray[0];
 		}
 		//題目說明
-		Soundcon.questip=Assetresource.mResources[media(G3_MainGame.questipsound,".mp3")] as AudioClip;
+		Soundcon.questip=string.IsNullOrEmpty(G3_MainGame.questipsound) ? null : Assetresource.mResources[media(G3_MainGame.questipsound,".mp3")] as AudioClip;
 		questip.text="题目说明:"+G3_MainGame.questip;
 	}
 

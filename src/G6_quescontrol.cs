@@ -60,7 +60,7 @@ public class G6_quescontrol : MonoBehaviour {
 		Soundcon.playquestip();
 		if (G6_MainGame.qtype=="S") {
 			Soundcon.canplay=false;
-			iTween.RotateTo(gameObject, iTween.Hash("time",Soundcon.questip.length,"oncomplete", "playques","oncompletetarget",gameObject));
+			iTween.RotateTo(gameObject, iTween.Hash("time",Soundcon.questip==null ? 0f : Soundcon.questip.length,"oncomplete", "playques","oncompletetarget",gameObject));
 		} 
 	}
 	void playques(){

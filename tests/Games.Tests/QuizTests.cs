@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -8,6 +9,16 @@ namespace Games.Tests
 	{
 		// the quiz's state is static, as in the game: no pretest left over from another test
 		public QuizTests() { QuizSaveData.InitialAll(); }
+
+		// a question of the server's data, to change before a game asks for it
+		JsonNode Question(string qid) => Server.Data["quiz"]["questions"].AsArray().First(q => (string)q["qid"] == qid);
+
+		// a sound question with no tip sound
+		void SoundWithoutTip(string qid)
+		{
+			var q = Question(qid);
+			(q["qtype"], q["ques"], q["qdsound"]) = ("S", new JsonArray("three.mp3"), "");
+		}
 
 		void StartPretest(string exam)
 		{
@@ -134,6 +145,7 @@ namespace Games.Tests
 			Player.SetSceneStart("Game_FakeMonkey", typeof(QuizScenes.FakeMonkeyScene));
 			string lobbyList = MainServer.ParentDisplayListAllUrl;
 			CasualLib.WebLoaderMemoryCache<string>.Set(lobbyList, "the lobby's list before the pretest");
+			Question("Q21")["qdsound"] = "";
 			StartPretest("EX1");
 			Assert.True(RunUntilScene("Game_Rescue"), Player.Screen());
 			var rescue = Object.FindObjectOfType<G4_MainGame>();
@@ -169,9 +181,12 @@ namespace Games.Tests
 		public void AValleyGameClearsItsStagesAndPostsItsRecord()
 		{
 			PlayerPropertiy.ChildId = "2001";
+			LevelEarthSetting.FocusLevel = 1;
+			SoundWithoutTip("Q31");
 			var main = QuizScenes.Valley();
 
 			Assert.True(Open(main.Qcon.questip, main.Mask, "哪个是太阳"), Player.Screen());
+			Assert.True(Player.RunUntil(() => main.Soundcon.quessource.clip?.name == "three", 5));
 			Grab(main, false);
 			Assert.True(Open(main.Qcon.questip, main.Mask, "哪个是太阳"));
 			Grab(main, true);
@@ -247,10 +262,11 @@ namespace Games.Tests
 		{
 			PlayerPropertiy.ChildId = "2001";
 			LevelEarthSetting.FocusLevel = 2;
+			SoundWithoutTip("Q61");
 			var main = QuizScenes.WaterBall();
 
 			Assert.True(Open(main.Qcon.questip, main.Mask, "减一减"), Player.Screen());
-			Assert.Equal("3-1=?", main.Qcon.questxt.text);
+			Assert.True(Player.RunUntil(() => main.Qcon.Soundcon.quessource.clip?.name == "three", 5));
 			var boards = main.Anscon.allans.Where(a => a.activeSelf).Select(a => a.GetComponent<G6_ansboard>()).ToArray();
 			Assert.Equal(new[] { "2", "1", "3" }, boards.Select(b => b.Label.text));
 			Assert.True(Player.RunUntil(() => boards.All(b => b.picall.transform.localScale.y == 1), 5));
@@ -260,6 +276,7 @@ namespace Games.Tests
 			Assert.True(Open(main.Qcon.questip, main.Mask, "减一减"), Player.Screen());
 			Tap(boards[0].gameObject);
 			Assert.True(Open(main.Qcon.questip, main.Mask, "再减一减"), Player.Screen());
+			Assert.Equal("5-2=?", main.Qcon.questxt.text);
 			Tap(boards[0].gameObject);
 
 			Assert.True(RunUntilScene("Lobby"), Player.Screen());
@@ -275,6 +292,7 @@ namespace Games.Tests
 		{
 			PlayerPropertiy.ChildId = "2001";
 			LevelEarthSetting.FocusLevel = 1;
+			Question("Q11")["qdsound"] = "";
 			var main = QuizScenes.BossBattle();
 			Player.RunFrames(2);
 			// G3 has no question loader of its own: the questions as the server hands them out
