@@ -55,6 +55,10 @@ public class G1_getques : MonoBehaviour {
 			G1_MainGame.totallevel = jsondata["question"]["ques"].Count;
 			G1_MainGame.alldata = jsondata;
 		}
+		else{
+			Teleportation.Goto("Lobby");
+			return;
+		}
 		G1_MainGame.Maingameobject.GetComponent<G1_MainGame>().Startasset();
 	}
 	

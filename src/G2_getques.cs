@@ -43,6 +43,10 @@ public class G2_getques : MonoBehaviour {
 			parseJsonData(jsondata);
 		} else {
 			int startindex=content.IndexOf("{");
+			if (startindex<0) {
+				Teleportation.Goto("Lobby");
+				return;
+			}
 			string seramanswer=content.Substring(startindex);
 			JsonData jsondata = JsonMapper.ToObject<JsonData>(seramanswer);
 			
@@ -59,7 +63,10 @@ public class G2_getques : MonoBehaviour {
 			G2_MainGame.sid=(int)jsonData["sid"];
 			G2_MainGame.totallevel=jsonData["question"]["ques"].Count;
 			G2_MainGame.alldata=jsonData;
-		} 
+		} else {
+			Teleportation.Goto("Lobby");
+			return;
+		}
 
 		G2_MainGame.Maingameobject.GetComponent<G2_MainGame>().Startasset();
 	

@@ -49,6 +49,10 @@ public class G4_getques : MonoBehaviour {
 		}
 		else{
 			int isstart= content.IndexOf("{");
+			if(isstart<0){
+				Teleportation.Goto("Lobby");
+				return;
+			}
 			JsonData returndatas = JsonMapper.ToObject<JsonData>(content.Substring (isstart));
 			Debug.Log ("WWW connect success: " + content.Length + " chars");
 			parseJsonData (returndatas);
@@ -64,6 +68,11 @@ public class G4_getques : MonoBehaviour {
 			G4_MainGame.sid =(int)jsonData["sid"];
 			G4_MainGame.totallevel = jsonData["question"]["ques"].Count;
 			G4_MainGame.alldata = jsonData;//把json初始化後所有的資料給G4_MainGame
+		}
+		else
+		{
+			Teleportation.Goto("Lobby");
+			return;
 		}
 		G4_MainGame.Maingameobject.GetComponent<G4_MainGame>().Startasset ();
 	}

@@ -53,6 +53,11 @@ public class G5_getques : MonoBehaviour {
 
             //如果有UTF8的BOM閥頭的話 minijson會抓不到格式請特別注意
             int ringt = content.IndexOf("{");
+            if (ringt < 0)
+            {
+                Teleportation.Goto("Lobby");
+                return;
+            }
             JsonData aaaa = JsonMapper.ToObject<JsonData>(content.Substring(ringt));
             Debug.Log("WWW connect success: " + content);
             parseJsonData(aaaa);

@@ -45,6 +45,11 @@ public class G6_getques : MonoBehaviour {
         else
         {
             int i = content.IndexOf("{");
+            if (i < 0)
+            {
+                Teleportation.Goto("Lobby");
+                return;
+            }
             JsonData mydata = JsonMapper.ToObject<JsonData>(content.Substring(i));
             Debug.Log("WWW connect success: " + content);
             parseJsonData(mydata);
@@ -57,6 +62,11 @@ public class G6_getques : MonoBehaviour {
                 G6_MainGame.sid = (int)jsonData["sid"];
                 G6_MainGame.totallevel = jsonData["question"]["ques"].Count;
                 G6_MainGame.alldata = jsonData;
+        }
+        else
+        {
+            Teleportation.Goto("Lobby");
+            return;
         }
 		G6_MainGame.Maingameobject.GetComponent<G6_MainGame>().Startasset();
     }

@@ -199,6 +199,11 @@ namespace Games.Tests
 			Assert.Equal("XQG20003", (string)record["gameid"]);
 			Assert.Equal(new[] { 0, 1 }, record["data"]["result"].AsArray().Select(r => r["correct"].GetValue<int>()));
 			Assert.Equal(20 + 1, Server.Data["children"][0]["StarPoint"].GetValue<long>());
+
+			// a server with no questions for it (status 0): the game goes back to the Lobby
+			Server.Data["quiz"]["questions"].AsArray().Clear();
+			var again = QuizScenes.Valley();
+			Assert.True(Player.RunUntil(() => again == null, 20), Player.Screen());
 		}
 	
 		static void Touch(G5_MainGame main, bool right)
