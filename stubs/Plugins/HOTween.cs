@@ -6,5 +6,5 @@ namespace Holoville.HOTween
 
 namespace Holoville.HOTween.Plugins
 {
-	public static class PlugInfo { }
+	public static class Marker { }
 }

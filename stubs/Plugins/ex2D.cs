@@ -1,7 +1,7 @@
 // Stand-in for the ex2D plugin: the namespaces the game's scripts name.
 namespace ex2D.Detail
 {
-	class Namespace { }
+	class Marker { }
 }
 
 // An ex2D sprite: keeps its scale; nothing is drawn.
