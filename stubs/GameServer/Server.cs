@@ -60,8 +60,8 @@ namespace GameServer
 		public static Server Start(int port, string dataFile)
 		{
 			var s = new Server();
-			var doc = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip };
-			s.Data = JsonNode.Parse(File.ReadAllText(dataFile ?? DefaultDataFile), null, doc).AsObject();
+			var options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip };
+			s.Data = JsonNode.Parse(File.ReadAllText(dataFile ?? DefaultDataFile), null, options).AsObject();
 			s.listener = new TcpListener(IPAddress.Loopback, port);
 			s.listener.Start();
 			s.Port = ((IPEndPoint)s.listener.LocalEndpoint).Port;
