@@ -139,9 +139,9 @@ public class MovieManager : MovieLogger
 		}
 	}
 
-	public static void SetStories(Dictionary<string, string> songs)
+	public static void SetStories(Dictionary<string, string> stories)
 	{
-		foreach(KeyValuePair<string, string> entry in songs){
+		foreach(KeyValuePair<string, string> entry in stories){
 			var itemId = entry.Key;
 			var partialUrl = entry.Value;
 			SetSingleStory(itemId, partialUrl);
