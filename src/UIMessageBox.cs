@@ -36,7 +36,7 @@ public class UIMessageBox : GameBehaviour
 	
 	public T AddButton<T>() where T : UIMessageBoxButton
 	{
-		var bar = (UIMessageBoxBar)GetComponentInChildren<UIMessageBoxBar>();
+		var bar = GetComponentInChildren<UIMessageBoxBar>();
 		var newBtn = bar.AddButton<T>();
 		newBtn.OnClick += () => {
 						Destroy (this.gameObject);
