@@ -25,8 +25,7 @@ namespace WebService
 			loader.SetLoadingSpinner(new WwwLoadingSpinner());
 			loader.AddExceptionHandler<UIWwwLoaderManualRetry>();
 			loader.OnLoadedFinish += (string text) => {
-				var json = new CJsonValue(text);
-				callBack(new CWebServiceResult { IsError = MiniJSON.Json.Deserialize(text) == null, jsonValue = json });
+				callBack(new CWebServiceResult { IsError = MiniJSON.Json.Deserialize(text) == null, jsonValue = new CJsonValue(text) });
 			};
 			loader.Ready();
 		}
