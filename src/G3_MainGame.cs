@@ -479,7 +479,7 @@ public class G3_MainGame:MonoBehaviour
 		
 		allansresult["qid"]=alldata["question"]["ques"][nowlevel]["qid"];
 		
-		allansresult["correct"] = (int)rwdata;
+		allansresult["correct"] = rwdata;
 		
 		savegamedata.Add (allansresult);
 		
