@@ -79,7 +79,7 @@ public class G5_TAani:LWFObject{
 	
 	public void TAFlyUp(){
 		cleanall();
-		lwf.rootMovie.AttachMovie("FlyUp", "FlyUp", 1, false, null, null, null, new Action<LWF.Movie>(testUp), null, null);
+		lwf.rootMovie.AttachMovie("FlyUp", "FlyUp", TA_Fly, false, null, null, null, new Action<LWF.Movie>(testUp), null, null);
 		
 	}
 	private void testUp(LWF.Movie movie){

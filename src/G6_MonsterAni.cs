@@ -19,7 +19,7 @@ public class G6_MonsterAni : LWFObject {
     public void MonsterIdle()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Standby", "Standby", 0);
+        lwf.rootMovie.AttachMovie("Standby", "Standby", Monster_idle);
 
         lwf.SetFrameRate(20);
     }
@@ -27,7 +27,7 @@ public class G6_MonsterAni : LWFObject {
     public void MonsterGetQues()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("The_topic", "The_topic", 1, false, null, null, null, testgetques);
+        lwf.rootMovie.AttachMovie("The_topic", "The_topic", Monster_getques, false, null, null, null, testgetques);
     }
 
     void testgetques(LWF.Movie movie)
@@ -43,22 +43,22 @@ public class G6_MonsterAni : LWFObject {
     public void MonsterAnsRight()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("answer", "answer", 3, false, null, null, null, testgetatk);
+        lwf.rootMovie.AttachMovie("answer", "answer", Monster_ans, false, null, null, null, testgetatk);
     }
     public void MonsterAnsRight2()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("answer_02", "answer_02", 3, false, null, null, null, testgetatk);
+        lwf.rootMovie.AttachMovie("answer_02", "answer_02", Monster_ans, false, null, null, null, testgetatk);
     }
     public void MonsterAnsWrong()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Wrong", "Wrong", 3, false, null, null, null, testgetatk);
+        lwf.rootMovie.AttachMovie("Wrong", "Wrong", Monster_ans, false, null, null, null, testgetatk);
     }
     public void MonsterAnsWrong2()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Wrong_02", "Wrong_02", 3, false, null, null, null, testgetatk);
+        lwf.rootMovie.AttachMovie("Wrong_02", "Wrong_02", Monster_ans, false, null, null, null, testgetatk);
     }
     void testgetatk(LWF.Movie movie)
     {

@@ -18,7 +18,7 @@ public class G6_TaAni : LWFObject {
     public void TAIdle()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Tarzan_Standby", "Tarzan_Standby", 0);
+        lwf.rootMovie.AttachMovie("Tarzan_Standby", "Tarzan_Standby", TA_idle);
 
 
         lwf.SetFrameRate(20);
@@ -27,7 +27,7 @@ public class G6_TaAni : LWFObject {
     public void TAReady()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Tarzan_Ready", "Tarzan_Ready", 1, false, null, null, null, testready);
+        lwf.rootMovie.AttachMovie("Tarzan_Ready", "Tarzan_Ready", TA_ready, false, null, null, null, testready);
     }
     void testready(LWF.Movie movie)
     {
@@ -43,24 +43,24 @@ public class G6_TaAni : LWFObject {
     public void TAFire()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Tarzan_Launch", "Tarzan_Launch", 2, false, null, null, null, null, null, null).GotoAndPlay(2);
+        lwf.rootMovie.AttachMovie("Tarzan_Launch", "Tarzan_Launch", TA_fire, false, null, null, null, null, null, null).GotoAndPlay(2);
     }
     public void TARight()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Tarzan_Answer", "Tarzan_Answer", 2, false, null, null, null, null, null, null);
+        lwf.rootMovie.AttachMovie("Tarzan_Answer", "Tarzan_Answer", TA_ans, false, null, null, null, null, null, null);
     }
 
     public void TAWrong1()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Tarzan_Wrong", "Tarzan_Wrong", 2, false, null, null, null, null, null, null);
+        lwf.rootMovie.AttachMovie("Tarzan_Wrong", "Tarzan_Wrong", TA_ans, false, null, null, null, null, null, null);
     }
 
     public void TAWrong2()
     {
         cleanall();
-        lwf.rootMovie.AttachMovie("Tarzan_Wrong2", "Tarzan_Wrong2", 2, false, null, null, null, null, null, null);
+        lwf.rootMovie.AttachMovie("Tarzan_Wrong2", "Tarzan_Wrong2", TA_ans, false, null, null, null, null, null, null);
     }
 
     public void lala()
