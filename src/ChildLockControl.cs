@@ -226,7 +226,7 @@ public class ChildLockControl : MonoBehaviour {
 		}
 		else
 		{
-		  if (Ans1 > (Ans2 / Ans3))
+		  if (Ans1 > ((int)Ans2 / (int)Ans3))
 		    isAdd1 = false;
 		  else
 		    isAdd1 = true;
@@ -235,12 +235,12 @@ public class ChildLockControl : MonoBehaviour {
 		if (!isAdd1 && !isMul1)
 		{
 			MathShowtxt = Ans1.ToString() + "－"+ Ans2.ToString()+"÷"+Ans3.ToString()+"＝？";
-			MathAns = (Ans1 - (Ans2/Ans3)).ToString();
+			MathAns = (Ans1 - ((int)Ans2/(int)Ans3)).ToString();
 		}
 		else if (isAdd1 && !isMul1)
 		{
 			MathShowtxt = Ans1.ToString() + "＋"+ Ans2.ToString()+"÷"+Ans3.ToString()+"＝？";
-			MathAns = (Ans1 + (Ans2/Ans3)).ToString();
+			MathAns = (Ans1 + ((int)Ans2/(int)Ans3)).ToString();
 		}
 		else if (!isAdd1 && isMul1)
 		{
