@@ -22,9 +22,12 @@ namespace Games.Tests
 			Server = GameServer.Server.Start(0, null);
 			Player.ServerProxy = "http://127.0.0.1:" + Server.Port;
 			QuizSaveData.InitialAll();
-			typeof(AssetBundleVersion).GetField("mInfo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-			typeof(AssetBundleVersion).GetField("mIsLoading", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+			SetField(typeof(AssetBundleVersion), null, "mInfo", null);
+			SetField(typeof(AssetBundleVersion), null, "mIsLoading", false);
 		}
+
+		protected static void SetField(Type type, object target, string name, object value) =>
+			type.GetField(name, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
 		public void Dispose()
 		{

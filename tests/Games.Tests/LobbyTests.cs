@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using CasualLib;
 using UnityEngine;
 using Xunit;
@@ -26,9 +25,6 @@ namespace Games.Tests
 			SetField(typeof(ReleaseStore), null, "_source", null);
 			base.Dispose();
 		}
-
-		static void SetField(Type type, object target, string name, object value) =>
-			type.GetField(name, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
 		static T Add<T>(GameObject parent, string name) where T : Component
 		{
